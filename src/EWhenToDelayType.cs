@@ -1,0 +1,9 @@
+/// <summary>
+/// Points in an action's run at which a delay can be applied.
+/// </summary>
+public enum EWhenToDelayType
+{
+    AtTheBeginning,
+    After1stAction,
+    AfterMainFunc
+}
