@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public enum DebugType{Debug, Info, Warn, Error, Fatal}
 public static class Debugger
 {
 	public static bool Enable = true;

@@ -48,6 +48,9 @@ public class RunningState : State<Player>
     {
     }
 }
+/// <summary>
+/// Per-entity behaviour: Enter once, Execute repeatedly, Exit once when leaving.
+/// </summary>
 public abstract class State<T>
 {
     public abstract void Enter(T entity);

@@ -1,0 +1,170 @@
+// Stand-in for the Unity engine: Transform, the object hierarchy with local and world placement.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        internal readonly List<Transform> Children_ = new List<Transform>();
+        Transform Parent_;
+        Vector3 LocalPosition_;
+        Quaternion LocalRotation_ = Quaternion.identity;
+        Vector3 LocalEuler_;
+        Vector3 LocalScale_ = Vector3.one;
+
+        internal Transform() { }
+
+        public Transform parent
+        {
+            get { return Parent_; }
+            set { SetParent(value); }
+        }
+        public Transform root { get { var t = this; while (t.Parent_ != null) t = t.Parent_; return t; } }
+        public int childCount { get { return Children_.Count; } }
+
+        public void SetParent(Transform p) { SetParent(p, true); }
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (p == Parent_) return;
+            Vector3 pos = position, scale = lossyScale;
+            Quaternion rot = rotation;
+            bool wasActive = gameObject.activeInHierarchy;
+            if (Parent_ != null) Parent_.Children_.Remove(this);
+            Parent_ = p;
+            if (p != null) p.Children_.Add(this);
+            if (worldPositionStays)
+            {
+                position = pos;
+                rotation = rot;
+                var ps = p == null ? Vector3.one : p.lossyScale;
+                localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+            }
+            bool nowActive = gameObject.activeInHierarchy;
+            if (wasActive && !nowActive) { gameObject.ActiveSelf_ = true; Engine.Deactivate(gameObject); }
+            else if (!wasActive && nowActive) Engine.Activate(gameObject);
+        }
+        static float Div(float a, float b) { return b == 0 ? a : a / b; }
+
+        public Vector3 localPosition { get { return LocalPosition_; } set { LocalPosition_ = value; } }
+        public Quaternion localRotation
+        {
+            get { return LocalRotation_; }
+            set { LocalRotation_ = value; LocalEuler_ = value.eulerAngles; }
+        }
+        public Vector3 localEulerAngles
+        {
+            get { return LocalEuler_; }
+            set { LocalEuler_ = value; LocalRotation_ = Quaternion.Euler(value); }
+        }
+        public Vector3 localScale { get { return LocalScale_; } set { LocalScale_ = value; } }
+
+        public Vector3 lossyScale
+        {
+            get { return Parent_ == null ? LocalScale_ : Vector3.Scale(Parent_.lossyScale, LocalScale_); }
+        }
+        public Quaternion rotation
+        {
+            get { return Parent_ == null ? LocalRotation_ : Parent_.rotation * LocalRotation_; }
+            set { localRotation = Parent_ == null ? value : Quaternion.Inverse(Parent_.rotation) * value; }
+        }
+        public Vector3 eulerAngles
+        {
+            get { return Parent_ == null ? LocalEuler_ : rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); if (Parent_ == null) LocalEuler_ = value; }
+        }
+        public Vector3 position
+        {
+            get { return Parent_ == null ? LocalPosition_ : Parent_.TransformPoint(LocalPosition_); }
+            set { LocalPosition_ = Parent_ == null ? value : Parent_.InverseTransformPoint(value); }
+        }
+
+        public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            var v = Quaternion.Inverse(rotation) * (p - position);
+            var s = lossyScale;
+            return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
+        }
+        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+        public Vector3 right { get { return rotation * Vector3.right; } }
+        public Vector3 up { get { return rotation * Vector3.up; } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } }
+
+        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            position += relativeTo == Space.World ? translation : TransformDirection(translation);
+        }
+        public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+        public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
+        public void LookAt(Transform target) { }
+
+        public Transform GetChild(int index)
+        {
+            // Missing scene art: a child asked for past the end is made blank.
+            while (Children_.Count <= index) new GameObject("Child" + Children_.Count).transform.SetParent(this, false);
+            return Children_[index];
+        }
+        public int GetSiblingIndex() { return Parent_ == null ? 0 : Parent_.Children_.IndexOf(this); }
+        public void SetSiblingIndex(int index)
+        {
+            if (Parent_ == null) return;
+            Parent_.Children_.Remove(this);
+            Parent_.Children_.Insert(Mathf.Clamp(index, 0, Parent_.Children_.Count), this);
+        }
+        public void SetAsFirstSibling() { SetSiblingIndex(0); }
+        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
+        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.Parent_) if (t == p) return true; return false; }
+        public void DetachChildren() { foreach (var c in Children_.ToArray()) c.SetParent(null); }
+
+        // Finds a child by slash path; missing scene art is made as blank children on the way.
+        public Transform Find(string path)
+        {
+            var t = this;
+            foreach (var part in path.Split('/'))
+            {
+                var next = t.Children_.FirstOrDefault(c => c.name == part);
+                if (next == null)
+                {
+                    next = new GameObject(part).transform;
+                    next.SetParent(t, false);
+                }
+                t = next;
+            }
+            return t;
+        }
+        public Transform FindChild(string path) { return Find(path); }
+        internal Transform FindExisting(string path)
+        {
+            var t = this;
+            foreach (var part in path.Split('/'))
+            {
+                t = t.Children_.FirstOrDefault(c => c.name == part);
+                if (t == null) return null;
+            }
+            return t;
+        }
+
+        public IEnumerator GetEnumerator() { return Children_.ToList().GetEnumerator(); }
+    }
+
+    public enum Space { World, Self }
+
+    // Every object here carries a RectTransform, so UI code that asks for one finds it.
+    public sealed class RectTransform : Transform
+    {
+        internal RectTransform() { }
+        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
+        public Vector2 sizeDelta { get; set; }
+        public Vector2 anchorMin { get; set; }
+        public Vector2 anchorMax { get; set; }
+        public Vector2 pivot { get; set; }
+        public Vector2 offsetMin { get; set; }
+        public Vector2 offsetMax { get; set; }
+        public Rect rect { get { return new Rect(-sizeDelta.x * 0.5f, -sizeDelta.y * 0.5f, sizeDelta.x, sizeDelta.y); } }
+    }
+}
