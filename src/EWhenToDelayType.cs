@@ -4,6 +4,7 @@
 public enum EWhenToDelayType
 {
     AtTheBeginning,
+    At1stAction,
     After1stAction,
     AfterMainFunc
 }

@@ -653,5 +653,136 @@ namespace ArchiveDef
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
-	
+
+	/// <summary>
+	/// One dealt mission and how far it has come; a MissionId of -1 marks an empty slot.
+	/// </summary>
+	[ProtoContract(Name = "MissionProgress")]
+	[Serializable]
+	public class MissionProgress : IExtensible
+	{
+		private int _MissionId;
+		
+		private int _Progress;
+		
+		private IExtension extensionObject;
+		
+		[ProtoMember(1, IsRequired = false, Name=@"MissionId", DataFormat = DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int MissionId
+		{
+			get { return _MissionId; }
+			set { _MissionId = value; }
+		}
+		
+		[ProtoMember(2, IsRequired = false, Name=@"Progress", DataFormat = DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int Progress
+		{
+			get { return _Progress; }
+			set { _Progress = value; }
+		}
+		
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+
+	/// <summary>
+	/// A finished mission and the time, in seconds, after which it may be dealt again.
+	/// </summary>
+	[ProtoContract(Name = "MissionCooling")]
+	[Serializable]
+	public class MissionCooling : IExtensible
+	{
+		private int _MissionId;
+		
+		private long _NextTime;
+		
+		private IExtension extensionObject;
+		
+		[ProtoMember(1, IsRequired = false, Name=@"MissionId", DataFormat = DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int MissionId
+		{
+			get { return _MissionId; }
+			set { _MissionId = value; }
+		}
+		
+		[ProtoMember(2, IsRequired = false, Name=@"NextTime", DataFormat = DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(long))]
+		public long NextTime
+		{
+			get { return _NextTime; }
+			set { _NextTime = value; }
+		}
+		
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+
+	/// <summary>
+	/// The upgrade level reached by one rune group.
+	/// </summary>
+	[ProtoContract(Name = "RuneEffectLevel")]
+	[Serializable]
+	public class RuneEffectLevel : IExtensible
+	{
+		private int _RuneEffectType;
+		
+		private int _Level;
+		
+		private IExtension extensionObject;
+		
+		[ProtoMember(1, IsRequired = false, Name=@"RuneEffectType", DataFormat = DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int RuneEffectType
+		{
+			get { return _RuneEffectType; }
+			set { _RuneEffectType = value; }
+		}
+		
+		[ProtoMember(2, IsRequired = false, Name=@"Level", DataFormat = DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int Level
+		{
+			get { return _Level; }
+			set { _Level = value; }
+		}
+		
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+
+	/// <summary>
+	/// The upgrade level reached by one start blessing.
+	/// </summary>
+	[ProtoContract(Name = "StartBlessLevel")]
+	[Serializable]
+	public class StartBlessLevel : IExtensible
+	{
+		private int _BlessType;
+		
+		private int _Level;
+		
+		private IExtension extensionObject;
+		
+		[ProtoMember(1, IsRequired = false, Name=@"BlessType", DataFormat = DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int BlessType
+		{
+			get { return _BlessType; }
+			set { _BlessType = value; }
+		}
+		
+		[ProtoMember(2, IsRequired = false, Name=@"Level", DataFormat = DataFormat.TwosComplement)]
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		public int Level
+		{
+			get { return _Level; }
+			set { _Level = value; }
+		}
+		
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
 }
