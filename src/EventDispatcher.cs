@@ -31,12 +31,22 @@ public static class EventDispatcher
         Add(eventType, listener);
     }
 
+    public static void RegEventListener<T>(string eventType, Action<T> listener)
+    {
+        Add(eventType, listener);
+    }
+
     public static void RegEventListener<T1, T2>(string eventType, Action<T1, T2> listener)
     {
         Add(eventType, listener);
     }
 
     public static void UnRegEventListener(string eventType, Action listener)
+    {
+        Remove(eventType, listener);
+    }
+
+    public static void UnRegEventListener<T>(string eventType, Action<T> listener)
     {
         Remove(eventType, listener);
     }

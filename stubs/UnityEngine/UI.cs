@@ -79,7 +79,7 @@ namespace UnityEngine.UI
     {
         [SerializeField] Color m_Color = Color.white;
         public Color color { get { return m_Color; } set { m_Color = value; } }
-        public Material material { get; set; }
+        public Material material { get; set; } = new Material((Shader)null);
         public bool raycastTarget { get; set; } = true;
         protected bool useLegacyMeshGeneration { get; set; }
         public RectTransform rectTransform { get { return (RectTransform)transform; } }

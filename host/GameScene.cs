@@ -1,0 +1,149 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The Unity player's part: the first scene's root objects with the game's components on them,
+/// and the inspector values and prefab components that the missing scene art would carry.
+/// Everything else the game finds or makes by itself.
+/// </summary>
+public static class GameScene
+{
+    public static void Build()
+    {
+        // Prefabs whose art is missing still carry their scripts.
+        Resources.Load<GameObject>("Background/MultiBg").AddComponent<MultiBgMoving>();
+        Resources.Load<GameObject>("Background/SingleBg").AddComponent<MultiBgMoving>();
+
+        new GameObject("GameManager").AddComponent<GameManager>();
+        new GameObject("AudioManager").AddComponent<AudioManager>();
+        new GameObject("UnityAdsManager").AddComponent<UnityAdsManager>();
+
+        var camera = new GameObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.transform.position = new Vector3(0, 0, -13);
+        camera.AddComponent<Camera>();
+        camera.transform.Find("MaskScene").gameObject.SetActive(false);
+        camera.transform.Find("Distortion").gameObject.SetActive(false);
+
+        var finger = new GameObject("FingerEffect").AddComponent<FingerEffect>();
+        finger.EffectCamera = camera.GetComponent<Camera>();
+        finger.EffectPrefab = Resources.Load<GameObject>("Effect/Finger");
+        new GameObject("ParticleLayer").AddComponent<ParticleLayer>();
+        var weather = new GameObject("Weather");
+        new GameObject("SunnyDay").AddComponent<SunnyDay>().transform.SetParent(weather.transform);
+        new GameObject("RainyDay").AddComponent<RainyDay>().transform.SetParent(weather.transform);
+        new GameObject("WindDay").AddComponent<WindDay>().transform.SetParent(weather.transform);
+        weather.AddComponent<WeatherManager>();
+
+        BuildUI();
+        BuildPlayer();
+        BuildMainController();
+    }
+
+    static void BuildUI()
+    {
+        var root = new GameObject("UIRoot");
+        var canvas = new GameObject("PanelCanvas");
+        canvas.transform.SetParent(root.transform);
+        canvas.AddComponent<Canvas>();
+        canvas.transform.Find("InputManager").gameObject.AddComponent<InputManager>();
+        root.AddComponent<UIManager>();
+        canvas.AddComponent<UIController>();
+
+        // Panels in the scene from the start: the game reads their Instance before showing them.
+        AddPanel<MainUIPanel>(canvas, true);
+        AddPanel<MissionPanel>(canvas, true);
+        AddPanel<RunePanel>(canvas, true);
+        AddPanel<StartBlessPanel>(canvas, true);
+        AddPanel<BigCoinPanel>(canvas, true);
+        AddPanel<StageDescPanel>(canvas, true);
+        AddPanel<UpLevelRuneBlessPanel>(canvas, true);
+        AddPanel<TipsPanel>(canvas, true);
+        AddPanel<ChooseLevelPanel>(canvas, false).LevelItemPrefab = Resources.Load<GameObject>("UI/LevelItem");
+        var menu = AddPanel<GameReadyPanel>(canvas, false);
+        foreach (var label in new[] { "Mode", "Mission", "Author", "Rune" })
+        {
+            menu.transform.Find(label + "Button/Text").gameObject.AddComponent<Text>().text = label;
+        }
+        var story = AddPanel<StoryPlayPanel>(canvas, false);
+        story.gameObject.AddComponent<Button>().onClick.AddListener(story.OnClick);
+    }
+
+    static T AddPanel<T>(GameObject canvas, bool active) where T : Component
+    {
+        var go = new GameObject(typeof(T).Name);
+        go.SetActive(active);
+        go.transform.SetParent(canvas.transform);
+        return go.AddComponent<T>();
+    }
+
+    static void BuildPlayer()
+    {
+        var player = new GameObject("Player");
+        player.tag = "Player";
+        player.transform.position = new Vector3(-3, 0, 0);
+        player.AddComponent<Rigidbody2D>();
+        player.AddComponent<CircleCollider2D>().enabled = false;
+        player.transform.Find("BodyCollider").gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.6f);
+        player.transform.Find("AdsorbCoin").gameObject.AddComponent<BoxCollider2D>().enabled = false;
+        var male = player.transform.Find("Male");
+        male.Find("1");
+        male.Find("2");
+        player.transform.Find("TrailEffect/Effect");
+        player.transform.Find("Shield").localScale = Vector3.zero;
+        var avatars = player.AddComponent<AvatarManager>();
+        foreach (var skin in new[] { "Default", "Mermaid", "Phoenix", "Bird" })
+        {
+            avatars.AvatarList.Add(new AvatarData
+            {
+                Name = skin,
+                Animator = new RuntimeAnimatorController { name = skin },
+                Effect = Resources.Load<GameObject>("Effect/" + skin),
+                Skin = skin == "Default" ? 1 : 2
+            });
+        }
+        var script = player.AddComponent<Player>();
+        script.DoAvatarEffect = Resources.Load<GameObject>("Effect/ChangeAvatar");
+    }
+
+    static void BuildMainController()
+    {
+        var main = new GameObject("MainController");
+        var scenes = main.transform.Find("Scenes").gameObject;
+
+        var items = scenes.transform.Find("Item");
+        AddItem<SpeedItem>(items);
+        AddItem<ShieldItem>(items);
+        AddItem<ReviveItem>(items);
+        AddItem<SonicBlastItem>(items);
+        AddItem<AbsorbCoinItem>(items);
+        AddItem<RuneShieldItem>(items);
+        AddItem<ShortSprintsItem>(items);
+        AddItem<ClearScreenItem>(items);
+        AddItem<UpsideDownDungeonItem>(items);
+        AddItem<BlackHoleDungeonItem>(items);
+        items.gameObject.AddComponent<ItemManager>();
+
+        var altar = scenes.transform.Find("Altar").gameObject;
+        altar.SetActive(false);
+        altar.AddComponent<Altar>();
+
+        var ready = scenes.transform.Find("GameReadyScene");
+        ready.Find("Play").gameObject.AddComponent<BoxCollider2D>();
+        ready.gameObject.AddComponent<GameReadyScene>().RaiseList = new List<GameObject>();
+
+        scenes.AddComponent<InfiniteMode>();
+        scenes.AddComponent<LevelMode>();
+        scenes.AddComponent<SprintMode>();
+        scenes.AddComponent<DungeonMode>();
+        scenes.AddComponent<GameModeManager>();
+        main.AddComponent<MainController>();
+        ready.Find("LoginAnimation/Logo").gameObject.AddComponent<Button>().onClick.AddListener(MainController.Instance.IncreaseLogoPlayAnimSpeed);
+    }
+
+    static void AddItem<T>(Transform items) where T : BaseItem
+    {
+        new GameObject(typeof(T).Name).AddComponent<T>().transform.SetParent(items);
+    }
+}

@@ -1,0 +1,87 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Starts the game as the Unity player would, then runs frames and reads one command a line:
+/// wait S, press, release, click PATH, show, quit.
+/// </summary>
+public static class Program
+{
+    public static void Main()
+    {
+        GameScene.Build();
+        Engine.Step();
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            var parts = line.Trim().Split(new[] { ' ' }, 2);
+            switch (parts[0])
+            {
+                case "wait":
+                    Engine.Run(float.Parse(parts[1], CultureInfo.InvariantCulture));
+                    break;
+                case "press":
+                    Input.SetMouseButton(true);
+                    Engine.Step();
+                    break;
+                case "release":
+                    Input.SetMouseButton(false);
+                    Engine.Step();
+                    break;
+                case "click":
+                    if (!Click(parts[1])) Console.WriteLine("no such object: " + parts[1]);
+                    Engine.Step();
+                    break;
+                case "show":
+                    foreach (var text in Show()) Console.WriteLine(text);
+                    break;
+                case "quit":
+                    return;
+                case "":
+                    break;
+                default:
+                    Console.WriteLine("unknown command: " + line);
+                    break;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Taps the active object at the hierarchy path: its Button, else its OnMouseUpAsButton.
+    /// </summary>
+    public static bool Click(string path)
+    {
+        var go = GameObject.Find(path);
+        if (go == null) return false;
+        var button = go.GetComponents<Button>().FirstOrDefault();
+        if (button != null)
+        {
+            if (button.interactable) button.onClick.Invoke();
+        }
+        else
+        {
+            go.SendMessage("OnMouseUpAsButton");
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Each active object with a Text or TextMesh, by path, and its text.
+    /// </summary>
+    public static string[] Show()
+    {
+        return UnityEngine.Object.FindObjectsOfType<Component>()
+            .Select(c => new { c, text = c is Text t ? t.text : c is TextMesh m ? m.text : null })
+            .Where(x => !string.IsNullOrEmpty(x.text))
+            .Select(x => PathOf(x.c.transform) + ": " + x.text)
+            .ToArray();
+    }
+
+    static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    }
+}
