@@ -61,7 +61,7 @@ public static class GameScene
         AddPanel<UpLevelRuneBlessPanel>(canvas, true);
         AddPanel<TipsPanel>(canvas, true);
         AddPanel<ChooseLevelPanel>(canvas, false).LevelItemPrefab = Resources.Load<GameObject>("UI/LevelItem");
-        var menu = AddPanel<GameReadyPanel>(canvas, false);
+        var menu = AddPanel<GameReadyPanel>(canvas, true);
         foreach (var label in new[] { "Mode", "Mission", "Author", "Rune" })
         {
             menu.transform.Find(label + "Button/Text").gameObject.AddComponent<Text>().text = label;

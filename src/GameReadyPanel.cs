@@ -4,7 +4,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The title menu: mode choice, missions, credits and the rune panel. Its buttons follow
-/// GameReadyBtnEnable, and GameReadyPanelShow shows or hides it.
+/// GameReadyBtnEnable, and GameReadyPanelShow shows or hides it. It is in the scene from the
+/// start, hidden, so that it hears those events before it is first shown.
 /// </summary>
 public class GameReadyPanel : UIPanelBehaviour
 {
@@ -20,6 +21,7 @@ public class GameReadyPanel : UIPanelBehaviour
 
         EventDispatcher.RegEventListener<bool>(GameEvent.ViewEvent.GameReadyBtnEnable, SetButtonsEnable);
         EventDispatcher.RegEventListener<bool>(GameEvent.ViewEvent.GameReadyPanelShow, OnPanelShow);
+        gameObject.SetActive(false);
     }
 
     void OnDestroy()
