@@ -12,8 +12,14 @@ public static class GameScene
     public static void Build()
     {
         // Prefabs whose art is missing still carry their scripts.
-        Resources.Load<GameObject>("Background/MultiBg").AddComponent<MultiBgMoving>();
-        Resources.Load<GameObject>("Background/SingleBg").AddComponent<MultiBgMoving>();
+        foreach (var background in new[] { "MultiBg", "SingleBg" })
+        {
+            var prefab = Resources.Load<GameObject>("Background/" + background);
+            prefab.AddComponent<MultiBgMoving>();
+            for (int i = 1; i <= 4; i++) prefab.transform.Find("Bg/" + i).gameObject.AddComponent<SpriteRenderer>();
+        }
+
+        BuildEndlessSceneArt();
 
         new GameObject("GameManager").AddComponent<GameManager>();
         new GameObject("AudioManager").AddComponent<AudioManager>();
@@ -39,6 +45,47 @@ public static class GameScene
         BuildUI();
         BuildPlayer();
         BuildMainController();
+    }
+
+    /// <summary>
+    /// The obstacle group prefabs' place and width, and the Endless scene prefab's rune icon and
+    /// big-gold candies, which its layers pool.
+    /// </summary>
+    static void BuildEndlessSceneArt()
+    {
+        // Obstacle groups come in at the right edge, where the layers spawn.
+        for (int i = 1; i <= 7; i++)
+        {
+            var group = Resources.Load<GameObject>("Group/Group" + i);
+            group.transform.localPosition = new Vector3(7f, 0, 0);
+            group.AddComponent<GroupInfo>().Width = 2f;
+        }
+        var layers = Resources.Load<GameObject>("Scene/Scene100").transform.Find("LayerMoving");
+        var items = layers.Find("ItemIcon").gameObject.AddComponent<ItemLayer>();
+        items.startingSpeed = 5f;
+        items.delayBeforeFirst = ItemLayer.SpawnDelay;
+        var rune = Pickup(items.transform, "Rune", "Powerup", 1f);
+        foreach (var trail in new[] { "Trail_Yellow", "Trail_Red", "Trail_Purple", "Trail_Green", "Trail_Blue" })
+        {
+            rune.Find(trail).gameObject.AddComponent<ParticleSystem>();
+        }
+        var gold = layers.Find("GoldIcon").gameObject.AddComponent<BigGoldManager>();
+        gold.startingSpeed = 5f;
+        for (int i = 0; i < 3; i++)
+        {
+            Pickup(gold.transform, "BigGold" + i, "BigGold", i - 1f).Find("Trail").gameObject.AddComponent<ParticleSystem>();
+        }
+    }
+
+    static Transform Pickup(Transform layer, string name, string tag, float y)
+    {
+        var go = layer.Find(name).gameObject;
+        go.tag = tag;
+        go.transform.localPosition = new Vector3(7f, y, 0);
+        go.AddComponent<SpriteRenderer>();
+        go.AddComponent<BoxCollider2D>();
+        go.SetActive(false);
+        return go.transform;
     }
 
     static void BuildUI()

@@ -74,15 +74,15 @@ public class GameModeManager : MonoBehaviour
         GameModeType = EGameModeType.Infinite;
         MainController.Instance.StartScene(() =>
         {
-            InfiniteMode_.Enable();
             CurrMode = InfiniteMode_;
+            InfiniteMode_.Enable();
         });
     }
 
     public void Load(int level)
     {
-        LevelMode_.Enable(level);
         CurrMode = LevelMode_;
+        LevelMode_.Enable(level);
     }
 
     /// <summary>
@@ -299,18 +299,18 @@ public class GameModeManager : MonoBehaviour
 
     #region 地下城
     /// <summary>
-    /// The Endless scene is put aside and the dungeon takes over once it has risen.
+    /// The Endless scene is put aside and the dungeon, enabled on its first entry, takes over.
     /// </summary>
     public void EnterDungeonByType(EDungeonSceneType sceneType)
     {
         InfiniteMode_.EnterDungeon();
+        CurrMode = DungeonMode_;
         if (!EnabledDungeons_.Contains(sceneType))
         {
             DungeonMode_.Enable(sceneType);
             EnabledDungeons_.Add(sceneType);
         }
         DungeonMode_.EnterByType(sceneType);
-        StartCoroutine(FunctionLibrary.CallWithDelay(() => { CurrMode = DungeonMode_; }, 1f));
     }
 
     public void ExitFromDungeon()

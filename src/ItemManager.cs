@@ -29,9 +29,16 @@ public class ItemManager : MonoBehaviour
         return null;
     }
 
+    /// <summary>
+    /// Starts the item of that type; a type with no item here (a plain rune) starts nothing.
+    /// </summary>
     public void UseItem(GameDef.EItemType itemType)
     {
-        GetItem(itemType).Active();
+        BaseItem item = GetItem(itemType);
+        if (item != null)
+        {
+            item.Active();
+        }
     }
 
     public void UseItem(GameDef.EItemType itemType, float duraTime)

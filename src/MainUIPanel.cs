@@ -33,6 +33,7 @@ public class MainUIPanel : UIPanelBehaviour
         GroupIndexText_ = transform.Find("GroupIndex/Text").GetComponent<Text>();
         RuneNode_ = transform.Find("RuneNode");
         MissionNode_ = transform.Find("Mission");
+        MissionNode_.gameObject.SetActive(false);
         for (int i = 1; i <= 3; i++)
         {
             MissionTexts_.Add(MissionNode_.Find("Mission" + i + "/Text").GetComponent<Text>());

@@ -44,6 +44,19 @@ public static class GameRun
         Engine.Run(1f);
     }
 
+    /// <summary>From the menu into an Endless run, past the mask, the missions and the first rune.</summary>
+    public static void EnterEndless()
+    {
+        Click("UIRoot/PanelCanvas/GameReadyPanel/ModeButton");
+        Click("UIRoot/PanelCanvas/ChooseModePanel/Endless");
+        Engine.Run(12f);
+    }
+
+    public static Player Player
+    {
+        get { return MainController.Instance.MyPlayer; }
+    }
+
     public static void Click(string path)
     {
         if (!Program.Click(path)) throw new InvalidOperationException("no object at " + path);
