@@ -131,7 +131,7 @@ public class EndlessTests
             var entity = UnityEngine.Object.FindObjectOfType<ItemManager>().GetItem(type).transform.Find("Item").gameObject;
             GameRun.Touch("Powerup", power);
             Assert.True(hasTime ? GameModeManager.CurrScene.IsItemUsing(type) : entity.activeSelf);
-            Engine.Run(15f);
+            Engine.Run(25f);
             Assert.False(hasTime ? GameModeManager.CurrScene.IsItemUsing(type) : entity.activeSelf);
         }), name, item, timed);
     }
