@@ -48,8 +48,8 @@ public static class GameScene
     }
 
     /// <summary>
-    /// The obstacle group prefabs' place and width, and the Endless scene prefab's rune icon and
-    /// big-gold candies, which its layers pool.
+    /// The obstacle group prefabs (a rock along the top, a coin above the middle), and the Endless
+    /// scene prefab's rune icon and big-gold candies, which its layers pool.
     /// </summary>
     static void BuildEndlessSceneArt()
     {
@@ -59,12 +59,14 @@ public static class GameScene
             var group = Resources.Load<GameObject>("Group/Group" + i);
             group.transform.localPosition = new Vector3(7f, 0, 0);
             group.AddComponent<GroupInfo>().Width = 2f;
+            Pickup(group.transform, "Rock", "Obstacle", 0f, 2.5f).gameObject.SetActive(true);
+            Pickup(group.transform, "Coin", "Coin", 0f, 1f).gameObject.SetActive(true);
         }
         var layers = Resources.Load<GameObject>("Scene/Scene100").transform.Find("LayerMoving");
         var items = layers.Find("ItemIcon").gameObject.AddComponent<ItemLayer>();
         items.startingSpeed = 5f;
         items.delayBeforeFirst = ItemLayer.SpawnDelay;
-        var rune = Pickup(items.transform, "Rune", "Powerup", 1f);
+        var rune = Pickup(items.transform, "Rune", "Powerup", 7f, 1f);
         foreach (var trail in new[] { "Trail_Yellow", "Trail_Red", "Trail_Purple", "Trail_Green", "Trail_Blue" })
         {
             rune.Find(trail).gameObject.AddComponent<ParticleSystem>();
@@ -73,15 +75,15 @@ public static class GameScene
         gold.startingSpeed = 5f;
         for (int i = 0; i < 3; i++)
         {
-            Pickup(gold.transform, "BigGold" + i, "BigGold", i - 1f).Find("Trail").gameObject.AddComponent<ParticleSystem>();
+            Pickup(gold.transform, "BigGold" + i, "BigGold", 7f, i - 1f).Find("Trail").gameObject.AddComponent<ParticleSystem>();
         }
     }
 
-    static Transform Pickup(Transform layer, string name, string tag, float y)
+    static Transform Pickup(Transform layer, string name, string tag, float x, float y)
     {
         var go = layer.Find(name).gameObject;
         go.tag = tag;
-        go.transform.localPosition = new Vector3(7f, y, 0);
+        go.transform.localPosition = new Vector3(x, y, 0);
         go.AddComponent<SpriteRenderer>();
         go.AddComponent<BoxCollider2D>();
         go.SetActive(false);

@@ -166,9 +166,9 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type type)
         {
-            string key = type.Name + ":" + path;
+            string key = path;
             Object cached;
-            if (Cache_.TryGetValue(key, out cached) && cached) return cached;
+            if (Cache_.TryGetValue(key, out cached) && cached && type.IsInstanceOfType(cached)) return cached;
             Object result = null;
             var dir = Path.GetDirectoryName(Path.Combine(Folder, path));
             var file = Directory.Exists(dir)

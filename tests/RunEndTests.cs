@@ -1,0 +1,152 @@
+using System;
+using GameDef;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+public class RunEndTests
+{
+    const string Canvas = "UIRoot/PanelCanvas/";
+
+    static void Crash()
+    {
+        GameRun.Touch("Obstacle", "Rock");
+        Engine.Run(2.1f);
+    }
+
+    [Theory]
+    [InlineData("ReviveButton", ShowResult.Finished)]
+    [InlineData("AdReviveButton", ShowResult.Finished)]
+    public void TheFirstCrashOffersARevivalThatPutsThePlayerBackRunning(string button, ShowResult ad)
+    {
+        GameRun.Isolated(new Action<string, ShowResult>((choice, result) =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            Crash();
+            Assert.True(GameRun.Active(Canvas + "EndlessRevivalPanel"));
+            Advertisement.NextResult = result;
+            GameRun.Click(Canvas + "EndlessRevivalPanel/" + choice);
+            Assert.True(GameRun.Player.IsInvincible);
+            Engine.Run(1f);
+            Assert.False(GameRun.Active(Canvas + "EndlessRevivalPanel"));
+            Assert.Same(RunningState.Instance, GameRun.Player.FsmInstance.CurrentState);
+            Assert.False(GameModeManager.CurrScene.Paused);
+            int distance = GameModeManager.CurrScene.CurrentDistance();
+            Engine.Run(1f);
+            Assert.True(GameModeManager.CurrScene.CurrentDistance() > distance);
+        }), button, ad);
+    }
+
+    [Fact]
+    public void ASkippedAdGoesOnToTheResults()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            Crash();
+            Advertisement.NextResult = ShowResult.Skipped;
+            GameRun.Click(Canvas + "EndlessRevivalPanel/AdReviveButton");
+            Assert.False(GameRun.Active(Canvas + "EndlessRevivalPanel"));
+            Assert.Same(DieState.Instance, GameRun.Player.FsmInstance.CurrentState);
+            Assert.True(GameRun.Active(Canvas + "MissionPanel/Root/GameEndMission") || GameRun.Active(Canvas + "FinishPanel"));
+        }));
+    }
+
+    [Fact]
+    public void TheSecondCrashShowsTheResultsTheBigCoinBonusAndSavesTheBest()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            var folder = GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            GameRun.Touch("Coin", "Coin");
+            GameRun.Touch("Coin", "Coin");
+            GameRun.Touch("BigGold", "BigGold");
+            Crash();
+            GameRun.Click(Canvas + "EndlessRevivalPanel/CloseButton");
+            Engine.Run(2f);
+            if (GameRun.Active(Canvas + "MissionPanel/Root/GameEndMission/OnGameEndBtn"))
+            {
+                GameRun.Click(Canvas + "MissionPanel/Root/GameEndMission/OnGameEndBtn");
+            }
+            Assert.True(GameRun.Active(Canvas + "BigCoinPanel"));
+            Assert.Equal("X1", GameRun.Text(Canvas + "BigCoinPanel/Root/BigCoinPanelImage/BigCoin/AwardCoins"));
+            Engine.Run(6f);
+            Assert.True(GameRun.Active(Canvas + "FinishPanel"));
+            int best = PlayerSys.GetBestDistance();
+            Assert.True(best > 0);
+            Assert.Equal(best + " m", GameRun.Text(Canvas + "FinishPanel/BestDistance/Text"));
+            Assert.True(PlayerSys.GetCoin() >= 2);
+
+            GameRun.Click(Canvas + "FinishPanel/ButtonGrid/QuitButton");
+            Assert.True(GameRun.Active(Canvas + "GameReadyPanel"));
+            Assert.Equal(best + " m", GameRun.Text("MainController/Scenes/GameReadyScene/LoginAnimation/DistanceSign/DistanceText"));
+        }));
+    }
+
+    [Fact]
+    public void PauseStopsTheRunAndResumeCountsDownThenPlaysOn()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            GameRun.Click(Canvas + "MainUIPanel/PauseButton");
+            Assert.True(GameRun.Active(Canvas + "PausePanel"));
+            int distance = GameModeManager.CurrScene.CurrentDistance();
+            var y = GameRun.Player.transform.position.y;
+            Engine.Run(2f);
+            Assert.Equal(distance, GameModeManager.CurrScene.CurrentDistance());
+            Assert.Equal(y, GameRun.Player.transform.position.y);
+            Assert.True(GameRun.Player.Paused);
+
+            GameRun.Click(Canvas + "PausePanel/ButtonGrid/ResumeButton");
+            Assert.False(GameRun.Active(Canvas + "PausePanel"));
+            Assert.Equal("3", GameRun.Text(Canvas + "CountDownText"));
+            Engine.Run(1.5f);
+            Assert.Equal("2", GameRun.Text(Canvas + "CountDownText"));
+            Assert.Equal(distance, GameModeManager.CurrScene.CurrentDistance());
+            Engine.Run(2f);
+            Assert.True(GameRun.Active(Canvas + "MainUIPanel"));
+            Assert.True(GameModeManager.CurrScene.CurrentDistance() > distance);
+        }));
+    }
+
+    [Theory]
+    [InlineData("PausePanel")]
+    [InlineData("FinishPanel")]
+    public void RestartPlaysAgainFromZeroAndQuitReturnsToTheMenu(string panel)
+    {
+        GameRun.Isolated(new Action<string>(from =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            if (from == "PausePanel")
+            {
+                GameRun.Click(Canvas + "MainUIPanel/PauseButton");
+            }
+            else
+            {
+                MainController.Instance.CanRevive = false;
+                Crash();
+                Engine.Run(10f);
+                GameRun.Click(Canvas + "MissionPanel/Root/GameEndMission/OnGameEndBtn");
+                Engine.Run(1f);
+            }
+            Assert.True(GameRun.Active(Canvas + from));
+            GameRun.Click(Canvas + from + "/ButtonGrid/RestartButton");
+            Assert.Equal(0, GameModeManager.CurrScene.CurrentDistance());
+            Assert.Same(RunningState.Instance, GameRun.Player.FsmInstance.CurrentState);
+            Engine.Run(3.5f);
+            Assert.True(GameModeManager.CurrScene.CurrentDistance() > 0);
+            Assert.False(GameRun.Active(Canvas + from));
+
+            GameRun.Click(Canvas + "MainUIPanel/PauseButton");
+            GameRun.Click(Canvas + "PausePanel/ButtonGrid/QuitButton");
+            Assert.Null(GameModeManager.CurrMode);
+            Assert.True(GameRun.Active(Canvas + "GameReadyPanel"));
+        }), panel);
+    }
+}
