@@ -75,7 +75,7 @@ public static class GameScene
         gold.startingSpeed = 5f;
         for (int i = 0; i < 3; i++)
         {
-            Pickup(gold.transform, "BigGold" + i, "BigGold", 7f, i - 1f).Find("Trail").gameObject.AddComponent<ParticleSystem>();
+            Pickup(gold.transform, "BigGold" + i, "BigGold", 7f, 0.4f + 0.8f * i).Find("Trail").gameObject.AddComponent<ParticleSystem>();
         }
     }
 

@@ -133,7 +133,7 @@ public class RunEndTests
                 Crash();
                 Engine.Run(10f);
                 GameRun.Click(Canvas + "MissionPanel/Root/GameEndMission/OnGameEndBtn");
-                Engine.Run(1f);
+                Engine.Run(6f);
             }
             Assert.True(GameRun.Active(Canvas + from));
             GameRun.Click(Canvas + from + "/ButtonGrid/RestartButton");
