@@ -58,7 +58,7 @@ public static class GameScene
         {
             var group = Resources.Load<GameObject>("Group/Group" + i);
             group.transform.localPosition = new Vector3(7f, 0, 0);
-            group.AddComponent<GroupInfo>().Width = 2f;
+            group.AddComponent<GroupInfo>().Width = 6f;
             Pickup(group.transform, "Rock", "Obstacle", 0f, 2.5f).gameObject.SetActive(true);
             Pickup(group.transform, "Coin", "Coin", 0f, 1f).gameObject.SetActive(true);
         }

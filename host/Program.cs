@@ -50,11 +50,12 @@ public static class Program
     }
 
     /// <summary>
-    /// Taps the active object at the hierarchy path: its Button, else its OnMouseUpAsButton.
+    /// Taps the active object at the hierarchy path: its Button, else its OnMouseUpAsButton. A
+    /// part "name#N" picks the Nth (from 0) of several objects of that name.
     /// </summary>
     public static bool Click(string path)
     {
-        var go = GameObject.Find(path);
+        var go = Find(path);
         if (go == null) return false;
         var button = go.GetComponents<Button>().FirstOrDefault();
         if (button != null)
@@ -78,6 +79,21 @@ public static class Program
             .Where(x => !string.IsNullOrEmpty(x.text))
             .Select(x => PathOf(x.c.transform) + ": " + x.text)
             .ToArray();
+    }
+
+    static GameObject Find(string path)
+    {
+        var candidates = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null);
+        Transform found = null;
+        foreach (var part in path.Split('/'))
+        {
+            var hash = part.LastIndexOf('#');
+            var name = hash < 0 ? part : part.Substring(0, hash);
+            found = candidates.Where(t => t.name == name).Skip(hash < 0 ? 0 : int.Parse(part.Substring(hash + 1))).FirstOrDefault();
+            if (found == null) return null;
+            candidates = found.Cast<Transform>().Where(t => t.gameObject.activeSelf);
+        }
+        return found.gameObject;
     }
 
     static string PathOf(Transform t)

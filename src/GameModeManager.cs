@@ -13,7 +13,7 @@ public class GameModeManager : MonoBehaviour
     public static GameModeManager Instance { get; private set; }
 
     /// <summary>
-    /// The mode being played; null on the title screen.
+    /// The mode being played, or last played; null before the first run.
     /// </summary>
     public static BaseGameMode CurrMode { get; private set; }
 
@@ -120,10 +120,12 @@ public class GameModeManager : MonoBehaviour
         MainController.Instance.MyPlayer.OnSceneChanged();
     }
 
+    /// <summary>
+    /// Back on the title screen the run's music stops; the last mode stays current until the next
+    /// run sets another.
+    /// </summary>
     public void QuitToMain()
     {
-        CurrMode = null;
-        GameModeType = EGameModeType.NoneMode;
         IsJoinCoinDungeon = false;
         AudioManager.Instance.ChangeMusic(null);
     }

@@ -30,6 +30,8 @@ public abstract class MovingLayer : BaseMonoBehaviour
     protected bool RemoveLast = false;
     protected float SpeedMultiplier = 1f;
 
+    private bool WasEnabled_ = false;
+
     protected virtual void Awake()
     {
         // Without a container set in the scene, the layer pools its own children.
@@ -37,6 +39,19 @@ public abstract class MovingLayer : BaseMonoBehaviour
         {
             container = transform;
         }
+    }
+
+    /// <summary>
+    /// A layer switched on again (a dungeon scene kept hidden between visits) rebuilds the pool
+    /// and tables that switching it off cleared.
+    /// </summary>
+    protected virtual void OnEnable()
+    {
+        if (WasEnabled_)
+        {
+            Enable();
+        }
+        WasEnabled_ = true;
     }
 
     /// <summary>

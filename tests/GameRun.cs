@@ -52,6 +52,17 @@ public static class GameRun
         Engine.Run(12f);
     }
 
+    /// <summary>Runs frames until the condition holds; false if it never did within the seconds.</summary>
+    public static bool RunUntil(Func<bool> condition, float seconds)
+    {
+        for (float t = 0; t < seconds; t += Engine.FrameTime)
+        {
+            if (condition()) return true;
+            Engine.Step();
+        }
+        return condition();
+    }
+
     public static Player Player
     {
         get { return MainController.Instance.MyPlayer; }

@@ -132,7 +132,10 @@ public class RunEndTests
                 MainController.Instance.CanRevive = false;
                 Crash();
                 Engine.Run(10f);
-                GameRun.Click(Canvas + "MissionPanel/Root/GameEndMission/OnGameEndBtn");
+                if (GameRun.Active(Canvas + "MissionPanel/Root/GameEndMission/OnGameEndBtn"))
+                {
+                    GameRun.Click(Canvas + "MissionPanel/Root/GameEndMission/OnGameEndBtn");
+                }
                 Engine.Run(6f);
             }
             Assert.True(GameRun.Active(Canvas + from));
@@ -145,7 +148,7 @@ public class RunEndTests
 
             GameRun.Click(Canvas + "MainUIPanel/PauseButton");
             GameRun.Click(Canvas + "PausePanel/ButtonGrid/QuitButton");
-            Assert.Null(GameModeManager.CurrMode);
+            Assert.False(MainController.Instance.InPlayMode);
             Assert.True(GameRun.Active(Canvas + "GameReadyPanel"));
         }), panel);
     }

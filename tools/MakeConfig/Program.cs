@@ -32,21 +32,32 @@ public static class Program
         Range(2, 5, EGenGroupType.Random, 4, 5);
         Range(3, 10, EGenGroupType.InOrder, 6, 7);
 
-        // Scene ids must run 1..175 without a gap. Endless (SceneNo 100) segments start at 0, 10
+        // Scene ids must run from 1 without a gap. Endless (SceneNo 100) segments start at 0, 10
         // and 20 passed groups; 151 closes the loop, 160-162 are rune-group sequences and 174-175
-        // the coin dungeon.
-        for (int id = 1; id <= 175; id++)
+        // the coin dungeon. A redirected sequence ends at the next key, so 163 ends 162 and 176
+        // ends the coin dungeon. Each level and dungeon has two segments; a level ends when its
+        // groups are used up (no repeat groups), a dungeon two groups later.
+        int id = 1;
+        Scene(id++, 100, 0, EGameModeType.Infinite, 5, 1, 2);
+        Scene(id++, 100, 10, EGameModeType.Infinite, 5, 1, 2);
+        Scene(id++, 100, 20, EGameModeType.Infinite, 5, 3);
+        for (int level = 1; level <= 12; level++)
         {
-            if (id == 1) Scene(id, 100, 0, EGameModeType.Infinite, 1, 2);
-            else if (id == 2) Scene(id, 100, 10, EGameModeType.Infinite, 1, 2);
-            else if (id == 3) Scene(id, 100, 20, EGameModeType.Infinite, 3);
-            else if (id <= 15) Scene(id, id - 3, 0, EGameModeType.Level, 1, 2);
-            else if (id == 16) Scene(id, 300, 0, EGameModeType.Dungeon, 1);
-            else if (id == 17) Scene(id, 400, 0, EGameModeType.Dungeon, 1);
-            else if (id == 151) Scene(id, 100, 30, EGameModeType.Infinite, 1);
-            else if (id >= 160 && id <= 162) Scene(id, 100, id * 10, EGameModeType.RuneGroup, 3);
-            else if (id == 174 || id == 175) Scene(id, 100, id * 10, EGameModeType.Dungeon, 3);
-            else Scene(id, 999, id, EGameModeType.NoneMode, 1);
+            Scene(id++, level, 5, EGameModeType.Level, 0, 1);
+            Scene(id++, level, 10, EGameModeType.Level, 0, 2);
+        }
+        foreach (int dungeon in new[] { 300, 400 })
+        {
+            Scene(id++, dungeon, 3, EGameModeType.Dungeon, 2, 1);
+            Scene(id++, dungeon, 6, EGameModeType.Dungeon, 2, 2);
+        }
+        for (; id <= 176; id++)
+        {
+            if (id == 151) Scene(id, 100, 30, EGameModeType.Infinite, 5, 1);
+            else if (id >= 160 && id <= 163) Scene(id, 100, 1600 + (id - 160) * 10, EGameModeType.RuneGroup, 5, 3);
+            else if (id == 174 || id == 175) Scene(id, 100, 1640 + (id - 174) * 10, EGameModeType.Dungeon, 5, 3);
+            else if (id == 176) Scene(id, 100, 1660, EGameModeType.Dungeon, 5, 3);
+            else Scene(id, 999, id, EGameModeType.NoneMode, 5, 1);
         }
 
         foreach (int sceneNo in new[] { 100, 101, 300, 400, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 })
@@ -126,13 +137,13 @@ public static class Program
         Config.RangeInfo.RangeInfo.Add(range);
     }
 
-    static void Scene(int id, int sceneNo, int passedGroup, EGameModeType mode, params int[] ranges)
+    static void Scene(int id, int sceneNo, int passedGroup, EGameModeType mode, int repeatGroups, params int[] ranges)
     {
         var scene = new SceneDefine
         {
             ID = id, SceneNo = sceneNo, AlreadyPassedGroup = passedGroup, GameModeType = mode,
-            RepeatGroupCount = 5, OriginSpeed = mode == EGameModeType.RuneGroup || mode == EGameModeType.Dungeon && sceneNo == 100 ? 0 : 1,
-            IncSpeedPerSec = 0.05f, MaxSpeed = 1.8f, BgID = 1, GapWidth = 3
+            RepeatGroupCount = repeatGroups, OriginSpeed = mode == EGameModeType.RuneGroup || mode == EGameModeType.Dungeon && sceneNo == 100 ? 0 : 1,
+            IncSpeedPerSec = 0.05f, MaxSpeed = 1.8f, BgID = 1, GapWidth = 5
         };
         scene.RangeID.AddRange(ranges);
         Config.SceneInfo.SceneInfo.Add(scene);
@@ -190,6 +201,7 @@ public static class Program
         Text(104, "This level is locked");
         Text(107, "Levels unlocked: ");
         Text(108, "Best: ");
+        Text(113, "Level {0}");
         Text(117, " m");
         Text(201, "Fly @ m in one run");
         Text(202, "Collect @ coins in one run");

@@ -1,0 +1,171 @@
+using System;
+using GameDef;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests
+{
+    const string Canvas = "UIRoot/PanelCanvas/";
+    const string Levels = "UIRoot/PanelCanvas/ChooseLevelPanel/LevelPanel/LevelItem(Clone)#";
+
+    static void ChooseLevel(int level)
+    {
+        GameRun.Click(Canvas + "GameReadyPanel/ModeButton");
+        GameRun.Click(Canvas + "ChooseModePanel/Dramatic");
+        GameRun.Click(Levels + (level - 1));
+    }
+
+    static void EnterLevel(int level)
+    {
+        ChooseLevel(level);
+        Engine.Run(9f);
+    }
+
+    [Fact]
+    public void AnUnlockedLevelStartsItsSceneAndALockedOneSaysSo()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            ChooseLevel(2);
+            Assert.Equal("This level is locked", GameRun.Text(Canvas + "NotificationPanel/MessageBox/Text"));
+            Assert.Null(GameModeManager.CurrMode);
+
+            GameRun.Click(Levels + "0");
+            Engine.Run(4.5f);
+            Assert.Equal(EGameModeType.Level, GameModeManager.CurrMode.GameModeType);
+            Assert.True(GameRun.Active("MainController/Scenes/Scene1"));
+            Assert.Equal(1, GameModeManager.CurrScene.SceneNo);
+        }));
+    }
+
+    [Fact]
+    public void PlayingALevelCountsProgressAndEnergyAndDyingShowsTheResult()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            EnterLevel(1);
+            GameRun.Touch("Coin", "Coin");
+            Assert.Equal("1", GameRun.Text(Canvas + "MainUIPanel/Energy/Text"));
+            Assert.Equal(0, GameModeManager.Instance.GetCollectedCoins());
+            Assert.EndsWith("%", GameRun.Text(Canvas + "MainUIPanel/Percent/Text"));
+            Assert.True(MainController.Instance.Percent > 0);
+
+            GameRun.Touch("Obstacle", "Rock");
+            Engine.Run(2.1f);
+            Assert.True(GameRun.Active(Canvas + "FinishPanel"));
+            Assert.Equal("1", GameRun.Text(Canvas + "FinishPanel/Coin/Text"));
+        }));
+    }
+
+    [Fact]
+    public void CompletingTheHighestLevelUnlocksTheNextThenTheAltarAndTheStatueScene()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            EnterLevel(1);
+            GameRun.Touch("Coin", "Coin");
+            GameRun.Player.SetInvincibleState(true);
+            Assert.True(GameRun.RunUntil(() => PlayerSys.UnlockedLevel == 2, 60f));
+            Assert.Equal(2, ArchiveManager.Instance.GetArchiveData(0).PassedLevel);
+            Assert.True(GameRun.Active("MainController/Scenes/Altar"));
+            Assert.True(GameRun.RunUntil(() => GameRun.Active(Canvas + "SettlementPanel"), 20f));
+            Assert.True(GameRun.Active(Canvas + "SettlementPanel/Accomplish/StarPanel/1"));
+            Assert.False(GameRun.Active(Canvas + "SettlementPanel/Accomplish/StarPanel/2"));
+            Assert.Equal(1, PlayerSys.GetStarNum(0));
+
+            Engine.Run(3.5f);
+            Assert.True(GameModeManager.WatchingDramatic);
+            Engine.Run(1.5f);
+            Assert.Equal(-12.75f, Camera.main.transform.position.x);
+            Engine.Run(8f);
+            Assert.False(GameModeManager.WatchingDramatic);
+            Assert.True(GameRun.Active(Canvas + "GameReadyPanel"));
+            Assert.False(MainController.Instance.InPlayMode);
+        }));
+    }
+
+    [Fact]
+    public void NextLevelStartsTheFollowingLevel()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            var folder = GameRun.NewSaveFolder();
+            GameRun.Isolated(new Action<string>(first =>
+            {
+                GameRun.Start(first);
+                ArchiveManager.Instance.GetArchiveData(0).PassedLevel = 3;
+                ArchiveManager.Instance.SaveArchive();
+            }), folder);
+            GameRun.Start(folder);
+            Engine.Run(8f);
+            EnterLevel(1);
+            MainController.Instance.CompleteLevel();
+            Engine.Run(1f);
+            Assert.True(GameRun.Active(Canvas + "SettlementPanel/ButtonGrid/NextLevelButton"));
+            GameRun.Click(Canvas + "SettlementPanel/ButtonGrid/NextLevelButton");
+            Engine.Run(4.5f);
+            Assert.Equal(2, GameModeManager.CurrScene.SceneNo);
+            Assert.True(GameRun.Active("MainController/Scenes/Scene2"));
+        }));
+    }
+
+    [Fact]
+    public void TheUpsideDownDungeonPutsEndlessAsideAndHandsItBackWhereItWas()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            var endless = GameModeManager.CurrScene;
+            GameRun.Player.SetInvincibleState(true);
+            GameRun.Touch("Powerup", "UpsideDownDungeon");
+            Engine.Run(1.5f);
+            int distance = endless.CurrentDistance();
+            Assert.Equal(EGameModeType.Dungeon, GameModeManager.CurrMode.GameModeType);
+            Assert.Equal(300, GameModeManager.CurrScene.SceneNo);
+            Assert.True(endless.Paused);
+            Assert.Equal(20f, endless.transform.localPosition.y);
+            Assert.Equal(-1f, GameRun.Player.transform.Find("Female").localScale.y);
+            Assert.Equal("Show", Camera.main.GetComponent<Animator>().CurrentState);
+            Assert.True(GameRun.RunUntil(() => GameObject.Find("MainController/Scenes/Scene300/LayerMoving/Groups").transform.childCount > 0, 10f));
+
+            Assert.True(GameRun.RunUntil(() => GameModeManager.CurrScene == endless, 40f));
+            Assert.Equal("Hide", Camera.main.GetComponent<Animator>().CurrentState);
+            Engine.Run(3f);
+            Assert.False(endless.Paused);
+            Assert.Equal(0f, endless.transform.localPosition.y);
+            Assert.True(endless.CurrentDistance() > distance);
+        }));
+    }
+
+    [Fact]
+    public void APortalTakesTheRunThroughTheCoinDungeonOnce()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            GameRun.Player.SetInvincibleState(true);
+            var layer = GameObject.Find("MainController/Scenes/Scene100/LayerMoving/Groups").GetComponent<InfiniteObstacleLayer>();
+            var holder = new GameObject("Holder");
+            var frame = new GameObject("Frame");
+            frame.transform.SetParent(holder.transform);
+            var portal = new GameObject("Portal");
+            portal.tag = "Portal";
+            portal.AddComponent<BoxCollider2D>();
+            portal.transform.SetParent(frame.transform);
+            portal.transform.position = GameRun.Player.transform.position;
+            Engine.Step();
+            Assert.True(GameModeManager.IsJoinCoinDungeon);
+            Assert.False(holder.activeSelf);
+            Assert.True(GameRun.Active(Canvas + "DungeonMask"));
+            Engine.Run(3.5f);
+            Assert.True(layer.GetPassedGroupCount() >= 1640);
+            Assert.True(GameRun.RunUntil(() => !GameModeManager.IsJoinCoinDungeon, 60f));
+            Assert.True(layer.GetPassedGroupCount() < 1600);
+        }));
+    }
+}
