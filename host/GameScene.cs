@@ -37,9 +37,13 @@ public static class GameScene
         finger.EffectPrefab = Resources.Load<GameObject>("Effect/Finger");
         new GameObject("ParticleLayer").AddComponent<ParticleLayer>();
         var weather = new GameObject("Weather");
-        new GameObject("SunnyDay").AddComponent<SunnyDay>().transform.SetParent(weather.transform);
-        new GameObject("RainyDay").AddComponent<RainyDay>().transform.SetParent(weather.transform);
-        new GameObject("WindDay").AddComponent<WindDay>().transform.SetParent(weather.transform);
+        foreach (var particle in new[] { "SunnyDay/Sun", "RainyDay/Rain", "WindDay/Wind" })
+        {
+            weather.transform.Find(particle).gameObject.SetActive(false);
+        }
+        weather.transform.Find("SunnyDay").gameObject.AddComponent<SunnyDay>();
+        weather.transform.Find("RainyDay").gameObject.AddComponent<RainyDay>();
+        weather.transform.Find("WindDay").gameObject.AddComponent<WindDay>();
         weather.AddComponent<WeatherManager>();
 
         BuildUI();
@@ -104,6 +108,11 @@ public static class GameScene
         AddPanel<MainUIPanel>(canvas, true);
         AddPanel<MissionPanel>(canvas, true);
         AddPanel<RunePanel>(canvas, true);
+        // Texts bound to localisation ids, as the panels' art binds them.
+        Localized(canvas, "StartBlessPanel/Root/Speed/Title", 425);
+        Localized(canvas, "StartBlessPanel/Root/AbsorbCoin/Title", 426);
+        Localized(canvas, "StartBlessPanel/Root/Shield/Title", 427);
+        Localized(canvas, "BigCoinPanel/Root/BigCoinPanelImage/BigCoin/BigCoinText", 118);
         AddPanel<StartBlessPanel>(canvas, true);
         AddPanel<BigCoinPanel>(canvas, true);
         AddPanel<StageDescPanel>(canvas, true);
@@ -121,10 +130,16 @@ public static class GameScene
 
     static T AddPanel<T>(GameObject canvas, bool active) where T : Component
     {
-        var go = new GameObject(typeof(T).Name);
+        var go = canvas.transform.Find(typeof(T).Name).gameObject;
         go.SetActive(active);
-        go.transform.SetParent(canvas.transform);
         return go.AddComponent<T>();
+    }
+
+    static void Localized(GameObject canvas, string path, int id)
+    {
+        var go = canvas.transform.Find(path).gameObject;
+        go.AddComponent<Text>();
+        go.AddComponent<UILocalizer>().Apply(id);
     }
 
     static void BuildPlayer()

@@ -301,7 +301,8 @@ namespace UnityEngine
 
         static void SendTrigger(Collider2D self, Collider2D other)
         {
-            if (self.Destroyed_ || other.Destroyed_ || !self.gameObject.activeInHierarchy) return;
+            // A collider switched off by an earlier contact of this step takes part no more.
+            if (self.Destroyed_ || other.Destroyed_ || !self.isActiveAndEnabled || !other.isActiveAndEnabled) return;
             Send(self.gameObject, "OnTriggerEnter2D", new object[] { other }, true);
             var body = self.GetComponentInParentNoAdd<Rigidbody2D>();
             if (body != null && body.gameObject != self.gameObject && body.gameObject.activeInHierarchy)
