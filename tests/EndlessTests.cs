@@ -36,15 +36,7 @@ public class EndlessTests
     {
         GameRun.Isolated(new Action(() =>
         {
-            var folder = GameRun.NewSaveFolder();
-            GameRun.Isolated(new Action<string>(first =>
-            {
-                GameRun.Start(first);
-                PlayerSys.AddCoin(700);
-                ArchiveManager.Instance.SaveArchive();
-            }), folder);
-            GameRun.Start(folder);
-            Engine.Run(8f);
+            GameRun.StartAtMenu(coins: 700);
             GameRun.Click("UIRoot/PanelCanvas/GameReadyPanel/ModeButton");
             GameRun.Click("UIRoot/PanelCanvas/ChooseModePanel/Endless");
             Engine.Run(5.5f);

@@ -28,20 +28,26 @@ public static class GameRun
         Engine.Step();
     }
 
-    /// <summary>A later start (the first ran in a process of its own), waiting on the menu.</summary>
-    public static string StartAtMenu()
+    /// <summary>
+    /// A later start (the first ran in a process of its own, and saved the levels passed and the
+    /// coins given), waiting on the menu.
+    /// </summary>
+    public static string StartAtMenu(int passedLevel = 1, int coins = 0)
     {
         var folder = NewSaveFolder();
-        Isolated(new Action<string>(FirstStart), folder);
+        Isolated(new Action<string, int, int>(FirstStart), folder, passedLevel, coins);
         Start(folder);
         Engine.Run(8f);
         return folder;
     }
 
-    static void FirstStart(string folder)
+    static void FirstStart(string folder, int passedLevel, int coins)
     {
         Start(folder);
         Engine.Run(1f);
+        ArchiveManager.Instance.GetArchiveData(0).PassedLevel = passedLevel;
+        PlayerSys.AddCoin(coins);
+        ArchiveManager.Instance.SaveArchive();
     }
 
     /// <summary>From the menu into an Endless run, past the mask, the missions and the first rune.</summary>
@@ -50,6 +56,21 @@ public static class GameRun
         Click("UIRoot/PanelCanvas/GameReadyPanel/ModeButton");
         Click("UIRoot/PanelCanvas/ChooseModePanel/Endless");
         Engine.Run(12f);
+    }
+
+    /// <summary>From the menu to a level's cell in the level choice, tapped.</summary>
+    public static void ChooseLevel(int level)
+    {
+        Click("UIRoot/PanelCanvas/GameReadyPanel/ModeButton");
+        Click("UIRoot/PanelCanvas/ChooseModePanel/Dramatic");
+        Click("UIRoot/PanelCanvas/ChooseLevelPanel/LevelPanel/LevelItem(Clone)#" + (level - 1));
+    }
+
+    /// <summary>From the menu into a level, past the mask.</summary>
+    public static void EnterLevel(int level)
+    {
+        ChooseLevel(level);
+        Engine.Run(9f);
     }
 
     /// <summary>Runs frames until the condition holds; false if it never did within the seconds.</summary>

@@ -6,20 +6,7 @@ using Xunit;
 public class LevelTests
 {
     const string Canvas = "UIRoot/PanelCanvas/";
-    const string Levels = "UIRoot/PanelCanvas/ChooseLevelPanel/LevelPanel/LevelItem(Clone)#";
 
-    static void ChooseLevel(int level)
-    {
-        GameRun.Click(Canvas + "GameReadyPanel/ModeButton");
-        GameRun.Click(Canvas + "ChooseModePanel/Dramatic");
-        GameRun.Click(Levels + (level - 1));
-    }
-
-    static void EnterLevel(int level)
-    {
-        ChooseLevel(level);
-        Engine.Run(9f);
-    }
 
     [Fact]
     public void AnUnlockedLevelStartsItsSceneAndALockedOneSaysSo()
@@ -27,11 +14,11 @@ public class LevelTests
         GameRun.Isolated(new Action(() =>
         {
             GameRun.StartAtMenu();
-            ChooseLevel(2);
+            GameRun.ChooseLevel(2);
             Assert.Equal("This level is locked", GameRun.Text(Canvas + "NotificationPanel/MessageBox/Text"));
             Assert.Null(GameModeManager.CurrMode);
 
-            GameRun.Click(Levels + "0");
+            GameRun.Click(Canvas + "ChooseLevelPanel/LevelPanel/LevelItem(Clone)#0");
             Engine.Run(4.5f);
             Assert.Equal(EGameModeType.Level, GameModeManager.CurrMode.GameModeType);
             Assert.True(GameRun.Active("MainController/Scenes/Scene1"));
@@ -45,7 +32,7 @@ public class LevelTests
         GameRun.Isolated(new Action(() =>
         {
             GameRun.StartAtMenu();
-            EnterLevel(1);
+            GameRun.EnterLevel(1);
             GameRun.Touch("Coin", "Coin");
             Assert.Equal("1", GameRun.Text(Canvas + "MainUIPanel/Energy/Text"));
             Assert.Equal(0, GameModeManager.Instance.GetCollectedCoins());
@@ -65,7 +52,7 @@ public class LevelTests
         GameRun.Isolated(new Action(() =>
         {
             GameRun.StartAtMenu();
-            EnterLevel(1);
+            GameRun.EnterLevel(1);
             GameRun.Touch("Coin", "Coin");
             GameRun.Player.SetInvincibleState(true);
             Assert.True(GameRun.RunUntil(() => PlayerSys.UnlockedLevel == 2, 60f));
@@ -92,16 +79,8 @@ public class LevelTests
     {
         GameRun.Isolated(new Action(() =>
         {
-            var folder = GameRun.NewSaveFolder();
-            GameRun.Isolated(new Action<string>(first =>
-            {
-                GameRun.Start(first);
-                ArchiveManager.Instance.GetArchiveData(0).PassedLevel = 3;
-                ArchiveManager.Instance.SaveArchive();
-            }), folder);
-            GameRun.Start(folder);
-            Engine.Run(8f);
-            EnterLevel(1);
+            GameRun.StartAtMenu(passedLevel: 3);
+            GameRun.EnterLevel(1);
             MainController.Instance.CompleteLevel();
             Engine.Run(1f);
             Assert.True(GameRun.Active(Canvas + "SettlementPanel/ButtonGrid/NextLevelButton"));

@@ -188,19 +188,8 @@ public class RuneAndMissionTests
     {
         GameRun.Isolated(new Action(() =>
         {
-            var folder = GameRun.NewSaveFolder();
-            GameRun.Isolated(new Action<string>(first =>
-            {
-                GameRun.Start(first);
-                ArchiveManager.Instance.GetArchiveData(0).PassedLevel = 3;
-                ArchiveManager.Instance.SaveArchive();
-            }), folder);
-            GameRun.Start(folder);
-            Engine.Run(8f);
-            GameRun.Click(Canvas + "GameReadyPanel/ModeButton");
-            GameRun.Click(Canvas + "ChooseModePanel/Dramatic");
-            GameRun.Click(Canvas + "ChooseLevelPanel/LevelPanel/LevelItem(Clone)#0");
-            Engine.Run(9f);
+            var folder = GameRun.StartAtMenu(passedLevel: 3);
+            GameRun.EnterLevel(1);
             MainController.Instance.CompleteLevel();
             Engine.Run(1f);
             GameRun.Click(Canvas + "SettlementPanel/ButtonGrid/ShareButton");
