@@ -101,7 +101,7 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         }
 
-        internal static void Send(GameObject go, string name, object[] args, bool hasArg)
+        internal static void Send(GameObject go, string name, object[] args)
         {
             foreach (var b in go.Components_.OfType<MonoBehaviour>().ToArray()) Call(b, name, args ?? new object[0]);
         }
@@ -303,10 +303,10 @@ namespace UnityEngine
         {
             // A collider switched off by an earlier contact of this step takes part no more.
             if (self.Destroyed_ || other.Destroyed_ || !self.isActiveAndEnabled || !other.isActiveAndEnabled) return;
-            Send(self.gameObject, "OnTriggerEnter2D", new object[] { other }, true);
+            Send(self.gameObject, "OnTriggerEnter2D", new object[] { other });
             var body = self.GetComponentInParentNoAdd<Rigidbody2D>();
             if (body != null && body.gameObject != self.gameObject && body.gameObject.activeInHierarchy)
-                Send(body.gameObject, "OnTriggerEnter2D", new object[] { other }, true);
+                Send(body.gameObject, "OnTriggerEnter2D", new object[] { other });
         }
 
         // ---- Instantiate ----

@@ -186,8 +186,8 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string method) { Engine.Send(this, method, null, false); }
-        public void SendMessage(string method, object value) { Engine.Send(this, method, new[] { value }, true); }
+        public void SendMessage(string method) { Engine.Send(this, method, null); }
+        public void SendMessage(string method, object value) { Engine.Send(this, method, new[] { value }); }
 
         public static GameObject Find(string name)
         {
