@@ -7,13 +7,8 @@ namespace UnityEngine
 {
     public abstract class Collider2D : Behaviour
     {
-        public bool isTrigger { get; set; }
         public Vector2 offset { get { return m_Offset; } set { m_Offset = value; } }
         [SerializeField] Vector2 m_Offset;
-        public Bounds bounds
-        {
-            get { var r = WorldBounds(); return new Bounds(r.center, new Vector3(r.width, r.height, 0)); }
-        }
         internal abstract Rect WorldBounds();
         internal Vector2 WorldCenter()
         {
@@ -55,7 +50,6 @@ namespace UnityEngine
     public class CircleCollider2D : Collider2D
     {
         [SerializeField] float m_Radius = 0.5f;
-        public float radius { get { return m_Radius; } set { m_Radius = value; } }
         internal float WorldRadius() { var s = transform.lossyScale; return m_Radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y)); }
         internal override Rect WorldBounds()
         {
@@ -64,13 +58,8 @@ namespace UnityEngine
         }
     }
 
-    public class Rigidbody2D : Component
-    {
-        public Vector2 velocity { get; set; }
-        public float gravityScale { get; set; }
-        public bool isKinematic { get; set; }
-        public bool simulated { get; set; } = true;
-    }
+    /// <summary>Marks the object that hears its child colliders' trigger contacts.</summary>
+    public class Rigidbody2D : Component { }
 
     public struct Ray
     {
@@ -80,7 +69,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; set; }
-        public Collider2D collider { get; set; }
     }
     public static class Physics
     {
@@ -88,7 +76,6 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { hit = default(RaycastHit); return false; }
     }
 
-    public enum CameraClearFlags { Skybox = 1, Color = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
@@ -102,25 +89,12 @@ namespace UnityEngine
             }
         }
         public float orthographicSize { get; set; } = 5f;
-        public bool orthographic { get; set; } = true;
-        public float fieldOfView { get; set; } = 60f;
-        public float depth { get; set; }
-        public Color backgroundColor { get; set; }
-        public CameraClearFlags clearFlags { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public RenderTexture targetTexture { get; set; }
         public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(p), Vector3.forward); }
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             float h = orthographicSize, w = h * Screen.width / Screen.height;
             var pos = transform.position;
             return new Vector3(pos.x + (p.x / Screen.width * 2 - 1) * w, pos.y + (p.y / Screen.height * 2 - 1) * h, p.z);
-        }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            float h = orthographicSize, w = h * Screen.width / Screen.height;
-            var pos = transform.position;
-            return new Vector3(((p.x - pos.x) / w + 1) / 2 * Screen.width, ((p.y - pos.y) / h + 1) / 2 * Screen.height, p.z);
         }
     }
 
@@ -135,25 +109,15 @@ namespace UnityEngine
         readonly Dictionary<string, float> Floats_ = new Dictionary<string, float>();
         readonly Dictionary<string, Color> Colors_ = new Dictionary<string, Color>();
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; color = source.color; }
         public Shader shader { get; set; }
-        public Color color { get; set; } = Color.white;
-        public Texture mainTexture { get; set; }
         public void SetFloat(string name, float value) { Floats_[name] = value; }
-        public float GetFloat(string name) { float v; return Floats_.TryGetValue(name, out v) ? v : 0f; }
         public void SetColor(string name, Color value) { Colors_[name] = value; }
-        public Color GetColor(string name) { Color v; return Colors_.TryGetValue(name, out v) ? v : Color.white; }
-        public void SetTexture(string name, Texture value) { }
     }
 
     public class Texture : Object
     {
         public int width { get; set; }
         public int height { get; set; }
-    }
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
     public class RenderTexture : Texture
     {
@@ -166,38 +130,26 @@ namespace UnityEngine
         public static void Blit(Texture source, RenderTexture dest, Material mat) { }
     }
 
-    public class Sprite : Object
-    {
-        public Rect rect { get; set; }
-        public Texture2D texture { get; set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
-    }
+    public class Sprite : Object { }
 
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
         public Material material { get; set; } = new Material((Shader)null);
-        public Material sharedMaterial { get { return material; } set { material = value; } }
         public string sortingLayerName { get; set; } = "Default";
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
     }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
-    public class MeshRenderer : Renderer { }
 
     public class TextMesh : Component
     {
         [SerializeField] string m_Text = "";
         public string text { get { return m_Text; } set { m_Text = value; } }
         public Color color { get; set; } = Color.white;
-        public int fontSize { get; set; }
     }
 
     public class RuntimeAnimatorController : Object { }
@@ -206,8 +158,6 @@ namespace UnityEngine
     {
         internal string Name;
         public bool IsName(string name) { return Name == name; }
-        public float normalizedTime { get; internal set; }
-        public float length { get { return 1f; } }
     }
 
     /// <summary>Remembers its parameters and the state last played.</summary>
@@ -221,26 +171,14 @@ namespace UnityEngine
         public void Play(string stateName, int layer) { Play(stateName); }
         public void Play(string stateName, int layer, float normalizedTime) { Play(stateName); }
         public void SetBool(string name, bool value) { Parameters_[name] = value; }
-        public bool GetBool(string name) { object v; return Parameters_.TryGetValue(name, out v) && (bool)v; }
         public void SetFloat(string name, float value) { Parameters_[name] = value; }
-        public float GetFloat(string name) { object v; return Parameters_.TryGetValue(name, out v) ? (float)v : 0f; }
-        public void SetInteger(string name, int value) { Parameters_[name] = value; }
-        public int GetInteger(string name) { object v; return Parameters_.TryGetValue(name, out v) ? (int)v : 0; }
         public void SetTrigger(string name) { Parameters_[name] = true; }
-        public void ResetTrigger(string name) { Parameters_.Remove(name); }
-        public bool GetTrigger(string name) { return Parameters_.ContainsKey(name); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { Name = CurrentState }; }
-        public void Rebind() { }
     }
 
-    public class AnimationClip : Object
-    {
-        public float length { get; set; }
-    }
     public class Animation : Behaviour
     {
         public bool isPlaying { get; private set; }
-        public AnimationClip clip { get; set; }
         public bool Play() { isPlaying = true; return true; }
         public bool Play(string name) { isPlaying = true; return true; }
         public void Stop() { isPlaying = false; }
@@ -255,17 +193,11 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
-        public bool playOnAwake { get; set; }
         public bool isPlaying { get; private set; }
-        public AudioClip LastOneShot { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { LastOneShot = c; }
-        public void PlayOneShot(AudioClip c, float volumeScale) { LastOneShot = c; }
+        public void PlayOneShot(AudioClip c) { }
     }
 
     /// <summary>Simulates nothing; remembers play, pause and stop.</summary>
@@ -276,31 +208,19 @@ namespace UnityEngine
             internal ParticleSystem Owner;
             public bool enabled { get { return Owner.EmissionEnabled_; } set { Owner.EmissionEnabled_ = value; } }
         }
-        public struct MainModule
-        {
-            internal ParticleSystem Owner;
-            public float duration { get { return Owner.duration; } }
-            public bool loop { get { return Owner.loop; } set { Owner.loop = value; } }
-        }
         internal bool EmissionEnabled_ = true;
         public EmissionModule emission { get { return new EmissionModule { Owner = this }; } }
-        public MainModule main { get { return new MainModule { Owner = this }; } }
         public Color startColor { get; set; } = Color.white;
-        public float duration { get; set; } = 1f;
-        public bool loop { get; set; }
         public float time { get; set; }
         public bool isPlaying { get; private set; }
-        public bool isPaused { get; private set; }
-        public bool isStopped { get { return !isPlaying && !isPaused; } }
         public void Play() { Play(true); }
-        public void Play(bool withChildren) { isPlaying = true; isPaused = false; ForChildren(withChildren, p => p.Play(true)); }
+        public void Play(bool withChildren) { isPlaying = true; ForChildren(withChildren, p => p.Play(true)); }
         public void Pause() { Pause(true); }
-        public void Pause(bool withChildren) { if (isPlaying) { isPlaying = false; isPaused = true; } ForChildren(withChildren, p => p.Pause(true)); }
+        public void Pause(bool withChildren) { isPlaying = false; ForChildren(withChildren, p => p.Pause(true)); }
         public void Stop() { Stop(true); }
-        public void Stop(bool withChildren) { isPlaying = false; isPaused = false; ForChildren(withChildren, p => p.Stop(true)); }
+        public void Stop(bool withChildren) { isPlaying = false; ForChildren(withChildren, p => p.Stop(true)); }
         public void Clear() { Clear(true); }
         public void Clear(bool withChildren) { time = 0; }
-        public void Simulate(float t) { time = t; }
         void ForChildren(bool withChildren, Action<ParticleSystem> a)
         {
             if (!withChildren) return;

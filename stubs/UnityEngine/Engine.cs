@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         static readonly List<Coroutine> Coroutines_ = new List<Coroutine>();
         static readonly List<InvokeEntry> Invokes_ = new List<InvokeEntry>();
-        static readonly List<KeyValuePair<Object, float>> PendingDestroy_ = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> PendingDestroy_ = new List<Object>();
         static HashSet<long> Overlaps_ = new HashSet<long>();
         static readonly Dictionary<string, MethodInfo> Methods_ = new Dictionary<string, MethodInfo>();
 
@@ -62,8 +62,12 @@ namespace UnityEngine
             foreach (var b in behaviours)
                 if (b.Started_ && b.isActiveAndEnabled && !b.Destroyed_) Call(b, "LateUpdate");
             Triggers();
-            foreach (var d in PendingDestroy_.ToArray())
-                if (d.Value <= Time.time + 1e-4f) { PendingDestroy_.Remove(d); DestroyNow(d.Key); }
+            while (PendingDestroy_.Count > 0)
+            {
+                var d = PendingDestroy_[0];
+                PendingDestroy_.RemoveAt(0);
+                DestroyNow(d);
+            }
         }
 
         static List<MonoBehaviour> Live()
@@ -153,9 +157,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void DestroyLater(Object obj, float delay)
+        internal static void DestroyLater(Object obj)
         {
-            PendingDestroy_.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+            PendingDestroy_.Add(obj);
         }
 
         internal static void DestroyNow(Object obj)
@@ -225,7 +229,6 @@ namespace UnityEngine
             if (w is Coroutine other) return other.Done;
             if (w is AsyncOperation op) return op.isDone;
             if (w is WWW www) return www.isDone;
-            if (w is CustomYieldInstruction cy) return !cy.keepWaiting;
             return Time.frameCount >= c.WakeFrame;
         }
 
@@ -245,7 +248,7 @@ namespace UnityEngine
                     continue;
                 }
                 var y = top.Current;
-                if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { c.Stack.Push(nested); continue; }
+                if (y is IEnumerator nested) { c.Stack.Push(nested); continue; }
                 c.Waiting = y;
                 c.WakeFrame = Time.frameCount + 1;
                 if (y is WaitForSeconds ws) c.WakeTime = Time.time + ws.Seconds;
@@ -263,10 +266,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string name)
         {
             Invokes_.RemoveAll(e => e.Owner == (object)owner && (name == null || e.Name == name));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string name)
-        {
-            return Invokes_.Any(e => e.Owner == (object)owner && e.Name == name);
         }
 
         // ---- 2D triggers ----
@@ -310,11 +309,6 @@ namespace UnityEngine
         }
 
         // ---- Instantiate ----
-        internal static Transform TransformOf(Object o)
-        {
-            return o is GameObject g ? g.transform : (o as Component)?.transform;
-        }
-
         internal static Object Clone(Object original, Transform parent)
         {
             if (original is GameObject go) return CloneTree(go, parent, true);

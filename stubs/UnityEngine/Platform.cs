@@ -11,7 +11,6 @@ namespace UnityEngine.Advertisements
     public class ShowOptions
     {
         public Action<ShowResult> resultCallback { get; set; }
-        public string gamerSid { get; set; }
     }
 
     /// <summary>
@@ -22,10 +21,7 @@ namespace UnityEngine.Advertisements
     {
         public static ShowResult NextResult = ShowResult.Finished;
         public static bool isInitialized { get; private set; }
-        public static bool isSupported { get { return true; } }
-        public static void Initialize(string gameId) { Initialize(gameId, false); }
         public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
-        public static bool IsReady() { return isInitialized; }
         public static bool IsReady(string placementId) { return isInitialized; }
         public static void Show(string placementId, ShowOptions options)
         {
@@ -36,31 +32,20 @@ namespace UnityEngine.Advertisements
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface ILocalUser
-    {
-        bool authenticated { get; }
-        void Authenticate(Action<bool> callback);
-    }
+    /// <summary>The signed-in player of a social platform; nobody signs in here.</summary>
+    public interface ILocalUser { }
 }
 
 namespace UnityEngine
 {
-    using UnityEngine.SocialPlatforms;
-
     /// <summary>No Game Center here: nobody is signed in and nothing is reported.</summary>
     public static class Social
     {
-        class LocalUser : ILocalUser
-        {
-            public bool authenticated { get { return false; } }
-            public void Authenticate(Action<bool> callback) { callback(false); }
-        }
-        public static ILocalUser localUser { get; } = new LocalUser();
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { callback(false); }
     }
 
     /// <summary>Remembers the calls made on it (for the tests); starts nothing.</summary>
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         public static readonly List<string> Calls = new List<string>();
         readonly string ClassName_;
@@ -81,7 +66,6 @@ namespace UnityEngine
             return default(T);
         }
         public override string ToString() { return ClassName_; }
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

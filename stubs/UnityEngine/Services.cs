@@ -13,33 +13,20 @@ namespace UnityEngine
     {
         static float TimeScale_ = 1f;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float fixedDeltaTime { get { return Engine.FrameTime * TimeScale_; } set { } }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static int frameCount { get; private set; }
         public static float timeScale { get { return TimeScale_; } set { TimeScale_ = Math.Max(0f, value); } }
 
         internal static void Advance(float frame)
         {
             frameCount++;
-            unscaledDeltaTime = frame;
             unscaledTime += frame;
             deltaTime = frame * TimeScale_;
             time += deltaTime;
         }
         internal static void Reset() { TimeScale_ = 1f; deltaTime = 0; time = 0; unscaledTime = 0; frameCount = 0; }
-    }
-
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public struct Touch
-    {
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public TouchPhase phase { get; set; }
     }
 
     public static class Input
@@ -54,30 +41,19 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && WasHeld_ && !Pressed_; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && !WasHeld_ && Pressed_; }
         public static int touchCount { get { return WasHeld_ ? 1 : 0; } }
-        public static Touch GetTouch(int index)
-        {
-            return new Touch { position = mousePosition, phase = GetMouseButtonDown(0) ? TouchPhase.Began : TouchPhase.Stationary };
-        }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKey(KeyCode key) { return false; }
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32 }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
         public static void Log(object message, Object context) { Log(message); }
         public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -113,9 +89,6 @@ namespace UnityEngine
         public static bool isEditor { get { return false; } }
         public static bool isMobilePlatform { get { return false; } }
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-        public static int targetFrameRate { get; set; }
-        public static void Quit() { }
-        public static void OpenURL(string url) { }
         /// <summary>No renderer here: the screenshot is an empty file.</summary>
         public static void CaptureScreenshot(string filename)
         {
@@ -195,13 +168,11 @@ namespace UnityEngine
     {
         public WWW(string url)
         {
-            this.url = url;
             var path = url.StartsWith("file://") ? url.Substring(7) : url;
             try { bytes = File.ReadAllBytes(path); }
             catch (Exception e) { error = e.Message; }
             isDone = true;
         }
-        public string url { get; private set; }
         public bool isDone { get; private set; }
         public string error { get; private set; }
         public byte[] bytes { get; private set; }

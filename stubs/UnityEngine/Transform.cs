@@ -87,20 +87,7 @@ namespace UnityEngine
             var s = lossyScale;
             return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.World ? translation : TransformDirection(translation);
-        }
-        public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
             var q = Quaternion.AngleAxis(angle, axis);
@@ -114,17 +101,12 @@ namespace UnityEngine
             while (Children_.Count <= index) new GameObject("Child" + Children_.Count).transform.SetParent(this, false);
             return Children_[index];
         }
-        public int GetSiblingIndex() { return Parent_ == null ? 0 : Parent_.Children_.IndexOf(this); }
-        public void SetSiblingIndex(int index)
+        public void SetAsFirstSibling()
         {
             if (Parent_ == null) return;
             Parent_.Children_.Remove(this);
-            Parent_.Children_.Insert(Mathf.Clamp(index, 0, Parent_.Children_.Count), this);
+            Parent_.Children_.Insert(0, this);
         }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.Parent_) if (t == p) return true; return false; }
-        public void DetachChildren() { foreach (var c in Children_.ToArray()) c.SetParent(null); }
 
         // Finds a child by slash path; missing scene art is made as blank children on the way.
         public Transform Find(string path)
@@ -155,21 +137,5 @@ namespace UnityEngine
         }
 
         public IEnumerator GetEnumerator() { return Children_.ToList().GetEnumerator(); }
-    }
-
-    public enum Space { World, Self }
-
-    // Every object here carries a RectTransform, so UI code that asks for one finds it.
-    public sealed class RectTransform : Transform
-    {
-        internal RectTransform() { }
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-        public Vector2 sizeDelta { get; set; }
-        public Vector2 anchorMin { get; set; }
-        public Vector2 anchorMax { get; set; }
-        public Vector2 pivot { get; set; }
-        public Vector2 offsetMin { get; set; }
-        public Vector2 offsetMax { get; set; }
-        public Rect rect { get { return new Rect(-sizeDelta.x * 0.5f, -sizeDelta.y * 0.5f, sizeDelta.x, sizeDelta.y); } }
     }
 }
