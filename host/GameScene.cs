@@ -22,7 +22,7 @@ public static class GameScene
         BuildEndlessSceneArt();
 
         new GameObject("GameManager").AddComponent<GameManager>();
-        new GameObject("AudioManager").AddComponent<AudioManager>();
+        new GameObject("AudioManager").AddComponent<AudioManager>().statueClips = new[] { new AudioClip(), new AudioClip(), new AudioClip() };
         new GameObject("UnityAdsManager").AddComponent<UnityAdsManager>();
 
         var camera = new GameObject("Main Camera");
@@ -52,8 +52,8 @@ public static class GameScene
     }
 
     /// <summary>
-    /// The obstacle group prefabs (a rock along the top, a coin above the middle), and the Endless
-    /// scene prefab's rune icon and big-gold candies, which its layers pool.
+    /// The obstacle group prefabs (a rock along the top, a coin above the middle: one energy in a
+    /// level), and the Endless scene prefab's rune icon and big-gold candies, which its layers pool.
     /// </summary>
     static void BuildEndlessSceneArt()
     {
@@ -62,7 +62,9 @@ public static class GameScene
         {
             var group = Resources.Load<GameObject>("Group/Group" + i);
             group.transform.localPosition = new Vector3(7f, 0, 0);
-            group.AddComponent<GroupInfo>().Width = 6f;
+            var info = group.AddComponent<GroupInfo>();
+            info.Width = 6f;
+            info.Energy = 1;
             Pickup(group.transform, "Rock", "Obstacle", 0f, 2.5f).gameObject.SetActive(true);
             Pickup(group.transform, "Coin", "Coin", 0f, 1f).gameObject.SetActive(true);
         }
@@ -194,6 +196,8 @@ public static class GameScene
         altar.AddComponent<Altar>();
 
         var ready = scenes.transform.Find("GameReadyScene");
+        // The statue hall: four chapters of three levels.
+        for (int i = 1; i <= 4; i++) ready.Find("StatueHall/Statue/Chapter" + i).gameObject.AddComponent<Animator>();
         ready.Find("Play").gameObject.AddComponent<BoxCollider2D>();
         ready.gameObject.AddComponent<GameReadyScene>().RaiseList = new List<GameObject>();
 

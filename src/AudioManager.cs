@@ -85,11 +85,11 @@ public class AudioManager : MonoBehaviour
     public void PlayRunePickup() { PlayAudio(runePickupClip); }
     public void PlayBigGold() { PlayAudio(bigGoldClip); }
 
+    /// <summary>
+    /// Plays clip p1, p2 or p3 of the statue's rise for index 1, 2 or 3.
+    /// </summary>
     public void PlayStatueAudio(int index)
     {
-        if (index >= 0 && index < statueClips.Length)
-        {
-            PlayAudio(statueClips[index]);
-        }
+        PlayAudio(statueClips[index - 1]);
     }
 }

@@ -77,8 +77,7 @@ public class LevelObstacleLayer : ObstacleLayer
             }
             lastItem = key;
         }
-        // AllSpawnEnergy is only added to in SpawnElement when a group is first loaded, so this
-        // log shows zero unless something else has set it.
+        // AllSpawnEnergy is added to in SpawnElement as each group spawns, so this log shows zero.
         Debugger.Log("总金币数量：" + AllSpawnEnergy);
     }
 
@@ -87,9 +86,8 @@ public class LevelObstacleLayer : ObstacleLayer
     {
         if (MainController.GameReadyState == EGameReadyState.End && GameModeManager.GameModeType == GameDef.EGameModeType.Level)
         {
-            // Progress is computed against the number of range keys, not against
-            // GenGroupIndexList_.Count.
-            MainController.Instance.UpdatePercent((int)((value / (float)GenGroupKeyList_.Count) * 100));
+            // Progress is computed against the level's prebuilt group sequence.
+            MainController.Instance.UpdatePercent((int)((value / (float)GenGroupIndexList_.Count) * 100));
         }
         if (GenGroupKeyList_.Contains(value))
         {
@@ -170,9 +168,6 @@ public class LevelObstacleLayer : ObstacleLayer
                 }
             }
             GroupChildrenCache_.Add(group, children);
-            // Energy is counted only for the first instance of each group index. Clones made by
-            // GenAnotherTheSameGroup are not added.
-            AllSpawnEnergy += groupInfo.Energy;
         }
         var currList = AllElementsDic_[index];
         Transform currGroup = null;
@@ -184,7 +179,8 @@ public class LevelObstacleLayer : ObstacleLayer
             {
                 loaded = true;
                 // The clone coroutine advances PassedGroupCount and LastGenIndex_ itself, so this
-                // returns early to avoid counting the group twice.
+                // returns early to avoid counting the group twice. The clone's energy counts too.
+                AllSpawnEnergy += GroupInfoDic_[currList[0]].Energy;
                 LoadingTask_ = new Task(GenAnotherTheSameGroup(currList, index), true);
                 return;
             }
@@ -198,9 +194,20 @@ public class LevelObstacleLayer : ObstacleLayer
         if (!loaded)
         {
             currGroup = currList[currList.Count - 1];
+            for (var i = 0; i < ActiveElements.Count; i++)
+            {
+                // The pooled copy is still moving on screen, so the spawn is skipped this frame
+                // rather than pulling it back.
+                if (ActiveElements[i].name == currGroup.name && !GroupInfoDic_[ActiveElements[i]].IsDynamic)
+                {
+                    return;
+                }
+            }
             currGroup.gameObject.SetActive(true);
             InactiveElements.Remove(currGroup);
             ActiveElements.Add(currGroup);
+            // Every spawned group's energy counts toward the level's total.
+            AllSpawnEnergy += GroupInfoDic_[currGroup].Energy;
         }
         ChangeToDungeonGroup(currGroup);
         ResetCoinPos(currGroup);

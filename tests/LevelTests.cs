@@ -36,8 +36,7 @@ public class LevelTests
             GameRun.Touch("Coin", "Coin");
             Assert.Equal("1", GameRun.Text(Canvas + "MainUIPanel/Energy/Text"));
             Assert.Equal(0, GameModeManager.Instance.GetCollectedCoins());
-            Assert.EndsWith("%", GameRun.Text(Canvas + "MainUIPanel/Percent/Text"));
-            Assert.True(MainController.Instance.Percent > 0);
+            Assert.Equal("20%", GameRun.Text(Canvas + "MainUIPanel/Percent/Text"));
 
             GameRun.Touch("Obstacle", "Rock");
             Engine.Run(2.1f);
@@ -57,8 +56,11 @@ public class LevelTests
             GameRun.Player.SetInvincibleState(true);
             Assert.True(GameRun.RunUntil(() => PlayerSys.UnlockedLevel == 2, 60f));
             Assert.Equal(2, ArchiveManager.Instance.GetArchiveData(0).PassedLevel);
+            Assert.Equal("100%", GameRun.Text(Canvas + "MainUIPanel/Percent/Text"));
             Assert.True(GameRun.Active("MainController/Scenes/Altar"));
             Assert.True(GameRun.RunUntil(() => GameRun.Active(Canvas + "SettlementPanel"), 20f));
+            // Each of the level's ten groups carries one energy.
+            Assert.Equal("1/10", GameRun.Text(Canvas + "SettlementPanel/Accomplish/Coin/CoinText"));
             Assert.True(GameRun.Active(Canvas + "SettlementPanel/Accomplish/StarPanel/1"));
             Assert.False(GameRun.Active(Canvas + "SettlementPanel/Accomplish/StarPanel/2"));
             Assert.Equal(1, PlayerSys.GetStarNum(0));
@@ -67,10 +69,42 @@ public class LevelTests
             Assert.True(GameModeManager.WatchingDramatic);
             Engine.Run(1.5f);
             Assert.Equal(-12.75f, Camera.main.transform.position.x);
+            Assert.Equal("p1", Statue(1).CurrentState);
             Engine.Run(8f);
             Assert.False(GameModeManager.WatchingDramatic);
             Assert.True(GameRun.Active(Canvas + "GameReadyPanel"));
             Assert.False(MainController.Instance.InPlayMode);
+        }));
+    }
+
+    static Animator Statue(int chapter)
+    {
+        return GameObject.Find("MainController/Scenes/GameReadyScene/StatueHall/Statue/Chapter" + chapter).GetComponent<Animator>();
+    }
+
+    [Fact]
+    public void TheStatueHallShowsTheLevelsPassed()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu(passedLevel: 6);
+            Assert.True(GameRun.Active(Canvas + "GameReadyPanel"));
+            Assert.Equal("p3", Statue(1).CurrentState);
+            Assert.Equal("p2", Statue(2).CurrentState);
+            Assert.Null(Statue(3).CurrentState);
+        }));
+    }
+
+    [Fact]
+    public void ALevelWhoseGroupsComeCloseTogetherStillEnds()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            GlobalConfig.GetProtoSceneConfigBySceneNo(1).GapWidth = -5f;
+            GameRun.EnterLevel(1);
+            GameRun.Player.SetInvincibleState(true);
+            Assert.True(GameRun.RunUntil(() => PlayerSys.UnlockedLevel == 2, 60f));
         }));
     }
 
