@@ -239,8 +239,8 @@ public abstract class BaseScene : BaseMonoBehaviour
         this.Reset();
         this.SetPauseState(false);
         this.StartGenerate();
-        // In endless mode, with more than 600 coins, spawning is held while the bless panel shows.
-        if(PlayerSys.GetCoin() > 600 && GameModeManager.GameModeType == GameDef.EGameModeType.Infinite)
+        // In endless mode, with 600 coins or more, spawning is held while the bless panel shows.
+        if(PlayerSys.GetCoin() >= 600 && GameModeManager.GameModeType == GameDef.EGameModeType.Infinite)
         {
             this.StopSpawnItem();
             this.StopSpawnObstacle();

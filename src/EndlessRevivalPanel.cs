@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Offered on the first crash of an Endless run: revive now, or revive by watching an ad. A
+/// Offered on the first crash of an Endless run: revive for coins, or revive by watching an ad. A
 /// skipped or failed ad, the close button, or five seconds without a choice go on to the
 /// results.
 /// </summary>
@@ -11,7 +11,7 @@ public class EndlessRevivalPanel : UIPanelBehaviour
     protected override void OnAwake()
     {
         base.OnAwake();
-        UIHelper.AddButtonListener(transform, "ReviveButton", Revive);
+        UIHelper.AddButtonListener(transform, "ReviveButton", OnReviveClick);
         UIHelper.AddButtonListener(transform, "AdReviveButton", OnAdReviveClick);
         UIHelper.AddButtonListener(transform, "CloseButton", GiveUp);
     }
@@ -34,6 +34,23 @@ public class EndlessRevivalPanel : UIPanelBehaviour
     {
         yield return new WaitForSeconds(5f);
         GiveUp();
+    }
+
+    /// <summary>
+    /// The revive costs PlayerSys.ReviveNeedCoin; with too few coins only a message is shown and
+    /// nothing is spent.
+    /// </summary>
+    void OnReviveClick()
+    {
+        if (PlayerSys.GetCoin() < PlayerSys.ReviveNeedCoin)
+        {
+            UIController.Instance.MessageBox(LocalizationManager.Instance.GetCurLocal(100));
+        }
+        else
+        {
+            PlayerSys.SpendCoin(PlayerSys.ReviveNeedCoin);
+            Revive();
+        }
     }
 
     void OnAdReviveClick()

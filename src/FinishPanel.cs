@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Result of a run: distance, coins (energy in Level mode) and the bests, with restart and quit.
+/// Result of a run: distance, coins (energy in Level mode) and the bests, with restart, quit and
+/// share.
 /// </summary>
 public class FinishPanel : UIPanelBehaviour
 {
@@ -10,6 +11,7 @@ public class FinishPanel : UIPanelBehaviour
     private Text CoinText_;
     private Text BestDistanceText_;
     private Text BestCoinText_;
+    private int Distance_;
 
     protected override void OnAwake()
     {
@@ -20,6 +22,7 @@ public class FinishPanel : UIPanelBehaviour
         BestCoinText_ = transform.Find("BestCoin/Text").GetComponent<Text>();
         UIHelper.AddButtonListener(transform, "ButtonGrid/RestartButton", OnRestartClick);
         UIHelper.AddButtonListener(transform, "ButtonGrid/QuitButton", OnQuitClick);
+        UIHelper.AddButtonListener(transform, "ButtonGrid/ShareButton", OnShareClick);
     }
 
     /// <summary>
@@ -29,7 +32,8 @@ public class FinishPanel : UIPanelBehaviour
     {
         base.OnShow(args);
         bool isLevel = GameModeManager.GameModeType == GameDef.EGameModeType.Level;
-        DistanceText_.text = GameModeManager.CurrScene.CurrentDistance() + " m";
+        Distance_ = GameModeManager.CurrScene.CurrentDistance();
+        DistanceText_.text = Distance_ + " m";
         CoinText_.text = (isLevel ? MainController.Instance.Energy : MainController.Instance.Coin).ToString();
         BestDistanceText_.text = PlayerSys.GetBestDistance() + " m";
         BestCoinText_.text = isLevel ? string.Empty : MainController.Instance.GetInfniteBestCoin().ToString();
@@ -38,6 +42,15 @@ public class FinishPanel : UIPanelBehaviour
     private void OnRestartClick()
     {
         MainController.Instance.Restart();
+    }
+
+    /// <summary>
+    /// Shares a screenshot with the Endless run's distance, or the plain message after any other run.
+    /// </summary>
+    private void OnShareClick()
+    {
+        GeneralSharing.Instance.Share(true, Application.productName + ".png",
+            GameModeManager.GameModeType == GameDef.EGameModeType.Infinite ? string.Format(ShareDef.EndlessContent, Distance_) : ShareDef.LoseContent);
     }
 
     private void OnQuitClick()

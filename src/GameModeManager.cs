@@ -128,6 +128,8 @@ public class GameModeManager : MonoBehaviour
     {
         IsJoinCoinDungeon = false;
         AudioManager.Instance.ChangeMusic(null);
+        RuneManager.Instance.Reset();
+        EventDispatcher.TriggerEvent(GameEvent.ViewEvent.GameReadyBtnEnable, true);
     }
 
     public void DisableAllMode()
@@ -155,8 +157,10 @@ public class GameModeManager : MonoBehaviour
     public void ResumeScene()
     {
         UIManager.Instance.ClosePanel<PausePanel>(true);
+        GameManager.CanPause = false;
         UIController.Instance.CoundDown(() =>
         {
+            GameManager.CanPause = true;
             CurrScene.SetPauseState(false);
             CurrScene.GameResume();
             MainController.Instance.MyPlayer.SetPauseState(false);

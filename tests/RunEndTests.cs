@@ -15,18 +15,19 @@ public class RunEndTests
     }
 
     [Theory]
-    [InlineData("ReviveButton", ShowResult.Finished)]
-    [InlineData("AdReviveButton", ShowResult.Finished)]
-    public void TheFirstCrashOffersARevivalThatPutsThePlayerBackRunning(string button, ShowResult ad)
+    [InlineData("ReviveButton", 1200)]
+    [InlineData("AdReviveButton", 200)]
+    public void TheFirstCrashOffersARevivalThatPutsThePlayerBackRunning(string button, int coins)
     {
-        GameRun.Isolated(new Action<string, ShowResult>((choice, result) =>
+        GameRun.Isolated(new Action<string, int>((choice, coin) =>
         {
             GameRun.StartAtMenu();
             GameRun.EnterEndless();
             Crash();
             Assert.True(GameRun.Active(Canvas + "EndlessRevivalPanel"));
-            Advertisement.NextResult = result;
+            PlayerSys.AddCoin(coin);
             GameRun.Click(Canvas + "EndlessRevivalPanel/" + choice);
+            Assert.Equal(200, PlayerSys.GetCoin());
             Assert.True(GameRun.Player.IsInvincible);
             Engine.Run(1f);
             Assert.False(GameRun.Active(Canvas + "EndlessRevivalPanel"));
@@ -35,7 +36,23 @@ public class RunEndTests
             int distance = GameModeManager.CurrScene.CurrentDistance();
             Engine.Run(1f);
             Assert.True(GameModeManager.CurrScene.CurrentDistance() > distance);
-        }), button, ad);
+        }), button, coins);
+    }
+
+    [Fact]
+    public void TheRevivalWithTooFewCoinsOnlySaysSo()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            Crash();
+            PlayerSys.AddCoin(999);
+            GameRun.Click(Canvas + "EndlessRevivalPanel/ReviveButton");
+            Assert.Equal("Not enough coins", GameRun.Text(Canvas + "NotificationPanel/MessageBox/Text"));
+            Assert.Equal(999, PlayerSys.GetCoin());
+            Assert.Same(DieState.Instance, GameRun.Player.FsmInstance.CurrentState);
+        }));
     }
 
     [Fact]
@@ -55,7 +72,7 @@ public class RunEndTests
     }
 
     [Fact]
-    public void TheSecondCrashShowsTheResultsTheBigCoinBonusAndSavesTheBest()
+    public void GivingUpTheRevivalShowsTheResultsTheBigCoinBonusSavesTheBestAndShares()
     {
         GameRun.Isolated(new Action(() =>
         {
@@ -73,12 +90,17 @@ public class RunEndTests
             }
             Assert.True(GameRun.Active(Canvas + "BigCoinPanel"));
             Assert.Equal("X1", GameRun.Text(Canvas + "BigCoinPanel/Root/BigCoinPanelImage/BigCoin/AwardCoins"));
+            Assert.Equal("Watch an ad for <color=\"yellow\">10</color>% more coins", GameRun.Text(Canvas + "BigCoinPanel/Root/BigCoinPanelImage/BigCoin/BigCoinText"));
             Engine.Run(6f);
             Assert.True(GameRun.Active(Canvas + "FinishPanel"));
             int best = PlayerSys.GetBestDistance();
             Assert.True(best > 0);
             Assert.Equal(best + " m", GameRun.Text(Canvas + "FinishPanel/BestDistance/Text"));
             Assert.True(PlayerSys.GetCoin() >= 2);
+            GameRun.Click(Canvas + "FinishPanel/ButtonGrid/ShareButton");
+            Engine.Run(3.5f);
+            Assert.Contains(AndroidJavaObject.Calls, c => c.Contains("putExtra(EXTRA_TEXT, I have flied for " + best + "M"));
+            Assert.Contains(AndroidJavaObject.Calls, c => c.Contains("putExtra(EXTRA_STREAM"));
 
             GameRun.Click(Canvas + "FinishPanel/ButtonGrid/QuitButton");
             Assert.True(GameRun.Active(Canvas + "GameReadyPanel"));
@@ -108,6 +130,8 @@ public class RunEndTests
             Engine.Run(1.5f);
             Assert.Equal("2", GameRun.Text(Canvas + "CountDownText"));
             Assert.Equal(distance, GameModeManager.CurrScene.CurrentDistance());
+            GameRun.Click(Canvas + "MainUIPanel/PauseButton");
+            Assert.False(GameRun.Active(Canvas + "PausePanel"));
             Engine.Run(2f);
             Assert.True(GameRun.Active(Canvas + "MainUIPanel"));
             Assert.True(GameModeManager.CurrScene.CurrentDistance() > distance);
@@ -151,5 +175,41 @@ public class RunEndTests
             Assert.False(MainController.Instance.InPlayMode);
             Assert.True(GameRun.Active(Canvas + "GameReadyPanel"));
         }), panel);
+    }
+
+    [Fact]
+    public void QuittingARunStartedWithPlayMidGroupLeavesNoWeatherAndTheMenuWorking()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.Click("MainController/Scenes/GameReadyScene/Play");
+            Engine.Run(12f);
+            GameRun.Player.SetInvincibleState(true);
+            RuneAndMissionTests.PickRune(3);
+            RuneAndMissionTests.PickRune(4);
+            RuneAndMissionTests.PickRune(5);
+            Assert.True(GameRun.Active("Weather/SunnyDay/Sun"));
+            GameRun.Click(Canvas + "MainUIPanel/PauseButton");
+            GameRun.Click(Canvas + "PausePanel/ButtonGrid/QuitButton");
+            Engine.Run(2f);
+            Assert.False(GameRun.Active("Weather/SunnyDay/Sun"));
+            GameRun.Click(Canvas + "GameReadyPanel/ModeButton");
+            Assert.True(GameRun.Active(Canvas + "ChooseModePanel"));
+        }));
+    }
+
+    [Fact]
+    public void RestartWith600CoinsOffersTheBlessingAgain()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            PlayerSys.AddCoin(600);
+            GameRun.Click(Canvas + "MainUIPanel/PauseButton");
+            GameRun.Click(Canvas + "PausePanel/ButtonGrid/RestartButton");
+            Assert.True(GameRun.Active(Canvas + "StartBlessPanel"));
+        }));
     }
 }

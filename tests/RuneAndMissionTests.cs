@@ -10,7 +10,7 @@ public class RuneAndMissionTests
     const string Canvas = "UIRoot/PanelCanvas/";
 
     /// <summary>Touches a rune stone of the given config id, as the rune icon would be touched.</summary>
-    static void PickRune(int id)
+    internal static void PickRune(int id)
     {
         RuneGenerator.Instance.CurRune = GlobalConfig.GetRuneDefineList().First(r => r.ID == id);
         GameRun.Touch("Powerup", "Rune");

@@ -49,9 +49,11 @@ namespace UnityEngine
     {
         public static readonly List<string> Calls = new List<string>();
         readonly string ClassName_;
+        readonly object[] Args_;
         public AndroidJavaObject(string className, params object[] args)
         {
             ClassName_ = className;
+            Args_ = args;
             Calls.Add("new " + className + "(" + string.Join(", ", args) + ")");
         }
         public void Call(string method, params object[] args) { Record(method, args); }
@@ -63,6 +65,8 @@ namespace UnityEngine
         {
             if (typeof(T) == typeof(string)) return (T)(object)name;
             if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(ClassName_ + "." + name);
+            // java.io.File.exists(): whether the file named when it was made is there.
+            if (ClassName_ == "java.io.File" && name == "exists") return (T)(object)System.IO.File.Exists((string)Args_[0]);
             return default(T);
         }
         public override string ToString() { return ClassName_; }

@@ -203,7 +203,7 @@ public static class Program
         Text(108, "Best: ");
         Text(113, "Level {0}");
         Text(117, " m");
-        Text(118, "Watch an ad for @ more coins");
+        Text(118, "Watch an ad for @% more coins");
         Text(201, "Fly @ m in one run");
         Text(202, "Collect @ coins in one run");
         Text(203, "Break @ obstacles");
