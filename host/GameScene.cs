@@ -106,6 +106,13 @@ public static class GameScene
         root.AddComponent<UIManager>();
         canvas.AddComponent<UIController>();
 
+        // The HUD's three rune nodes, hidden until runes are picked.
+        for (int i = 1; i <= 3; i++)
+        {
+            var node = canvas.transform.Find("MainUIPanel/RuneNode/Rune" + i).gameObject;
+            node.AddComponent<Image>();
+            node.SetActive(false);
+        }
         // Panels in the scene from the start: the game reads their Instance before showing them.
         AddPanel<MainUIPanel>(canvas, true);
         AddPanel<MissionPanel>(canvas, true);
@@ -182,11 +189,18 @@ public static class GameScene
         AddItem<SpeedItem>(items);
         AddItem<ShieldItem>(items);
         AddItem<ReviveItem>(items);
-        AddItem<SonicBlastItem>(items);
+        // The sweeps cross the screen, from behind the player to past the right edge.
+        var blast = Sweeper(AddItem<SonicBlastItem>(items));
+        blast.time = 1f;
+        blast.startPosition = new Vector2(-5f, 0);
+        blast.endPosition = new Vector2(10f, 0);
         AddItem<AbsorbCoinItem>(items);
         AddItem<RuneShieldItem>(items);
         AddItem<ShortSprintsItem>(items);
-        AddItem<ClearScreenItem>(items);
+        var clear = Sweeper(AddItem<ClearScreenItem>(items));
+        clear.time = 1f;
+        clear.startPosition = new Vector2(-5f, 0);
+        clear.endPosition = new Vector2(10f, 0);
         AddItem<UpsideDownDungeonItem>(items);
         AddItem<BlackHoleDungeonItem>(items);
         items.gameObject.AddComponent<ItemManager>();
@@ -210,8 +224,18 @@ public static class GameScene
         ready.Find("LoginAnimation/Logo").gameObject.AddComponent<Button>().onClick.AddListener(MainController.Instance.IncreaseLogoPlayAnimSpeed);
     }
 
-    static void AddItem<T>(Transform items) where T : BaseItem
+    static T AddItem<T>(Transform items) where T : BaseItem
     {
-        new GameObject(typeof(T).Name).AddComponent<T>().transform.SetParent(items);
+        var item = new GameObject(typeof(T).Name).AddComponent<T>();
+        item.transform.SetParent(items);
+        return item;
+    }
+
+    /// <summary>A sweep's body: a screen-high trigger on its Item child, reported to the item.</summary>
+    static T Sweeper<T>(T item) where T : BaseItem
+    {
+        item.gameObject.AddComponent<Rigidbody2D>();
+        item.transform.Find("Item").gameObject.AddComponent<BoxCollider2D>().size = new Vector2(1f, 10f);
+        return item;
     }
 }

@@ -17,13 +17,11 @@ public class ClearScreenItem : BaseItem
     public Vector2 endPosition;
     public float time;
     private Transform LastObstacle_;
-    private bool Paused_;
 
     private Transform LightAvatar_;
     protected override void Start()
     {
         ItemEntity.SetActive(false);
-        Paused_ = false;
         base.Start();
         LightAvatar_ = transform.FindChild("Light_Avatar");
     }
@@ -55,13 +53,12 @@ public class ClearScreenItem : BaseItem
         StopCoroutine("Move");
         ItemEntity.transform.position = startPosition;
         ItemEntity.SetActive(false);
-        Paused_ = false;
     }
 
     // 修改暂停状态
     public void SetPauseState(bool state)
     {
-        Paused_ = state;
+        Paused = state;
     }
 
     private IEnumerator Move()
@@ -72,7 +69,7 @@ public class ClearScreenItem : BaseItem
 
         while (i < 1)
         {
-            if (!Paused_)
+            if (!Paused)
             {
                 i += Time.deltaTime * rate;
                 timer += Time.deltaTime;
@@ -97,6 +94,7 @@ public class ClearScreenItem : BaseItem
         {
             return;
         }
+        IsUsing = true;
         MainController.Instance.MyPlayer.SetInvincible();
 
         ItemEntity.SetActive(true);

@@ -39,6 +39,10 @@ public class MainUIPanel : UIPanelBehaviour
             MissionTexts_.Add(MissionNode_.Find("Mission" + i + "/Text").GetComponent<Text>());
         }
         UIHelper.AddButtonListener(transform, "PauseButton", OnPauseClick);
+
+        EventDispatcher.RegEventListener<GameDef.RuneDefine>(GameEvent.ViewEvent.OnPickRuneView, OnPickRune);
+        EventDispatcher.RegEventListener(GameEvent.ViewEvent.OnPickRuneGroupView, ResetRuneNode);
+        EventDispatcher.RegEventListener(GameEvent.ViewEvent.OnEndRuneGroupView, ResetRuneNode);
         gameObject.SetActive(false);
     }
 
@@ -75,6 +79,23 @@ public class MainUIPanel : UIPanelBehaviour
     public void SetCanPause()
     {
         GameManager.CanPause = true;
+    }
+
+    /// <summary>
+    /// A picked rune lights the first hidden rune node with its icon.
+    /// </summary>
+    void OnPickRune(GameDef.RuneDefine rune)
+    {
+        for (int i = 0; i < RuneNode_.childCount; i++)
+        {
+            Transform node = RuneNode_.GetChild(i);
+            if (!node.gameObject.activeSelf)
+            {
+                node.GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(rune.Icon);
+                node.gameObject.SetActive(true);
+                return;
+            }
+        }
     }
 
     public void ResetRuneNode()

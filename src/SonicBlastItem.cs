@@ -13,7 +13,6 @@ public class SonicBlastItem : BaseItem {
     public float time;
 
     private Transform LastObstacle_;
-    private bool Paused_;
 
     public override GameDef.EItemType ItemType
     {
@@ -23,7 +22,6 @@ public class SonicBlastItem : BaseItem {
     protected override void Start()
     {
         ItemEntity.SetActive(false);
-        Paused_ = false;
 
         base.Start();
     }
@@ -77,12 +75,11 @@ public class SonicBlastItem : BaseItem {
         StopCoroutine("Move");
         ItemEntity.transform.position = startPosition;
         ItemEntity.SetActive(false);
-        Paused_ = false;
     }
 
     public void SetPauseState(bool state)
     {
-        Paused_ = state;
+        Paused = state;
     }
 
     IEnumerator Move()
@@ -93,7 +90,7 @@ public class SonicBlastItem : BaseItem {
         float timer = 0f;
         while (i < 1.0f) { 
             // While paused, neither the progress nor the collider timer advances.
-            if (!Paused_)
+            if (!Paused)
             {
                 i += Time.deltaTime * rate;
                 timer += Time.deltaTime;
@@ -118,6 +115,7 @@ public class SonicBlastItem : BaseItem {
         {
             return;
         }
+        IsUsing = true;
         AudioManager.Instance.PlayPowerupUsed();
         MainController.Instance.MyPlayer.SetInvincible();
         ItemEntity.SetActive(true);

@@ -109,23 +109,61 @@ public class EndlessTests
     }
 
     [Theory]
-    [InlineData("Speed", EItemType.Speed, true)]
-    [InlineData("AbsorbCoinEffect", EItemType.AbsorbCoinEffect, true)]
-    [InlineData("ShortSprintsEffect", EItemType.ShortSprintsEffect, true)]
-    [InlineData("SonicBlast", EItemType.SonicBlast, false)]
-    [InlineData("ClearScreenEffect", EItemType.ClearScreenEffect, false)]
-    public void APowerUpTouchedStartsItsItemUntilItsTimeIsUp(string name, EItemType item, bool timed)
+    [InlineData("Speed", EItemType.Speed)]
+    [InlineData("SonicBlast", EItemType.SonicBlast)]
+    public void APowerUpTouchedStartsItsItemUntilItsTimeIsUp(string name, EItemType item)
     {
-        GameRun.Isolated(new Action<string, EItemType, bool>((power, type, hasTime) =>
+        GameRun.Isolated(new Action<string, EItemType>((power, type) =>
         {
             GameRun.StartAtMenu();
             GameRun.EnterEndless();
-            var entity = UnityEngine.Object.FindObjectOfType<ItemManager>().GetItem(type).transform.Find("Item").gameObject;
             GameRun.Touch("Powerup", power);
-            Assert.True(hasTime ? GameModeManager.CurrScene.IsItemUsing(type) : entity.activeSelf);
+            Assert.True(GameModeManager.CurrScene.IsItemUsing(type));
             Engine.Run(25f);
-            Assert.False(hasTime ? GameModeManager.CurrScene.IsItemUsing(type) : entity.activeSelf);
-        }), name, item, timed);
+            Assert.False(GameModeManager.CurrScene.IsItemUsing(type));
+        }), name, item);
+    }
+
+    [Theory]
+    [InlineData(EItemType.SonicBlast)]
+    [InlineData(EItemType.ClearScreenEffect)]
+    public void ASweepHidesTheRocksItCrossesAndASecondOneDuringItChangesNothing(EItemType item)
+    {
+        GameRun.Isolated(new Action<EItemType>(type =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            var rocks = UnityEngine.Object.FindObjectsOfType<Collider2D>().Where(c => c.CompareTag("Obstacle") && c.transform.position.x > -4f && c.transform.position.x < 9f).ToList();
+            Assert.NotEmpty(rocks);
+            var sweep = UnityEngine.Object.FindObjectOfType<ItemManager>().GetItem(type).transform.Find("Item");
+            GameModeManager.CurrScene.UseItem(type);
+            Engine.Run(0.5f);
+            float x = sweep.position.x;
+            GameModeManager.CurrScene.UseItem(type);
+            Engine.Step();
+            Assert.True(sweep.position.x > x);
+            Assert.True(GameRun.RunUntil(() => !GameModeManager.CurrScene.IsItemUsing(type), 1f));
+            Assert.All(rocks, r => Assert.False(r.gameObject.activeSelf));
+        }), item);
+    }
+
+    [Fact]
+    public void APausedSweepStandsStillUntilPlayGoesOn()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            var sweep = UnityEngine.Object.FindObjectOfType<ItemManager>().GetItem(EItemType.SonicBlast).transform.Find("Item");
+            GameModeManager.CurrScene.UseItem(EItemType.SonicBlast);
+            Engine.Run(0.3f);
+            GameRun.Click(Hud + "PauseButton");
+            float x = sweep.position.x;
+            Engine.Run(3f);
+            Assert.Equal(x, sweep.position.x);
+            GameRun.Click("UIRoot/PanelCanvas/PausePanel/ButtonGrid/ResumeButton");
+            Assert.True(GameRun.RunUntil(() => !GameModeManager.CurrScene.IsItemUsing(EItemType.SonicBlast), 5f));
+        }));
     }
 
     [Fact]

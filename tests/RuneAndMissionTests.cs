@@ -61,6 +61,30 @@ public class RuneAndMissionTests
     }
 
     [Fact]
+    public void PickedRunesLightTheHudSlotsAndTheGroupClearsThem()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            GameRun.Player.SetInvincibleState(true);
+            const string slot = Canvas + "MainUIPanel/RuneNode/Rune";
+            PickRune(1);
+            PickRune(1);
+            Assert.True(GameRun.Active(slot + 1));
+            Assert.False(GameRun.Active(slot + 2));
+            PickRune(3);
+            Assert.True(GameRun.Active(slot + 2));
+            PickRune(4);
+            Assert.False(GameRun.Active(slot + 1));
+            PickRune(2);
+            Assert.True(GameRun.Active(slot + 1));
+            Assert.True(GameRun.RunUntil(() => RuneManager.Instance.CurRuneGroup == null, 10f));
+            Assert.False(GameRun.Active(slot + 1));
+        }));
+    }
+
+    [Fact]
     public void AGroupAtASavedLevelMultipliesCoinsAndPutsItBack()
     {
         GameRun.Isolated(new Action(() =>
