@@ -19,6 +19,12 @@ public static class GameScene
             for (int i = 1; i <= 4; i++) prefab.transform.Find("Bg/" + i).gameObject.AddComponent<SpriteRenderer>();
         }
 
+        // Each scene prefab's item layer pools the rune icon under it.
+        foreach (int scene in new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 200, 300, 400 })
+        {
+            var layer = Resources.Load<GameObject>("Scene/Scene" + scene).transform.Find("LayerMoving/ItemIcon").gameObject.AddComponent<ItemLayer>();
+            layer.container = layer.transform;
+        }
         BuildEndlessSceneArt();
 
         new GameObject("GameManager").AddComponent<GameManager>();
@@ -35,7 +41,11 @@ public static class GameScene
         var finger = new GameObject("FingerEffect").AddComponent<FingerEffect>();
         finger.EffectCamera = camera.GetComponent<Camera>();
         finger.EffectPrefab = Resources.Load<GameObject>("Effect/Finger");
-        new GameObject("ParticleLayer").AddComponent<ParticleLayer>();
+        new GameObject("ParticleLayer").AddComponent<ParticleLayer>().startingSpeed = 2.5f;
+        // The pooled effect prefabs hand themselves back to their pool.
+        var effects = new[] { "CoinParticle", "ExplosionParticle", "CoinParticle2", "Elf_collect", "BigGold", "DoubleScore" };
+        var pools = new[] { EParticleType.Coin, EParticleType.Explosion, EParticleType.RuneStone, EParticleType.JuticeGroup, EParticleType.BigGold, EParticleType.CoinDouble };
+        for (int i = 0; i < effects.Length; i++) Resources.Load<GameObject>("Effect/" + effects[i]).AddComponent<AutoDeactive>().ParticleType = pools[i];
         var weather = new GameObject("Weather");
         foreach (var particle in new[] { "SunnyDay/Sun", "RainyDay/Rain", "WindDay/Wind" })
         {
@@ -70,6 +80,7 @@ public static class GameScene
         }
         var layers = Resources.Load<GameObject>("Scene/Scene100").transform.Find("LayerMoving");
         var items = layers.Find("ItemIcon").gameObject.AddComponent<ItemLayer>();
+        items.container = items.transform;
         items.startingSpeed = 5f;
         items.delayBeforeFirst = ItemLayer.SpawnDelay;
         var rune = Pickup(items.transform, "Rune", "Powerup", 7f, 1f);
@@ -78,6 +89,7 @@ public static class GameScene
             rune.Find(trail).gameObject.AddComponent<ParticleSystem>();
         }
         var gold = layers.Find("GoldIcon").gameObject.AddComponent<BigGoldManager>();
+        gold.container = gold.transform;
         gold.startingSpeed = 5f;
         for (int i = 0; i < 3; i++)
         {
@@ -103,6 +115,7 @@ public static class GameScene
         canvas.transform.SetParent(root.transform);
         canvas.AddComponent<Canvas>();
         canvas.transform.Find("InputManager").gameObject.AddComponent<InputManager>();
+        canvas.transform.Find("DragScreen").gameObject.AddComponent<UIDragScreen>();
         root.AddComponent<UIManager>();
         canvas.AddComponent<UIController>();
 
@@ -125,7 +138,7 @@ public static class GameScene
         AddPanel<StartBlessPanel>(canvas, true);
         AddPanel<BigCoinPanel>(canvas, true);
         AddPanel<StageDescPanel>(canvas, true);
-        AddPanel<UpLevelRuneBlessPanel>(canvas, true);
+        AddPanel<UpLevelRuneBlessPanel>(canvas, true).transform.Find("Root/Upgrade").gameObject.AddComponent<Upgrade>();
         AddPanel<TipsPanel>(canvas, true);
         AddPanel<ChooseLevelPanel>(canvas, false).LevelItemPrefab = Resources.Load<GameObject>("UI/LevelItem");
         var menu = AddPanel<GameReadyPanel>(canvas, true);
@@ -159,7 +172,11 @@ public static class GameScene
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<CircleCollider2D>().enabled = false;
         player.transform.Find("BodyCollider").gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.6f);
-        player.transform.Find("AdsorbCoin").gameObject.AddComponent<BoxCollider2D>().enabled = false;
+        // The magnet's trigger has a body of its own: its contacts pull coins and reach the player no further.
+        var magnet = player.transform.Find("AdsorbCoin").gameObject.AddComponent<BoxCollider2D>();
+        magnet.gameObject.AddComponent<Rigidbody2D>();
+        magnet.size = new Vector2(6f, 10f);
+        magnet.enabled = false;
         var male = player.transform.Find("Male");
         male.Find("1");
         male.Find("2");
@@ -214,6 +231,7 @@ public static class GameScene
         for (int i = 1; i <= 4; i++) ready.Find("StatueHall/Statue/Chapter" + i).gameObject.AddComponent<Animator>();
         ready.Find("Play").gameObject.AddComponent<BoxCollider2D>();
         ready.gameObject.AddComponent<GameReadyScene>().RaiseList = new List<GameObject>();
+        ready.gameObject.AddComponent<ScenesLoginAnimatorCtrl>().LoginAnimation = ready.Find("LoginAnimation").gameObject;
 
         scenes.AddComponent<InfiniteMode>();
         scenes.AddComponent<LevelMode>();

@@ -2,11 +2,12 @@ using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
 /// Starts the game as the Unity player would, then runs frames and reads one command a line:
-/// wait S, press, release, click PATH, show, quit.
+/// wait S, press, release, click PATH, drag PATH X1 X2, show, quit.
 /// </summary>
 public static class Program
 {
@@ -35,6 +36,14 @@ public static class Program
                     if (!Click(parts[1])) Console.WriteLine("no such object: " + parts[1]);
                     Engine.Step();
                     break;
+                case "drag":
+                    // The path may hold spaces; the two screen x values end the line.
+                    var drag = parts[1].Split(' ');
+                    var path = string.Join(" ", drag, 0, drag.Length - 2);
+                    var xs = drag.Skip(drag.Length - 2).Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+                    if (!Drag(path, xs[0], xs[1])) Console.WriteLine("no such object: " + path);
+                    Engine.Step();
+                    break;
                 case "show":
                     foreach (var text in Show()) Console.WriteLine(text);
                     break;
@@ -50,8 +59,9 @@ public static class Program
     }
 
     /// <summary>
-    /// Taps the active object at the hierarchy path: its Button, else its OnMouseUpAsButton. A
-    /// part "name#N" picks the Nth (from 0) of several objects of that name.
+    /// Taps the active object at the hierarchy path: its Button, else its OnMouseUpAsButton unless
+    /// its collider is switched off. A part "name#N" picks the Nth (from 0) of several objects of
+    /// that name.
     /// </summary>
     public static bool Click(string path)
     {
@@ -62,10 +72,26 @@ public static class Program
         {
             if (button.interactable) button.onClick.Invoke();
         }
-        else
+        else if (go.GetComponents<Collider2D>().All(c => c.enabled))
         {
             go.SendMessage("OnMouseUpAsButton");
         }
+        return true;
+    }
+
+    /// <summary>
+    /// Drags across the active object at the hierarchy path, mid-height: begins at screen x1,
+    /// drags to x2 and ends there.
+    /// </summary>
+    public static bool Drag(string path, float x1, float x2)
+    {
+        var go = Find(path);
+        if (go == null) return false;
+        var from = new PointerEventData { position = new Vector2(x1, Screen.height / 2f) };
+        var to = new PointerEventData { position = new Vector2(x2, Screen.height / 2f) };
+        foreach (var handler in go.GetComponents<IBeginDragHandler>()) handler.OnBeginDrag(from);
+        foreach (var handler in go.GetComponents<IDragHandler>()) handler.OnDrag(to);
+        foreach (var handler in go.GetComponents<IEndDragHandler>()) handler.OnEndDrag(to);
         return true;
     }
 

@@ -32,15 +32,6 @@ public abstract class MovingLayer : BaseMonoBehaviour
 
     private bool WasEnabled_ = false;
 
-    protected virtual void Awake()
-    {
-        // Without a container set in the scene, the layer pools its own children.
-        if (container == null)
-        {
-            container = transform;
-        }
-    }
-
     /// <summary>
     /// A layer switched on again (a dungeon scene kept hidden between visits) rebuilds the pool
     /// and tables that switching it off cleared.

@@ -23,6 +23,7 @@ public class UIController : MonoBehaviour
     private Text CountDownText_;
     private GlassEffect GlassEffect_;
     private Animator AlphaMaskAnim_;
+    private UIDragScreen DragScreen_;
 
     private Coroutine _AlphaMaskAnimatorTask;
 
@@ -34,6 +35,7 @@ public class UIController : MonoBehaviour
         CountDownText_ = transform.Find("CountDownText").GetComponent<Text>();
         GlassEffect_ = transform.Find("MaskScreen/GlassImage").GetComponent<GlassEffect>();
         AlphaMaskAnim_ = transform.Find("AlphaMask").GetComponent<Animator>();
+        DragScreen_ = transform.Find("DragScreen").GetComponent<UIDragScreen>();
 
         // Instance is set only after every child lookup succeeds, so a missing child leaves
         // Instance unset instead of half-built.
@@ -89,6 +91,7 @@ public class UIController : MonoBehaviour
     }
     public void SetDragScreenState(bool enable)
     {
+        DragScreen_.gameObject.SetActive(enable);
     }
 
     public void CoundDown(Action onFinished)

@@ -44,6 +44,7 @@ public class StartTests
                 GameRun.Click(Canvas + "StoryPlayPanel");
                 Engine.Run(3f);
                 if (page == 1) Assert.Equal("But one day the darkness came to the temple", GameRun.Text(Canvas + "StoryPlayPanel/Text"));
+                if (page == 1) Assert.False(GameRun.Active(Sign));
             }
             Assert.False(GameRun.Active(Canvas + "StoryPlayPanel"));
             Assert.True(GameRun.Active("MainController/Scenes/GameReadyScene/LoginAnimation/Logo"));
@@ -64,6 +65,40 @@ public class StartTests
             GameRun.StartAtMenu();
             Assert.False(GameRun.Active(Canvas + "StoryPlayPanel"));
             Assert.Equal("Mode", GameRun.Text(Canvas + "GameReadyPanel/ModeButton/Text"));
+        }));
+    }
+
+    [Fact]
+    public void PlayTappedInItsFirstFiveSecondsDoesNothing()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            var folder = GameRun.NewSaveFolder();
+            GameRun.Isolated(new Action<string>(first => { GameRun.Start(first); ArchiveManager.Instance.SaveArchive(); }), folder);
+            GameRun.Start(folder);
+            Engine.Run(2f);
+            GameRun.Click("MainController/Scenes/GameReadyScene/Play");
+            Assert.False(MainController.Instance.InPlayMode);
+        }));
+    }
+
+    [Fact]
+    public void ADragOnTheTitlePansToTheStatueHallAndBackButNotWhileTheModeChoiceIsOpen()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            Program.Drag(Canvas + "DragScreen", 200, 1000);
+            Engine.Run(5f);
+            Assert.Equal(-12.75f, Camera.main.transform.position.x);
+            Program.Drag(Canvas + "DragScreen", 1000, 200);
+            Engine.Run(5f);
+            Assert.Equal(0f, Camera.main.transform.position.x);
+
+            GameRun.Click(Canvas + "GameReadyPanel/ModeButton");
+            Program.Drag(Canvas + "DragScreen", 200, 1000);
+            Engine.Run(5f);
+            Assert.Equal(0f, Camera.main.transform.position.x);
         }));
     }
 
