@@ -63,17 +63,26 @@ public static class GameScene
 
     /// <summary>
     /// The obstacle group prefabs (a rock along the top, a coin above the middle: one energy in a
-    /// level), and the Endless scene prefab's rune icon and big-gold candies, which its layers pool.
+    /// level; groups 8 to 10 a dungeon entrance each at the bottom, where a player left to sink
+    /// meets it), and the Endless scene prefab's rune icon and big-gold candies, which its layers
+    /// pool.
     /// </summary>
     static void BuildEndlessSceneArt()
     {
-        // Obstacle groups come in at the right edge, where the layers spawn.
-        for (int i = 1; i <= 7; i++)
+        // Obstacle groups come in at the right edge, where the layers spawn. A portal's grandparent
+        // is what the player hides on entering, here its group.
+        string[] entrances = { "UpsideDownDungeon", "BlackHoleDungeon", "Frame/Portal" };
+        for (int i = 1; i <= 10; i++)
         {
             var group = Resources.Load<GameObject>("Group/Group" + i);
             group.transform.localPosition = new Vector3(7f, 0, 0);
             var info = group.AddComponent<GroupInfo>();
             info.Width = 6f;
+            if (i > 7)
+            {
+                Pickup(group.transform, entrances[i - 8], i == 10 ? "Portal" : "Powerup", 0f, -2.5f).gameObject.SetActive(true);
+                continue;
+            }
             info.Energy = 1;
             Pickup(group.transform, "Rock", "Obstacle", 0f, 2.5f).gameObject.SetActive(true);
             Pickup(group.transform, "Coin", "Coin", 0f, 1f).gameObject.SetActive(true);
@@ -116,6 +125,7 @@ public static class GameScene
         canvas.AddComponent<Canvas>();
         canvas.transform.Find("InputManager").gameObject.AddComponent<InputManager>();
         canvas.transform.Find("DragScreen").gameObject.AddComponent<UIDragScreen>();
+        canvas.transform.Find("DungeonMask").gameObject.SetActive(false);
         root.AddComponent<UIManager>();
         canvas.AddComponent<UIController>();
 

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Only marks the item as in use; it has no timer and no effect here.
+/// Enters the black-hole dungeon, as UpsideDownDungeonItem enters its own but with no camera flip.
+/// The dungeon's obstacle layer resets the item once its groups have passed, which leaves it.
 /// </summary>
 public class BlackHoleDungeonItem : BaseItem
 {
@@ -13,11 +14,17 @@ public class BlackHoleDungeonItem : BaseItem
     public override void Active()
     {
         IsUsing = true;
+        GameModeManager.Instance.EnterDungeonByType(EDungeonSceneType.BlackHole);
+        UIController.Instance.EnterDungeon();
+        StartCoroutine(FunctionLibrary.CallWithDelay(() => { MainController.Instance.MyPlayer.EnterDungeon(); }, 1f));
     }
 
     public override void Reset()
     {
         IsUsing = false;
+        GameModeManager.Instance.ExitFromDungeon();
+        UIController.Instance.EnterDungeon();
+        StartCoroutine(FunctionLibrary.CallWithDelay(() => { MainController.Instance.MyPlayer.ExitDungeon(); }, 1f));
     }
 
     public override void Deactive()

@@ -171,14 +171,39 @@ public class LevelTests
             portal.AddComponent<BoxCollider2D>();
             portal.transform.SetParent(frame.transform);
             portal.transform.position = GameRun.Player.transform.position;
+            Assert.False(GameRun.Active(Canvas + "DungeonMask"));
             Engine.Step();
             Assert.True(GameModeManager.IsJoinCoinDungeon);
             Assert.False(holder.activeSelf);
             Assert.True(GameRun.Active(Canvas + "DungeonMask"));
+            Engine.Step();
+            holder.SetActive(true);
+            Engine.Step();
+            Assert.True(holder.activeSelf);
             Engine.Run(3.5f);
             Assert.True(layer.GetPassedGroupCount() >= 1640);
             Assert.True(GameRun.RunUntil(() => !GameModeManager.IsJoinCoinDungeon, 60f));
             Assert.True(layer.GetPassedGroupCount() < 1600);
+        }));
+    }
+
+    [Fact]
+    public void AnEndlessRunLeftToSinkMeetsEachDungeonEntranceAndGoesOn()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            var endless = GameModeManager.CurrScene;
+            Assert.True(GameRun.RunUntil(() => GameModeManager.CurrScene.SceneNo == 300, 60f));
+            Assert.True(GameRun.RunUntil(() => GameModeManager.CurrScene == endless, 30f));
+            Assert.True(GameRun.RunUntil(() => GameModeManager.CurrScene.SceneNo == 400, 10f));
+            Assert.True(GameRun.RunUntil(() => GameModeManager.CurrScene == endless, 30f));
+            Assert.True(GameRun.RunUntil(() => GameModeManager.IsJoinCoinDungeon, 10f));
+            Assert.True(GameRun.RunUntil(() => !GameModeManager.IsJoinCoinDungeon, 60f));
+            int distance = endless.CurrentDistance();
+            Engine.Run(3f);
+            Assert.True(endless.CurrentDistance() > distance);
         }));
     }
 }

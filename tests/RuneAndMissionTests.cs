@@ -127,16 +127,17 @@ public class RuneAndMissionTests
     }
 
     [Theory]
-    [InlineData("RuneList/RuneItem(Clone)#6/Click")]
-    [InlineData("StartBless/Speed/Click")]
-    public void AnUpgradeSpendsItsPriceAndSavesTheLevelOnlyWhenAffordable(string row)
+    [InlineData("RuneList/RuneItem(Clone)#6/Click", "LevelInfo/StaticText", "Upgrade price")]
+    [InlineData("StartBless/Speed/Click", "EffInfo", "Start the run at full speed for 5 s")]
+    public void AnUpgradeSpendsItsPriceAndSavesTheLevelOnlyWhenAffordable(string row, string label, string text)
     {
-        GameRun.Isolated(new Action<string>(path =>
+        GameRun.Isolated(new Action<string, string, string>((path, labelPath, labelText) =>
         {
             GameRun.StartAtMenu();
             GameRun.Click(Canvas + "GameReadyPanel/RuneButton");
             GameRun.Click(Canvas + "RunePanel/" + path);
             Assert.True(GameRun.Active(Canvas + "UpLevelRuneBlessPanel"));
+            Assert.Equal(labelText, GameRun.Text(Canvas + "UpLevelRuneBlessPanel/Root/Description/" + labelPath));
             Assert.False(GameRun.Active(Canvas + "UpLevelRuneBlessPanel/Root/Btn/CoinUpBtn"));
             GameRun.Click(Canvas + "UpLevelRuneBlessPanel/Root/Mask");
 
@@ -151,7 +152,7 @@ public class RuneAndMissionTests
                                  : save.StartBlessLevelInfoList.First(b => b.BlessType == (int)BlessType.SB_Speed).Level);
             Engine.Run(1.5f);
             Assert.Equal("Lv.2", GameRun.Text(Canvas + (rune ? "UpLevelRuneBlessPanel/Root/Description/RuneGroupInfo/RuneInfo/Level" : "UpLevelRuneBlessPanel/Root/Description/BlessInfo/Info/Level")));
-        }), row);
+        }), row, label, text);
     }
 
     [Fact]

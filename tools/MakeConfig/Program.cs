@@ -27,16 +27,20 @@ public static class Program
         Config.RuneGroupInfo = new RuneGroupInfoFile();
         Config.StartBless = new StartBlessFile();
 
-        // Obstacle ranges: group prefabs Group1..Group7.
+        // Obstacle ranges: group prefabs Group1..Group7, and the dungeon entrances Group8..Group10.
         Range(1, 10, EGenGroupType.Random, 1, 2, 3);
         Range(2, 5, EGenGroupType.Random, 4, 5);
         Range(3, 10, EGenGroupType.InOrder, 6, 7);
+        Range(4, 10, EGenGroupType.InOrder, 8, 9, 10);
 
-        // Scene ids must run from 1 without a gap. Endless (SceneNo 100) segments start at 0, 10
-        // and 20 passed groups; 151 closes the loop, 160-162 are rune-group sequences and 174-175
-        // the coin dungeon. A redirected sequence ends at the next key, so 163 ends 162 and 176
-        // ends the coin dungeon. Each level and dungeon has two segments; a level ends when its
-        // groups are used up (no repeat groups), a dungeon two groups later.
+        // Scene ids must run from 1 without a gap. Endless (SceneNo 100) segments start at 0, 10,
+        // 20 and 35 passed groups (150: the dungeon entrances, later than the tests' runs reach,
+        // the portal last as the coin dungeon hands back the count it was entered at); 151 closes
+        // the loop as many groups after the last segment as its ranges hold (at 38), 160-162 are
+        // rune-group sequences and 174-175 the coin dungeon. A redirected sequence ends at the
+        // next key, so 163 ends 162 and 176 ends the coin dungeon. Each level and dungeon has two
+        // segments; a level ends when its groups are used up (no repeat groups), a dungeon two
+        // groups later.
         int id = 1;
         Scene(id++, 100, 0, EGameModeType.Infinite, 5, 1, 2);
         Scene(id++, 100, 10, EGameModeType.Infinite, 5, 1, 2);
@@ -53,7 +57,8 @@ public static class Program
         }
         for (; id <= 176; id++)
         {
-            if (id == 151) Scene(id, 100, 30, EGameModeType.Infinite, 5, 1);
+            if (id == 150) Scene(id, 100, 35, EGameModeType.Infinite, 5, 4);
+            else if (id == 151) Scene(id, 100, 40, EGameModeType.Infinite, 5, 1);
             else if (id >= 160 && id <= 163) Scene(id, 100, 1600 + (id - 160) * 10, EGameModeType.RuneGroup, 5, 3);
             else if (id == 174 || id == 175) Scene(id, 100, 1640 + (id - 174) * 10, EGameModeType.Dungeon, 5, 3);
             else if (id == 176) Scene(id, 100, 1660, EGameModeType.Dungeon, 5, 3);
@@ -116,7 +121,7 @@ public static class Program
                 Config.StartBless.StartBless.Add(new StartBlessDefine
                 {
                     ID = (int)type * 10 + level, Type = type, Level = level, NeedCoin = 500 * level, NeedStar = 0,
-                    duration = 4 + level, ShieldCount = level, Name = 420 + (int)type, Description = 425 + (int)type
+                    duration = 4 + level, ShieldCount = level, Name = 420 + (int)type, Description = 441 + (int)type * 3 + level - 1
                 });
             }
         }
@@ -219,8 +224,15 @@ public static class Program
         Text(427, "Start the run with @ shields");
         Text(437, "Upgrade");
         Text(438, "Upgrade price");
-        Text(439, "Max level");
-        Text(440, "Highest level reached");
+        Text(439, "Upgrade");
+        Text(440, "Upgrade price");
+        // Each blessing level's own description, as the upgrade panel shows it.
+        for (int level = 1; level <= 3; level++)
+        {
+            Text(440 + level, "Start the run at full speed for " + (4 + level) + " s");
+            Text(443 + level, "Start the run with a magnet for " + (4 + level) + " s");
+            Text(446 + level, "Start the run with " + level + " shields");
+        }
         string[] names = { "", "Dark Way", "Safe Way", "Water Fairy", "Merman", "Bird", "Long Blast", "Coin Multiplication", "Big Coin Rate", "Wealth Way", "Sunshine" };
         for (int i = 1; i <= 10; i++)
         {
