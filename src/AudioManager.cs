@@ -55,7 +55,7 @@ public class AudioManager : MonoBehaviour
 
     public void PlayAudio(AudioClip clip)
     {
-        if (clip != null && !PlayerSys.IsAudioMute())
+        if (!PlayerSys.IsAudioMute())
         {
             Effect_.PlayOneShot(clip);
         }

@@ -46,11 +46,6 @@ public static class EventDispatcher
         Remove(eventType, listener);
     }
 
-    public static void UnRegEventListener<T>(string eventType, Action<T> listener)
-    {
-        Remove(eventType, listener);
-    }
-
     public static void UnRegEventListener<T1, T2>(string eventType, Action<T1, T2> listener)
     {
         Remove(eventType, listener);

@@ -253,24 +253,14 @@ public class GameModeManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A deity blessing (EBlessingType) starts its item, or awards coins.
+    /// A deity blessing (EBlessingType): the speed blessing, the one the game gives, starts the
+    /// Speed item.
     /// </summary>
     public void Blessing(int blessingType)
     {
-        switch ((EBlessingType)blessingType)
+        if ((EBlessingType)blessingType == EBlessingType.SpeedBlessing)
         {
-            case EBlessingType.SpeedBlessing:
-                CurrScene.UseItem(EItemType.Speed);
-                break;
-            case EBlessingType.ShieldBlessing:
-                CurrScene.UseItem(EItemType.Shield);
-                break;
-            case EBlessingType.SonicBlastBlessing:
-                CurrScene.UseItem(EItemType.SonicBlast);
-                break;
-            case EBlessingType.ReviveBlessing:
-                CurrScene.UseItem(EItemType.Revive);
-                break;
+            CurrScene.UseItem(EItemType.Speed);
         }
     }
     #endregion

@@ -24,12 +24,6 @@ public class GameReadyPanel : UIPanelBehaviour
         gameObject.SetActive(false);
     }
 
-    void OnDestroy()
-    {
-        EventDispatcher.UnRegEventListener<bool>(GameEvent.ViewEvent.GameReadyBtnEnable, SetButtonsEnable);
-        EventDispatcher.UnRegEventListener<bool>(GameEvent.ViewEvent.GameReadyPanelShow, OnPanelShow);
-    }
-
     void SetButtonsEnable(bool state)
     {
         for (int i = 0; i < Buttons_.Count; i++)

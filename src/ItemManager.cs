@@ -53,8 +53,7 @@ public class ItemManager : MonoBehaviour
 
     public bool IsItemUsing(GameDef.EItemType itemType)
     {
-        BaseItem item = GetItem(itemType);
-        return item != null && item.IsUsing;
+        return GetItem(itemType).IsUsing;
     }
 
     /// <summary>

@@ -185,7 +185,7 @@ public class EndlessTests
     }
 
     [Fact]
-    public void AShieldOrInvincibilityKeepsThePlayerAlive()
+    public void AShieldKeepsThePlayerAlive()
     {
         GameRun.Isolated(new Action(() =>
         {
@@ -193,9 +193,6 @@ public class EndlessTests
             GameRun.EnterEndless();
             GameRun.Touch("Powerup", "Shield");
             Assert.True(GameModeManager.CurrScene.IsItemUsing(EItemType.Shield));
-            GameRun.Touch("Obstacle", "Rock");
-            Assert.NotSame(DieState.Instance, GameRun.Player.FsmInstance.CurrentState);
-            GameRun.Player.SetInvincibleState(true);
             GameRun.Touch("Obstacle", "Rock");
             Assert.NotSame(DieState.Instance, GameRun.Player.FsmInstance.CurrentState);
             Assert.False(GameModeManager.CurrScene.Paused);

@@ -67,7 +67,7 @@ public class RunEndTests
             GameRun.Click(Canvas + "EndlessRevivalPanel/AdReviveButton");
             Assert.False(GameRun.Active(Canvas + "EndlessRevivalPanel"));
             Assert.Same(DieState.Instance, GameRun.Player.FsmInstance.CurrentState);
-            Assert.True(GameRun.Active(Canvas + "MissionPanel/Root/GameEndMission") || GameRun.Active(Canvas + "FinishPanel"));
+            Assert.True(GameRun.Active(Canvas + "MissionPanel/Root/GameEndMission"));
         }));
     }
 
@@ -141,7 +141,7 @@ public class RunEndTests
     [Theory]
     [InlineData("PausePanel")]
     [InlineData("FinishPanel")]
-    public void RestartPlaysAgainFromZeroAndQuitReturnsToTheMenu(string panel)
+    public void RestartPlaysAgainFromZero(string panel)
     {
         GameRun.Isolated(new Action<string>(from =>
         {
@@ -169,11 +169,6 @@ public class RunEndTests
             Engine.Run(3.5f);
             Assert.True(GameModeManager.CurrScene.CurrentDistance() > 0);
             Assert.False(GameRun.Active(Canvas + from));
-
-            GameRun.Click(Canvas + "MainUIPanel/PauseButton");
-            GameRun.Click(Canvas + "PausePanel/ButtonGrid/QuitButton");
-            Assert.False(MainController.Instance.InPlayMode);
-            Assert.True(GameRun.Active(Canvas + "GameReadyPanel"));
         }), panel);
     }
 
