@@ -7,14 +7,8 @@ namespace UnityEngine
 {
     public abstract class Collider2D : Behaviour
     {
-        public Vector2 offset { get { return m_Offset; } set { m_Offset = value; } }
-        [SerializeField] Vector2 m_Offset;
         internal abstract Rect WorldBounds();
-        internal Vector2 WorldCenter()
-        {
-            var s = transform.lossyScale;
-            return (Vector2)transform.position + new Vector2(m_Offset.x * s.x, m_Offset.y * s.y);
-        }
+        internal Vector2 WorldCenter() { return transform.position; }
         internal static bool Overlap(Collider2D a, Collider2D b)
         {
             var ca = a as CircleCollider2D; var cb = b as CircleCollider2D;
@@ -61,14 +55,10 @@ namespace UnityEngine
     /// <summary>Marks the object that hears its child colliders' trigger contacts.</summary>
     public class Rigidbody2D : Component { }
 
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
-    }
+    public struct Ray { }
     public struct RaycastHit
     {
-        public Vector3 point { get; set; }
+        public Vector3 point { get; }
     }
     public static class Physics
     {
@@ -88,8 +78,8 @@ namespace UnityEngine
                 return null;
             }
         }
-        public float orthographicSize { get; set; } = 5f;
-        public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(p), Vector3.forward); }
+        public float orthographicSize { get; } = 5f;
+        public Ray ScreenPointToRay(Vector3 p) { return new Ray(); }
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             float h = orthographicSize, w = h * Screen.width / Screen.height;
@@ -100,7 +90,6 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        public static Shader Find(string name) { return new Shader { name = name }; }
         public bool isSupported { get { return true; } }
     }
 
@@ -108,21 +97,13 @@ namespace UnityEngine
     {
         readonly Dictionary<string, float> Floats_ = new Dictionary<string, float>();
         readonly Dictionary<string, Color> Colors_ = new Dictionary<string, Color>();
-        public Material(Shader shader) { this.shader = shader; }
-        public Shader shader { get; set; }
+        public Material(Shader shader) { }
         public void SetFloat(string name, float value) { Floats_[name] = value; }
         public void SetColor(string name, Color value) { Colors_[name] = value; }
     }
 
-    public class Texture : Object
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-    }
-    public class RenderTexture : Texture
-    {
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-    }
+    public class Texture : Object { }
+    public class RenderTexture : Texture { }
 
     public static class Graphics
     {
@@ -135,21 +116,18 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
-        public Material material { get; set; } = new Material((Shader)null);
         public string sortingLayerName { get; set; } = "Default";
         public int sortingOrder { get; set; }
     }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     public class TextMesh : Component
     {
         [SerializeField] string m_Text = "";
         public string text { get { return m_Text; } set { m_Text = value; } }
-        public Color color { get; set; } = Color.white;
     }
 
     public class RuntimeAnimatorController : Object { }
@@ -168,35 +146,19 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
         public string CurrentState { get; private set; }
         public void Play(string stateName) { CurrentState = stateName; }
-        public void Play(string stateName, int layer) { Play(stateName); }
-        public void Play(string stateName, int layer, float normalizedTime) { Play(stateName); }
         public void SetBool(string name, bool value) { Parameters_[name] = value; }
-        public void SetFloat(string name, float value) { Parameters_[name] = value; }
         public void SetTrigger(string name) { Parameters_[name] = true; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { Name = CurrentState }; }
     }
 
-    public class Animation : Behaviour
-    {
-        public bool isPlaying { get; private set; }
-        public bool Play() { isPlaying = true; return true; }
-        public bool Play(string name) { isPlaying = true; return true; }
-        public void Stop() { isPlaying = false; }
-    }
-
-    public class AudioClip : Object
-    {
-        public float length { get; set; }
-    }
-    /// <summary>Plays nothing; remembers the clip and whether it is playing.</summary>
+    public class AudioClip : Object { }
+    /// <summary>Plays nothing; remembers the clip.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = clip != null; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
         public void PlayOneShot(AudioClip c) { }
     }
 
@@ -211,7 +173,6 @@ namespace UnityEngine
         internal bool EmissionEnabled_ = true;
         public EmissionModule emission { get { return new EmissionModule { Owner = this }; } }
         public Color startColor { get; set; } = Color.white;
-        public float time { get; set; }
         public bool isPlaying { get; private set; }
         public void Play() { Play(true); }
         public void Play(bool withChildren) { isPlaying = true; ForChildren(withChildren, p => p.Play(true)); }
@@ -219,8 +180,7 @@ namespace UnityEngine
         public void Pause(bool withChildren) { isPlaying = false; ForChildren(withChildren, p => p.Pause(true)); }
         public void Stop() { Stop(true); }
         public void Stop(bool withChildren) { isPlaying = false; ForChildren(withChildren, p => p.Stop(true)); }
-        public void Clear() { Clear(true); }
-        public void Clear(bool withChildren) { time = 0; }
+        public void Clear() { }
         void ForChildren(bool withChildren, Action<ParticleSystem> a)
         {
             if (!withChildren) return;

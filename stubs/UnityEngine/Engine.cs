@@ -209,7 +209,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { Owner = owner, Root = routine, MethodName = methodName };
+            var c = new Coroutine { Owner = owner, MethodName = methodName };
             c.Stack.Push(routine);
             Coroutines_.Add(c);
             Advance(c);
@@ -342,7 +342,7 @@ namespace UnityEngine
         {
             var dst = new GameObject(isRoot ? src.name + "(Clone)" : src.name);
             dst.ActiveSelf_ = isRoot ? false : src.ActiveSelf_;
-            dst.tag = src.tag; dst.layer = src.layer;
+            dst.tag = src.tag;
             map[src] = dst; map[src.transform] = dst.transform;
             dst.transform.localPosition = src.transform.localPosition;
             dst.transform.localRotation = src.transform.localRotation;

@@ -63,7 +63,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original) { return Engine.Clone(original, null); }
     }
 
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52, HideAndDontSave = 61 }
+    public enum HideFlags { HideAndDontSave = 61 }
 
     public sealed class GameObject : Object
     {
@@ -72,7 +72,6 @@ namespace UnityEngine
         internal bool IsAsset_;
         Transform Transform_;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -95,7 +94,6 @@ namespace UnityEngine
         public Transform transform { get { return Transform_; } }
         public GameObject gameObject { get { return this; } }
         public string tag { get; set; }
-        public int layer { get; set; }
         public bool activeSelf { get { return ActiveSelf_; } }
         public bool activeInHierarchy
         {
@@ -182,21 +180,15 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return GameObject_; } }
         public Transform transform { get { return GameObject_ == null ? null : GameObject_.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         internal override string GetName() { return GameObject_ == null ? null : GameObject_.name; }
         internal override void SetName(string value) { GameObject_.name = value; }
         public bool CompareTag(string t) { return gameObject.CompareTag(t); }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { gameObject.GetComponentsInChildren(includeInactive, result); }
         public void GetComponentsInChildren<T>(List<T> result) { gameObject.GetComponentsInChildren(false, result); }
-        public void SendMessage(string method) { gameObject.SendMessage(method); }
     }
 
     public class Behaviour : Component
@@ -233,7 +225,6 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
         }
         public void StopCoroutine(Coroutine routine) { Engine.StopCoroutine(this, c => c == routine); }
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, c => c.Root == routine); }
         public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, c => c.MethodName == methodName); }
         public void StopAllCoroutines() { Engine.StopCoroutine(this, c => true); }
 
@@ -247,7 +238,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour Owner;
-        internal IEnumerator Root;
         internal string MethodName;
         internal readonly Stack<IEnumerator> Stack = new Stack<IEnumerator>();
         internal object Waiting;
@@ -279,7 +269,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute
     {
-        public AddComponentMenu(string menuName) { }
         public AddComponentMenu(string menuName, int order) { }
     }
     [AttributeUsage(AttributeTargets.Class)]

@@ -13,20 +13,18 @@ namespace UnityEngine
     {
         static float TimeScale_ = 1f;
         public static float deltaTime { get; private set; }
-        public static float fixedDeltaTime { get { return Engine.FrameTime * TimeScale_; } set { } }
+        public static float fixedDeltaTime { get { return Engine.FrameTime * TimeScale_; } }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale { get { return TimeScale_; } set { TimeScale_ = Math.Max(0f, value); } }
 
         internal static void Advance(float frame)
         {
             frameCount++;
-            unscaledTime += frame;
             deltaTime = frame * TimeScale_;
             time += deltaTime;
         }
-        internal static void Reset() { TimeScale_ = 1f; deltaTime = 0; time = 0; unscaledTime = 0; frameCount = 0; }
+        internal static void Reset() { TimeScale_ = 1f; deltaTime = 0; time = 0; frameCount = 0; }
     }
 
     public static class Input
@@ -56,22 +54,16 @@ namespace UnityEngine
         public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
-    public enum SystemLanguage
-    {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English,
-        Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian,
-        Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian,
-        Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified,
-        ChineseTraditional, Unknown, Hungarian = 18
-    }
+    // Unity's numbers: a SystemLanguage field left at 0 is none of these.
+    public enum SystemLanguage { Arabic = 1, Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41 }
 
     public static class Application
     {
         static string Persistent_;
         /// <summary>The Assets folder the host copies beside its binary.</summary>
-        public static string dataPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Assets");
+        public static string dataPath { get; } = Path.Combine(AppContext.BaseDirectory, "Assets");
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
         /// <summary>Writable folder; a test points it elsewhere.</summary>
         public static string persistentDataPath
@@ -88,7 +80,7 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static bool isEditor { get { return false; } }
         public static bool isMobilePlatform { get { return false; } }
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static SystemLanguage systemLanguage { get; } = SystemLanguage.English;
         /// <summary>No renderer here: the screenshot is an empty file.</summary>
         public static void CaptureScreenshot(string filename)
         {
@@ -122,7 +114,6 @@ namespace UnityEngine
         readonly byte[] Bytes_;
         public TextAsset(byte[] bytes) { Bytes_ = bytes; }
         public string text { get { return Encoding.UTF8.GetString(Bytes_); } }
-        public byte[] bytes { get { return Bytes_; } }
     }
 
     public static class Resources
@@ -176,7 +167,6 @@ namespace UnityEngine
         public bool isDone { get; private set; }
         public string error { get; private set; }
         public byte[] bytes { get; private set; }
-        public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
         public void Dispose() { }
     }
 }

@@ -16,12 +16,7 @@ namespace UnityEngine
 
         internal Transform() { }
 
-        public Transform parent
-        {
-            get { return Parent_; }
-            set { SetParent(value); }
-        }
-        public Transform root { get { var t = this; while (t.Parent_ != null) t = t.Parent_; return t; } }
+        public Transform parent { get { return Parent_; } }
         public int childCount { get { return Children_.Count; } }
 
         public void SetParent(Transform p) { SetParent(p, true); }

@@ -17,7 +17,6 @@ namespace UnityEngine
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     public class UnityEvent
     {
@@ -49,7 +48,7 @@ namespace UnityEngine.UI
 
     public abstract class Graphic : MonoBehaviour
     {
-        public Material material { get; set; } = new Material((Shader)null);
+        public Material material { get; } = new Material((Shader)null);
         protected bool useLegacyMeshGeneration { get; set; }
         protected virtual void OnPopulateMesh(VertexHelper vh) { }
         public void SetNativeSize() { }
