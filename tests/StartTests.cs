@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -54,6 +55,27 @@ public class StartTests
             Engine.Run(3f);
             Assert.False(GameRun.Active("MainController/Scenes/GameReadyScene/LoginAnimation/Logo"));
             Assert.True(GameRun.Active("MainController/Scenes/GameReadyScene/Play"));
+        }));
+    }
+
+    [Fact]
+    public void AStartInSimplifiedChineseShowsTheSimplifiedStoryAndTheChineseLogoCaption()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            var culture = CultureInfo.CurrentUICulture;
+            CultureInfo.CurrentUICulture = new CultureInfo("zh-CN");
+            try
+            {
+                GameRun.Start(GameRun.NewSaveFolder());
+                Engine.Run(1f);
+                Assert.Equal("善良的精灵曾经安静地生活在森林的深处", GameRun.Text(Canvas + "StoryPlayPanel/Text"));
+                Assert.True(GameObject.Find("MainController/Scenes/GameReadyScene").transform.Find("LoginAnimation/Logo/Logo_chs").gameObject.activeSelf);
+            }
+            finally
+            {
+                CultureInfo.CurrentUICulture = culture;
+            }
         }));
     }
 

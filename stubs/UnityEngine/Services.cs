@@ -2,6 +2,7 @@
 // TextAsset and WWW (local files only).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
@@ -80,7 +81,21 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static bool isEditor { get { return false; } }
         public static bool isMobilePlatform { get { return false; } }
-        public static SystemLanguage systemLanguage { get; } = SystemLanguage.English;
+        /// <summary>The machine's language (.NET takes it from LANG), as Unity gives the device's.</summary>
+        public static SystemLanguage systemLanguage
+        {
+            get
+            {
+                var culture = CultureInfo.CurrentUICulture;
+                if (culture.TwoLetterISOLanguageName == "ar") return SystemLanguage.Arabic;
+                for (; culture.Name != ""; culture = culture.Parent)
+                {
+                    if (culture.Name == "zh-Hans") return SystemLanguage.ChineseSimplified;
+                    if (culture.Name == "zh-Hant") return SystemLanguage.ChineseTraditional;
+                }
+                return SystemLanguage.English;
+            }
+        }
         /// <summary>No renderer here: the screenshot is an empty file.</summary>
         public static void CaptureScreenshot(string filename)
         {
