@@ -62,12 +62,16 @@ public class RunEndTests
         {
             GameRun.StartAtMenu();
             GameRun.EnterEndless();
+            // The short run moves only the distance and broken-obstacle missions; where neither
+            // was dealt, the results skip the mission view, and the big-coin panel, with no big
+            // coin taken, goes on to the finish.
+            bool moved = MissionSys.Instance.GetMissions().Exists(m => m.Mis.Type == MissionTypeEx.Ex_Distance || m.Mis.Type == MissionTypeEx.Ex_DestroyObstacle);
             Crash();
             Advertisement.NextResult = ShowResult.Skipped;
             GameRun.Click(Canvas + "EndlessRevivalPanel/AdReviveButton");
             Assert.False(GameRun.Active(Canvas + "EndlessRevivalPanel"));
             Assert.Same(DieState.Instance, GameRun.Player.FsmInstance.CurrentState);
-            Assert.True(GameRun.Active(Canvas + "MissionPanel/Root/GameEndMission"));
+            Assert.True(GameRun.Active(Canvas + (moved ? "MissionPanel/Root/GameEndMission" : "FinishPanel")));
         }));
     }
 
