@@ -103,7 +103,7 @@ public class Altar : BaseMonoBehaviour
         for (int i = 0; i < AnimList_.Count; ++i)
         {
             AnimList_[i].enabled = false;
-            AnimList_[Level_ - 1].gameObject.SetActive(false);
+            AnimList_[i].gameObject.SetActive(false);
         }
 
         transform.position = Vector3.right * BeginPosX_ + Vector3.up * transform.position.y + Vector3.forward * transform.position.z;

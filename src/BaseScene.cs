@@ -196,8 +196,15 @@ public abstract class BaseScene : BaseMonoBehaviour
         this.IsAlive = true;
         this.CanModifySpeed_ = true;
         this.SprayEffect_.gameObject.SetActive(true);
-        // Stops running speed coroutines so they don't overwrite the reset speed.
+        // Stops running speed coroutines so they don't overwrite the reset speed; a temporary speed
+        // change stopped here puts back the settings it saved.
         this.StopAllCoroutines();
+        if(TempSpeedMultiplier_ > 0)
+        {
+            this.SpeedIncreaseRate = TempSpeedIncreaseRate_;
+            this.MaxSpeed_ = TempMaxSpeed_;
+            TempSpeedMultiplier_ = 0;
+        }
         // The foreground is destroyed and rebuilt rather than reset; the new one gets Active but
         // not Enable.
         GameObject.Destroy(this.ForegroundMoving_.gameObject);

@@ -68,6 +68,11 @@ public class BigGoldManager : MovingLayer
         //不活跃啵啵糖列表
 		InactiveElements = new List<Transform>();
 
+		// The candy and weight lists are rebuilt too, so a second Enable keeps one entry per candy
+		// and the total last.
+		_GoldTransList.Clear();
+		_WeightValues.Clear();
+
         //权值之和
 		int weightSum = 0;
 
@@ -178,6 +183,10 @@ public class BigGoldManager : MovingLayer
 			return;
 
 		Transform trans = Utility.RandomObjectByWeight(_GoldTransList, _WeightValues, _WeightValues[_WeightValues.Count - 1]) as Transform;
+
+		// A candy still on screen is not spawned again.
+		if (ActiveElements.Contains(trans))
+			return;
 
 		trans.gameObject.SetActive(true);
 

@@ -48,11 +48,12 @@ public class ChooseModePanel : UIPanelBehaviour
     }
 
     /// <summary>
-    /// Clears the screen mask and restores the play button that OnShow disabled.
+    /// Clears the screen mask and restores the screen dragging and play button that OnShow disabled.
     /// </summary>
     void OnBackClick()
     {
         UIController.Instance.SetMaskScreenState(false);
+        UIController.Instance.SetDragScreenState(true);
         MainController.Instance.SetGameReadyPlayButtonState(true);
         UIManager.Instance.ShowPanel<GameReadyPanel>();
     }

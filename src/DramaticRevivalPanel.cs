@@ -57,6 +57,9 @@ public class DramaticRevivalPanel : UIPanelBehaviour
         else
         {
             PlayerSys.SpendCoin(ReviveText_.text.ToInt());
+            // Closing stops the pending WaitForRevive, so the round goes on instead of finishing.
+            UIManager.Instance.ClosePanel<DramaticRevivalPanel>(true);
+            MainController.Instance.NormalRevive();
         }
     }
 }

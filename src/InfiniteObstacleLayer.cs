@@ -51,7 +51,12 @@ public class InfiniteObstacleLayer : ObstacleLayer
         LastCurrentConfigGroup_ = 0;
         CurrentSkipGroupCount_ = 0;
         GroupIsLoop_ = false;
+        // Scenes queued by a redirect, its gap and the coin dungeon's exit do not outlive the run.
+        if (IsCtrl_)
+            GapWidth_ = LastGapWidth;
         IsCtrl_ = false;
+        RuneGroupIdList.Clear();
+        IsAbsorbCoin_ = false;
         base.Reset();
     }
 
@@ -190,7 +195,6 @@ public class InfiniteObstacleLayer : ObstacleLayer
         GroupIsLoop_ = isLoop;
         GameDef.SceneDefine def = GlobalConfig.GetProtoScene(id);
         UseWhichRangeInConfig_ = def.AlreadyPassedGroup;
-        LastGapWidth = GapWidth_;
         GapWidth_ = def.GapWidth;
         SetPassedGroupCount(def.AlreadyPassedGroup);
         if (def.OriginSpeed > 0)

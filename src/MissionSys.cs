@@ -107,6 +107,13 @@ public class MissionSys{
                 }
             }
 
+            // A loaded save's emptied slots (MissionId -1) have no running mission to line up
+            // with, so they are dropped and AddMission fills new slots behind the kept ones.
+            if (MisRuningList_.Count == 0)
+            {
+                missionProgressList.RemoveAll(p => p.MissionId == -1);
+            }
+
             for (int pro = 0; pro < MaxPullMissionCount; pro++)
             {
                 if (pro < missionProgressList.Count && missionProgressList[pro] != null)

@@ -33,6 +33,7 @@ public static class MyString
 
     public static float ToFloat(this string str)
     {
-        return float.Parse(str);
+        // Data is written with a dot, whatever the device's locale.
+        return float.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
     }
 }

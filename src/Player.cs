@@ -804,7 +804,7 @@ public class Player : MonoBehaviour
 
         Vector2 effectPos = MainController.Instance.MyPlayer.transform.position;
         ParticleLayer.Instance.PlayJusticeParticle(ref effectPos);
-        CurMissionDataProcess_.CollideWaterFairy++;
+        CurMissionDataProcess.CollideWaterFairy++;
     }
 
     private void CollideEvilGroup(Collider2D other)

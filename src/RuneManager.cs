@@ -65,11 +65,13 @@ public class RuneManager
         {
             EventDispatcher.TriggerEvent(GameEvent.ViewEvent.OnPickRuneGroupView);
             // May return null when no configured group matches the three runes or the player's
-            // level; ProcessRuneGroupEffect reads RuneGroup.Name first, so a null group fails
-            // there.
+            // level; then no group effect plays and the runes are still cleared.
             RuneGroupDefine runeGroup = GetCurRuneGroupDefine();
             CurRuneGroup = runeGroup;
-            ProcessRuneGroupEffect(runeGroup);
+            if (runeGroup != null)
+            {
+                ProcessRuneGroupEffect(runeGroup);
+            }
             _RuneDefineList.Clear();
         }
     }
@@ -233,8 +235,11 @@ public class RuneManager
         if (RuneGroup.DuraTime > 0.1f)
         {
             GameModeManager.CurrScene.StopSpawnItem();
-            // A new task replaces the field without stopping an earlier one; only Reset stops a
-            // running task.
+            // An earlier group's task still running is stopped, so it cannot end this group early.
+            if (_DuraTimeTask != null && _DuraTimeTask.Running)
+            {
+                _DuraTimeTask.Stop();
+            }
             _DuraTimeTask = new Task(DuraTimeTask(RuneGroup.DuraTime), true);
         }
         RecordMissionHandle(RuneGroup.RuneCombineType);

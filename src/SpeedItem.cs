@@ -45,6 +45,8 @@ public class SpeedItem : BaseItem {
 
 	IEnumerator DoActive (bool isResume = false) {
         IsUsing = true;
+        // Each boost counts its length from zero.
+        UsedLength_ = 0;
 
         // Remembers whether the shield was on before this boost turns it on, so Reset knows
         // whether to turn it off.

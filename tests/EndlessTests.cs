@@ -121,6 +121,9 @@ public class EndlessTests
             Assert.True(GameModeManager.CurrScene.IsItemUsing(type));
             Engine.Run(25f);
             Assert.False(GameModeManager.CurrScene.IsItemUsing(type));
+            GameRun.Touch("Powerup", power);
+            Engine.Run(0.5f);
+            Assert.True(GameModeManager.CurrScene.IsItemUsing(type));
         }), name, item);
     }
 

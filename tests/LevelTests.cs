@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using GameDef;
 using UnityEngine;
 using Xunit;
@@ -37,6 +38,8 @@ public class LevelTests
             Assert.Equal("1", GameRun.Text(Canvas + "MainUIPanel/Energy/Text"));
             Assert.Equal(0, GameModeManager.Instance.GetCollectedCoins());
             Assert.Equal("20%", GameRun.Text(Canvas + "MainUIPanel/Percent/Text"));
+            GameRun.Touch("Elf", "Elf");
+            Assert.Equal(1, GameRun.Player.CurMissionDataProcess.CollideWaterFairy);
 
             GameRun.Touch("Obstacle", "Rock");
             Engine.Run(2.1f);
@@ -154,23 +157,37 @@ public class LevelTests
         }));
     }
 
+    /// <summary>An Endless run whose coin dungeon's first scene has a gap of its own, and a portal where the player is; the next frame enters.</summary>
+    static InfiniteObstacleLayer PlacePortal(out GameObject holder)
+    {
+        GameRun.StartAtMenu();
+        GameRun.EnterEndless();
+        GameRun.Player.SetInvincibleState(true);
+        GlobalConfig.GetProtoScene(174).GapWidth = 3f;
+        holder = new GameObject("Holder");
+        var frame = new GameObject("Frame");
+        frame.transform.SetParent(holder.transform);
+        var portal = new GameObject("Portal");
+        portal.tag = "Portal";
+        portal.AddComponent<BoxCollider2D>();
+        portal.transform.SetParent(frame.transform);
+        portal.transform.position = GameRun.Player.transform.position;
+        return GameObject.Find("MainController/Scenes/Scene100/LayerMoving/Groups").GetComponent<InfiniteObstacleLayer>();
+    }
+
+    static float Gap(InfiniteObstacleLayer layer)
+    {
+        return (float)typeof(ObstacleLayer).GetField("GapWidth_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(layer);
+    }
+
     [Fact]
     public void APortalTakesTheRunThroughTheCoinDungeonOnce()
     {
         GameRun.Isolated(new Action(() =>
         {
-            GameRun.StartAtMenu();
-            GameRun.EnterEndless();
-            GameRun.Player.SetInvincibleState(true);
-            var layer = GameObject.Find("MainController/Scenes/Scene100/LayerMoving/Groups").GetComponent<InfiniteObstacleLayer>();
-            var holder = new GameObject("Holder");
-            var frame = new GameObject("Frame");
-            frame.transform.SetParent(holder.transform);
-            var portal = new GameObject("Portal");
-            portal.tag = "Portal";
-            portal.AddComponent<BoxCollider2D>();
-            portal.transform.SetParent(frame.transform);
-            portal.transform.position = GameRun.Player.transform.position;
+            GameObject holder;
+            var layer = PlacePortal(out holder);
+            float gap = Gap(layer);
             Assert.False(GameRun.Active(Canvas + "DungeonMask"));
             Engine.Step();
             Assert.True(GameModeManager.IsJoinCoinDungeon);
@@ -184,6 +201,35 @@ public class LevelTests
             Assert.True(layer.GetPassedGroupCount() >= 1640);
             Assert.True(GameRun.RunUntil(() => !GameModeManager.IsJoinCoinDungeon, 60f));
             Assert.True(layer.GetPassedGroupCount() < 1600);
+            Assert.Equal(gap, Gap(layer));
+        }));
+    }
+
+    [Fact]
+    public void ARestartInTheCoinDungeonLeavesNoneOfItToTheNextRuneGroup()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameObject holder;
+            var layer = PlacePortal(out holder);
+            float gap = Gap(layer);
+            Assert.True(GameRun.RunUntil(() => layer.GetPassedGroupCount() >= 1640, 10f));
+            GameRun.Click(Canvas + "MainUIPanel/PauseButton");
+            GameRun.Click(Canvas + "PausePanel/ButtonGrid/RestartButton");
+            Assert.Equal(gap, Gap(layer));
+            GameRun.Player.SetInvincibleState(true);
+            // The safe-way group redirects to its own scene until the next key, then hands back.
+            RuneAndMissionTests.PickRune(1);
+            RuneAndMissionTests.PickRune(2);
+            RuneAndMissionTests.PickRune(4);
+            Assert.Equal(1610, layer.GetPassedGroupCount());
+            bool dungeon = false;
+            Assert.True(GameRun.RunUntil(() =>
+            {
+                dungeon |= layer.GetPassedGroupCount() >= 1640 || GameRun.Active(Canvas + "DungeonMask");
+                return layer.GetPassedGroupCount() < 1600;
+            }, 40f));
+            Assert.False(dungeon);
         }));
     }
 

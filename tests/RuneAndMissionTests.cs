@@ -105,6 +105,29 @@ public class RuneAndMissionTests
         }));
     }
 
+    [Fact]
+    public void ASecondGroupKeepsItsWholeTimeWhenTheFirstIsStillRunning()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            GameRun.StartAtMenu();
+            GameRun.EnterEndless();
+            GameRun.Player.SetInvincibleState(true);
+            PickRune(2);
+            PickRune(3);
+            PickRune(4);
+            Engine.Run(3f);
+            PickRune(3);
+            PickRune(4);
+            PickRune(5);
+            // The first group's six seconds are over; the second one has two left.
+            Engine.Run(4f);
+            Assert.Equal(ERuneCombineType.SunShine, RuneManager.Instance.CurRuneGroup.RuneCombineType);
+            Assert.True(GameRun.Active("Weather/SunnyDay/Sun"));
+            Assert.True(GameRun.RunUntil(() => RuneManager.Instance.CurRuneGroup == null, 4f));
+        }));
+    }
+
     [Theory]
     [InlineData(3, 4, 5, "SunnyDay/Sun")]
     [InlineData(1, 2, 5, "RainyDay/Rain")]
@@ -190,6 +213,30 @@ public class RuneAndMissionTests
                 GameRun.Start(again);
                 Assert.NotEmpty(ArchiveManager.Instance.GetArchiveData(0).MissionCoolingList);
             }), folder);
+        }));
+    }
+
+    [Fact]
+    public void ASavedSlotEmptiedBeforeTheLastQuitTakesTheNextMissionInStep()
+    {
+        GameRun.Isolated(new Action(() =>
+        {
+            // A completed mission empties its slot (MissionId -1) until the next deal.
+            var folder = GameRun.NewSaveFolder();
+            GameRun.Isolated(new Action<string>(first =>
+            {
+                GameRun.Start(first);
+                var slots = ArchiveManager.Instance.GetArchiveData(0).MissionProgressList;
+                slots.Clear();
+                foreach (int id in new[] { 1, -1, 3 }) slots.Add(new ArchiveDef.MissionProgress { MissionId = id });
+                ArchiveManager.Instance.SaveArchive();
+            }), folder);
+            GameRun.Start(folder);
+            Engine.Run(8f);
+            GameRun.Click(Canvas + "GameReadyPanel/MissionButton");
+            var running = MissionSys.Instance.GetMissions().Select(m => m.Mis.Id).ToList();
+            Assert.Equal(3, running.Distinct().Count());
+            Assert.Equal(running, ArchiveManager.Instance.GetArchiveData(0).MissionProgressList.Select(p => p.MissionId));
         }));
     }
 

@@ -121,6 +121,11 @@ public class StartTests
             Program.Drag(Canvas + "DragScreen", 200, 1000);
             Engine.Run(5f);
             Assert.Equal(0f, Camera.main.transform.position.x);
+
+            GameRun.Click(Canvas + "ChooseModePanel/BackButton");
+            Program.Drag(Canvas + "DragScreen", 200, 1000);
+            Engine.Run(5f);
+            Assert.Equal(-12.75f, Camera.main.transform.position.x);
         }));
     }
 
