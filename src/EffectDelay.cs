@@ -56,7 +56,8 @@ public class EffectDelay : BaseMonoBehaviour
     /// </summary>
     public override void Reset()
     {
-        // A DoActive still waiting will show the effects again when its wait ends.
+        // A DoActive still waiting is stopped, so it cannot show the effects again.
+        StopAllCoroutines();
         SetEffectState(false);
     }
 

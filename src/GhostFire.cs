@@ -42,8 +42,8 @@ public class GhostFire : MonoBehaviour {
         }
 
         FirePosList_.Clear();
-        // Walks backwards so removing a null entry does not skip the next one; start positions are
-        // therefore stored in reverse list order.
+        // Walks backwards so removing a null entry does not skip the next one; each start position
+        // is put at the front, so the positions keep the list's order.
         for (int i = FireList.Count - 1; i >= 0; --i)
         {
             if (FireList == null || FireList[i] == null)
@@ -53,7 +53,7 @@ public class GhostFire : MonoBehaviour {
             }
             else
             {
-                FirePosList_.Add(FireList[i].localPosition);
+                FirePosList_.Insert(0, FireList[i].localPosition);
             }
         }
     }

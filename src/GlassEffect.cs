@@ -28,6 +28,8 @@ public class GlassEffect : MonoBehaviour
         // An inactive object cannot start coroutines, so the call is ignored.
         if(!gameObject.activeInHierarchy)
             return;
+        // A fade still running in the other direction is stopped first.
+        StopAllCoroutines();
         if(fadeIn)
             StartCoroutine(DoFadeIn());
         else

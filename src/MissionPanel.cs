@@ -148,6 +148,16 @@ public class MissionPanel : UIPanelBehaviour
         MainController.Instance.SetGameReadyPlayButtonState(true);
     }
 
+    /// <summary>
+    /// Hiding the panel stops a running coin count-up; the next one starts afresh, and the total is
+    /// read again when the panel is shown.
+    /// </summary>
+    void OnDisable()
+    {
+        AddCoinTask_ = null;
+        AddCoinNumber = 0;
+    }
+
 
     /// <summary>
     /// 更新進度

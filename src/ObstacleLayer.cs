@@ -424,6 +424,8 @@ public abstract class ObstacleLayer : MovingLayer
                         GroupInfoDic_.Remove(tmp);
                         CoinPosCacheDic_.Remove(tmp);
                         GroupChildrenCache_.Remove(tmp);
+                        ColliderDic_.Remove(tmp);
+                        ResetCoinList_.Remove(tmp);
                         AllElementsDic_.Remove(key);
                         Destroy(tmp.gameObject);
                     }

@@ -740,6 +740,7 @@ public static class PlayerSys
                 ArchiveDef.RuneEffectLevel ref_1 = new ArchiveDef.RuneEffectLevel();
                 ref_1.RuneEffectType = (int)effect;
                 ref_1.Level = 1;
+                Archive_.RuneEffectLevelInfoList.Add(ref_1);
             }
 
             // Only a newly created archive is registered here; one that already exists is changed
@@ -756,6 +757,7 @@ public static class PlayerSys
                 ArchiveDef.RuneEffectLevel ref_1 = new ArchiveDef.RuneEffectLevel();
                 ref_1.RuneEffectType = (int)effect;
                 ref_1.Level = 1;
+                Archive_.RuneEffectLevelInfoList.Add(ref_1);
             }
 
             IsFirstPlay = false;

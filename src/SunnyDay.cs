@@ -13,13 +13,14 @@ public class SunnyDay : BaseWeather
 	
 	public override void Active()
 	{
-		// Play runs only when not already playing, so activating again does not restart the
-		// effect. It also resumes it after Pause.
+		// The object is shown first, so Play is not asked of a hidden one. Play runs only when not
+		// already playing, so activating again does not restart the effect. It also resumes it
+		// after Pause.
+		this.SunnyDay_.gameObject.SetActive(true);
 		if(!this.SunnyDay_.isPlaying)
 		{	
 			this.SunnyDay_.Play();
 		}
-		this.SunnyDay_.gameObject.SetActive(true);
 	}
 	
 	public override void Pause()

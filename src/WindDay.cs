@@ -13,13 +13,14 @@ public class WindDay : BaseWeather
 	
 	public override void Active()
 	{
-		// Play runs only when not already playing, so activating again does not restart the
-		// effect. It also resumes it after Pause.
+		// The object is shown first, so Play is not asked of a hidden one. Play runs only when not
+		// already playing, so activating again does not restart the effect. It also resumes it
+		// after Pause.
+		this.WindDay_.gameObject.SetActive(true);
 		if(!this.WindDay_.isPlaying)
 		{	
 			this.WindDay_.Play();
 		}
-		this.WindDay_.gameObject.SetActive(true);
 	}
 	
 	public override void Pause()

@@ -90,8 +90,7 @@ public class RuneAndMissionTests
         GameRun.Isolated(new Action(() =>
         {
             GameRun.StartAtMenu();
-            ArchiveManager.Instance.GetArchiveData(0).RuneEffectLevelInfoList.Add(
-                new ArchiveDef.RuneEffectLevel { RuneEffectType = (int)ERuneCombineType.CoinMultiplication, Level = 2 });
+            ArchiveManager.Instance.GetArchiveData(0).RuneEffectLevelInfoList.First(r => r.RuneEffectType == (int)ERuneCombineType.CoinMultiplication).Level = 2;
             GameRun.EnterEndless();
             PickRune(2);
             PickRune(3);
