@@ -26,7 +26,7 @@ public class DramaticRevivalPanel : UIPanelBehaviour
         AmountCoinText_.text = PlayerSys.GetCoin().ToString();
         // The price lives in this label. OnReviveClick reads it back, so changing it here changes
         // the charge.
-        ReviveText_.text = (1000).ToString();
+        ReviveText_.text = PlayerSys.ReviveNeedCoin.ToString();
         StartCoroutine(WaitForRevive());
     }
 

@@ -39,7 +39,7 @@ public class InfiniteMode : BaseGameMode
         go.transform.SetParent(transform);
         go.name = "Scene100";
         CurrScene = go.AddComponent<InfiniteScene>();
-        CurrScene.SceneNo = 100;
+        CurrScene.SceneNo = Scene.Infinite;
         CurrScene.Enable();
     }
 

@@ -236,7 +236,7 @@ public class MainController : MonoBehaviour
         yield return new WaitForSeconds( 1);
         // With at least 600 coins in Infinite mode, spawning is stopped and the blessing panel is
         // shown instead of the main UI.
-        if( PlayerSys.GetCoin() >= 600 && GameModeManager.GameModeType == GameDef.EGameModeType.Infinite )
+        if( PlayerSys.GetCoin() >= StartBlessSys.StartBlessCoin && GameModeManager.GameModeType == GameDef.EGameModeType.Infinite )
         {
             if( null != onOpcity )
             {
@@ -548,7 +548,7 @@ public class MainController : MonoBehaviour
 
             // Same 600-coin Infinite check as DoEnableMaskScene, so the main UI stays hidden for
             // the blessing panel.
-            if( PlayerSys.GetCoin() >= 600 && GameModeManager.GameModeType == GameDef.EGameModeType.Infinite )
+            if( PlayerSys.GetCoin() >= StartBlessSys.StartBlessCoin && GameModeManager.GameModeType == GameDef.EGameModeType.Infinite )
             {
                 MainUIPanel.Instance.gameObject.SetActive( false );
             }

@@ -37,7 +37,7 @@ public class PausePanel : UIPanelBehaviour
         bool isLevel = GameModeManager.GameModeType == GameDef.EGameModeType.Level;
         // Level mode uses narrower spacing (30) than other modes (40), so the buttons fit the
         // grid.
-        Grid_.spacing = new Vector2(isLevel ? 30 : 40, Grid_.spacing.y); 
+        Grid_.spacing = new Vector2(isLevel ? Def.SpacingFor4Button : Def.SpacingFor3Button, Grid_.spacing.y); 
         GameModeManager.Instance.PauseScene();
     }
 

@@ -676,7 +676,7 @@ public class Player : MonoBehaviour
                 RuneManager.Instance.Reset();
 
                 // Touch tuning for scene number 100 is used once the rune transformation ends.
-                ChangeTouchControlParams(100);
+                ChangeTouchControlParams(Scene.Infinite);
                 return;
             }
         }

@@ -39,7 +39,7 @@ public class RuneManager
             BigGoldManager.Instance.ProbobilityAdJustTemp = 0;
         }
         MainController.Instance.MyPlayer.CoinMultiplicator = 1;
-        MainController.Instance.MyPlayer.ChangeTouchControlParams(100);
+        MainController.Instance.MyPlayer.ChangeTouchControlParams(Scene.Infinite);
         WeatherManager.Instance.Reset();
     }
 
@@ -225,7 +225,7 @@ public class RuneManager
         if (RuneGroup.RuneCombineType == ERuneCombineType.LongBlast)
         {
             GameModeManager.CurrScene.UseItem(EItemType.Speed, RuneGroup.DuraTime);
-            GameModeManager.Instance.Blessing(1);
+            GameModeManager.Instance.Blessing((int)EBlessingType.SpeedBlessing);
         }
         else
         {

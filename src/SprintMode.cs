@@ -29,7 +29,7 @@ public class SprintMode : BaseGameMode
         go.transform.SetParent(transform);
         go.name = "Scene200";
         CurrScene = go.AddComponent<SprintScene>();
-        CurrScene.SceneNo = 200;
+        CurrScene.SceneNo = Scene.Sprint;
         CurrScene.Enable();
     }
 

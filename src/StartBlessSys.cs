@@ -85,7 +85,7 @@ public class StartBlessSys
         SaveDB_ = ArchiveManager.Instance.GetArchiveData(0).StartBlessLevelInfoList;
         // Fewer than three entries appends all three defaults, so a list already holding one entry
         // ends up with duplicates; a null list fails on Add.
-        if (SaveDB_ == null || SaveDB_.Count < 3)
+        if (SaveDB_ == null || SaveDB_.Count < StartBlessCount)
         {
             ArchiveDef.StartBlessLevel level = new ArchiveDef.StartBlessLevel();
             level.BlessType = (int)BlessType.SB_AbsorbCoin;
