@@ -9,7 +9,7 @@ using UnityEngine;
 public class AssetManager : MonoBehaviour
 {
     private static AssetManager Instance_ = null;
-    private Dictionary<string, int> AssetCacheIndexList_ = new Dictionary<string, int>();
+    private Dictionary<string, int> AssetCacheIndexDic_ = new Dictionary<string, int>();
     private Dictionary<EAssetType, List<UnityEngine.Object>> AssetCacheDic_ = new Dictionary<EAssetType, List<UnityEngine.Object>>();
 
     public static AssetManager Instance
@@ -35,14 +35,13 @@ public class AssetManager : MonoBehaviour
         }
 
         string keyName = string.Format("{0}{1}", type, assetName);
-        List<UnityEngine.Object> DesDictionary = null;
-        DesDictionary = AssetCacheDic_[type];
+        List<UnityEngine.Object> typeAssets = AssetCacheDic_[type];
 
         if (prefab != null)
         {
-            DesDictionary.Add(prefab);
+            typeAssets.Add(prefab);
             // Dictionary.Add throws if the same type and name is added twice.
-            AssetCacheIndexList_.Add(keyName, DesDictionary.Count - 1);
+            AssetCacheIndexDic_.Add(keyName, typeAssets.Count - 1);
         }
     }
 
@@ -61,39 +60,39 @@ public class AssetManager : MonoBehaviour
         int index = -1;
         string keyName = string.Format("{0}{1}", type, assetName);
 
-        if (AssetCacheIndexList_.ContainsKey(keyName))
+        if (AssetCacheIndexDic_.ContainsKey(keyName))
         {
-            index = AssetCacheIndexList_[keyName];
+            index = AssetCacheIndexDic_[keyName];
         }
 
-        List<UnityEngine.Object> DesDictionary = null;
+        List<UnityEngine.Object> typeAssets = null;
 
         if (AssetCacheDic_.ContainsKey(type) == false)
         {
             AssetCacheDic_.Add(type, new List<UnityEngine.Object>());
         }
 
-        DesDictionary = AssetCacheDic_[type];
+        typeAssets = AssetCacheDic_[type];
 
         if (index != -1)
         {
             // The cast returns null when the cached object is not of type T.
-            return DesDictionary[index] as T;
+            return typeAssets[index] as T;
         }
         else
         {
             assetName = string.Format("{0}/{1}", type, assetName);
-            T temp = Resources.Load<T>(assetName);
-            if (temp != null)
+            T asset = Resources.Load<T>(assetName);
+            if (asset != null)
             {
-                DesDictionary.Add(temp);
-                AssetCacheIndexList_.Add(keyName, DesDictionary.Count - 1);
+                typeAssets.Add(asset);
+                AssetCacheIndexDic_.Add(keyName, typeAssets.Count - 1);
             }
             else
             {
                 Debugger.LogErrorFormat("Not found asset: {0}, EAssetType is：{1}", assetName, type.ToString());
             }
-            return temp;
+            return asset;
         }
     }
 
@@ -102,7 +101,7 @@ public class AssetManager : MonoBehaviour
     /// </summary>
     public void Clear()
     {
-        AssetCacheIndexList_ = new Dictionary<string, int>();
+        AssetCacheIndexDic_ = new Dictionary<string, int>();
         AssetCacheDic_ = new Dictionary<EAssetType, List<UnityEngine.Object>>();
     }
 }

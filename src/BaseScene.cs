@@ -63,10 +63,10 @@ public abstract class BaseScene : BaseMonoBehaviour
         // Multi-background scenes pick a random id from 1 to 3, because the int Range upper bound
         // is exclusive.
         this._BgID = IsMultiBg_?UnityEngine.Random.Range(1,4):protoScene.BgID;
-        var temp = AssetManager.Instance.GetAsset<GameObject>(EAssetType.Background,str);
-        temp = GameObject.Instantiate(temp) as GameObject;
-        temp.transform.SetParent(this.transform);
-        this.BackgroundMoving_ = temp.GetComponent<BaseBgMoving>() as BaseBgMoving;
+        var background = AssetManager.Instance.GetAsset<GameObject>(EAssetType.Background,str);
+        background = GameObject.Instantiate(background);
+        background.transform.SetParent(this.transform);
+        this.BackgroundMoving_ = background.GetComponent<BaseBgMoving>();
         this.BackgroundMoving_.transform.SetParent(this.transform);
         this.BackgroundMoving_.MyScene = this;
         this.BackgroundMoving_.Enable(this._BgID);
@@ -247,7 +247,7 @@ public abstract class BaseScene : BaseMonoBehaviour
         this.SetPauseState(false);
         this.StartGenerate();
         // In endless mode, with 600 coins or more, spawning is held while the bless panel shows.
-        if(PlayerSys.GetCoin() >= 600 && GameModeManager.GameModeType == GameDef.EGameModeType.Infinite)
+        if(PlayerSys.GetCoin() >= StartBlessSys.StartBlessCoin && GameModeManager.GameModeType == GameDef.EGameModeType.Infinite)
         {
             this.StopSpawnItem();
             this.StopSpawnObstacle();
@@ -285,18 +285,18 @@ public abstract class BaseScene : BaseMonoBehaviour
         StartCoroutine(DoDecelerateSpeedMultiplier(time,toSpeed,onFinished));
     }
 
-	IEnumerator DoDecelerateSpeedMultiplier(float delay,float toSpeed,Action onFinished)
+	IEnumerator DoDecelerateSpeedMultiplier(float time,float toSpeed,Action onFinished)
 	{
         float timer = 0f;
         // Uses a constant rate, so going from 1.8 to 0 over 2 seconds removes 0.9 per second.
-        float perDec = (this.SpeedMultiplier - toSpeed) / delay;
+        float perDec = (this.SpeedMultiplier - toSpeed) / time;
         this.CanModifySpeed_ = false;
         // Keeps looping until both the time has run out and the speed has reached the target.
-        while(timer < delay || this.SpeedMultiplier > toSpeed)
+        while(timer < time || this.SpeedMultiplier > toSpeed)
         {
-            float temp_ = Time.fixedDeltaTime;
-            this.SpeedMultiplier -= perDec * temp_;
-            timer += temp_;
+            float step = Time.fixedDeltaTime;
+            this.SpeedMultiplier -= perDec * step;
+            timer += step;
             yield return new WaitForFixedUpdate();
         }
         // Snaps to the exact target, then pauses the scene and disables input before calling the
@@ -533,7 +533,7 @@ public abstract class BaseScene : BaseMonoBehaviour
         float endSpeed = scene.OriginSpeed;
         float deltaSpeed = 0.1f;
         int changeCount = 0;
-        int absNum = 1;
+        int direction = 1;
         // The current settings are saved only once, so repeated temporary changes keep the first
         // original values.
         if(isSave && TempSpeedMultiplier_ == 0)
@@ -545,9 +545,9 @@ public abstract class BaseScene : BaseMonoBehaviour
         // A gap of 0.5 or less is applied at once. Larger gaps step by 0.1 every 0.4 seconds, so
         // 1.0 to 1.6 takes 6 steps, about 2.4 seconds.
         if(scene.OriginSpeed - this.SpeedMultiplier < -0.5f)
-            absNum = -1;
+            direction = -1;
         else if(scene.OriginSpeed - this.SpeedMultiplier > 0.5f)
-            absNum = 1;
+            direction = 1;
         else
         {
             this.SpeedMultiplier = scene.OriginSpeed;
@@ -558,14 +558,14 @@ public abstract class BaseScene : BaseMonoBehaviour
         this.MaxSpeed_ = scene.MaxSpeed;
         // Natural acceleration is held at zero during the stepping.
         this.SpeedIncreaseRate = 0;
-        changeCount = (int)((scene.OriginSpeed - this.SpeedMultiplier) * absNum / deltaSpeed);
+        changeCount = (int)((scene.OriginSpeed - this.SpeedMultiplier) * direction / deltaSpeed);
         for(int i=0; i<changeCount; i++)
         {
             while(this.Paused)
             {
                 yield return new WaitForSeconds(changeStaticTime);
             }
-            this.SpeedMultiplier += deltaSpeed * absNum;
+            this.SpeedMultiplier += deltaSpeed * direction;
             yield return new WaitForSeconds(changeStaticTime);
         }
         this.SpeedIncreaseRate = scene.IncSpeedPerSec;

@@ -68,11 +68,11 @@ public class ChooseLevelPanel : UIPanelBehaviour
 
         // The star maximum is three per unlocked level, capped at twelve levels. For example, 5
         // unlocked gives "x/15".
-        int l = PlayerSys.UnlockedLevel;
-        if (l >= 12)
+        int unlockedLevel = PlayerSys.UnlockedLevel;
+        if (unlockedLevel >= 12)
         {
-            l = 12;
+            unlockedLevel = 12;
         }
-        StarText_.text = string.Format("{0}/{1}", PlayerSys.GetAllStarNum(), l * 3);
+        StarText_.text = string.Format("{0}/{1}", PlayerSys.GetAllStarNum(), unlockedLevel * 3);
     }
 }

@@ -101,8 +101,8 @@ public class ForegroundMoving : BaseMonoBehaviour
         CurrFg_.transform.SetParent(transform);
 
         // Only direct children carrying MovingLayer are driven; other children are ignored.
-        int child = CurrFg_.transform.childCount;
-        for (int i = 0; i < child; ++i)
+        int childCount = CurrFg_.transform.childCount;
+        for (int i = 0; i < childCount; ++i)
         {
             MovingLayer layer = CurrFg_.transform.GetChild(i).GetComponent<MovingLayer>();
             if (null != layer)

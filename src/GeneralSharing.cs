@@ -77,7 +77,7 @@ public class GeneralSharing : MonoBehaviour
 		}
 		
 		// With no screenshot, fileName must already name a file inside persistentDataPath.
-		string filePath = Application.persistentDataPath + "/"+fileName.ToString();
+		string filePath = Application.persistentDataPath + "/"+fileName;
 		
 		OnAndroidShare(filePath, shareMessage);
 	}

@@ -216,20 +216,20 @@ public static class GlobalConfig
 
     static void InitTouchInfo(ClientConfig allConfig)
     {
-        List<TouchDefine> rangeInfo = allConfig.TouchInfo.TouchInfo;
+        List<TouchDefine> touchInfo = allConfig.TouchInfo.TouchInfo;
 
-        for (int i = 0; i < rangeInfo.Count; i++)
+        for (int i = 0; i < touchInfo.Count; i++)
         {
             // Touch entries are keyed by SceneNo, so one entry per scene number.
-            Touchs_.Add(rangeInfo[i].SceneNo, rangeInfo[i]);
+            Touchs_.Add(touchInfo[i].SceneNo, touchInfo[i]);
         }
     }
     static void InitMissions(ClientConfig allConfig)
     {
-        List<MissionInfoExDefine> mins = allConfig.MissionInfoEx.MissionInfo;
-        for (int i = 0; i < mins.Count; i++)
+        List<MissionInfoExDefine> missions = allConfig.MissionInfoEx.MissionInfo;
+        for (int i = 0; i < missions.Count; i++)
         {
-            MissionInfoEx_.Add(mins[i].Id, mins[i]);
+            MissionInfoEx_.Add(missions[i].Id, missions[i]);
         }
     }
 
@@ -285,10 +285,10 @@ public static class GlobalConfig
 
     static void InitDeityBlessingInfo(ClientConfig allConfig)
     {
-        List<DeityBlessingDefine> roles = allConfig.DeityBlessingInfo.DeityBlessingInfo;
-        for (int i = 0; i < roles.Count; i++)
+        List<DeityBlessingDefine> blessings = allConfig.DeityBlessingInfo.DeityBlessingInfo;
+        for (int i = 0; i < blessings.Count; i++)
         {
-            DeityBlessing_.Add(roles[i]);
+            DeityBlessing_.Add(blessings[i]);
         }
     }
 
@@ -381,11 +381,10 @@ public static class GlobalConfig
 
     public static SceneDefine GetProtoSceneConfigBySceneNo(int scenoNo)
     {
-        SceneDefine config = Utility.TryGetValue<int, SceneDefine>(scenoNo, ScenesConfig_);
-        return config;
+        return Utility.TryGetValue<int, SceneDefine>(scenoNo, ScenesConfig_);
     }
 
-    public static int GetProtoChangeSceneId(int negativeFlag)
+    public static int GetProtoChangeSceneBgId(int negativeFlag)
     {
         // Throws if no scene-change entry exists for the flag, since the lookup result is
         // dereferenced.
@@ -596,7 +595,7 @@ public static class GlobalConfig
     public static SceneDefine GetProtoScene(int Id)
     {
         // Only scenes with SceneNo 100 are searched.
-        List<SceneDefine> scenes = GetProtoScenesBySceneNo(100);
+        List<SceneDefine> scenes = GetProtoScenesBySceneNo(Scene.Infinite);
         for (int i = 0; i < scenes.Count; i++)
         {
             if (scenes[i].ID == Id)
@@ -609,7 +608,7 @@ public static class GlobalConfig
 
     public static EGameModeType GetProtoTypeFormGroupConfig(int GroupConfig)
     {
-        List<SceneDefine> scenes = GetProtoScenesBySceneNo(100);
+        List<SceneDefine> scenes = GetProtoScenesBySceneNo(Scene.Infinite);
         for (int i = 0; i < scenes.Count; i++)
         {
             if (scenes[i].AlreadyPassedGroup == GroupConfig)
@@ -627,7 +626,7 @@ public static class GlobalConfig
     /// </summary>
     public static int GetInfiniteLastIndex()
     {
-        List<SceneDefine> scenes = GetProtoScenesBySceneNo(100);
+        List<SceneDefine> scenes = GetProtoScenesBySceneNo(Scene.Infinite);
         int index = 0;
         int maxIndex = 0;
         int last = 0;

@@ -31,7 +31,7 @@ class GroupAutoLoadPrefabs : MonoBehaviour {
         for (int i = 0; i < LoadGroup.Count; i++)
         {
             GroupLoadPrefabInfo group = LoadGroup[i];
-            GameObject spawn = GameObject.Instantiate(group.Prefab) as GameObject;
+            GameObject spawn = GameObject.Instantiate(group.Prefab);
             spawn.transform.localPosition = Vector3.zero;
             spawn.transform.position = Vector3.zero;
             // With worldPositionStays false, the object keeps its local zero under SpawnPos.

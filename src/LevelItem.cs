@@ -89,7 +89,7 @@ class LevelItem
 
                 StarImageList[i].gameObject.SetActive(true);
             }
-            Mask.gameObject.SetActive(false);
+            Mask.SetActive(false);
 
             RuneImage.sprite = SpriteManager.Instance.GetSprite(levelDesc.Rune);
             RuneImage.SetNativeSize();

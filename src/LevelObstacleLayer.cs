@@ -38,8 +38,7 @@ public class LevelObstacleLayer : ObstacleLayer
         GenGroupIndexList_.Clear();
         var key = -1;
         AllSpawnEnergy = 0;
-        int groupIndex = -1;
-        var lastItem = 0;
+        var lastKey = 0;
         for (var i = 0; i < GenGroupKeyList_.Count; i++)
         {
             key = GenGroupKeyList_[i];
@@ -53,29 +52,27 @@ public class LevelObstacleLayer : ObstacleLayer
             // A mismatch is only logged, and it shifts every later group's position in the list.
             if (isInOrder)
             {
-                var count = key - lastItem;
+                var count = key - lastKey;
                 if (count != currRange.Count)
                 {
                     Debugger.LogError($"SceneInfo.xlsx 配置错误!!! 第<color=red>{GameModeManager.CurrScene.SceneNo}</color>关  字段AlreadyPassedGroup<color=red>{key}</color>");
                 }
                 for (var j = 0; j < currRange.Count; j++)
                 {
-                    groupIndex = currRange[j];
-                    GenGroupIndexList_.Add(groupIndex);
+                    GenGroupIndexList_.Add(currRange[j]);
                 }
             }
             else
             {
-                var count = key - lastItem;
+                var count = key - lastKey;
                 // A random range fills its span by drawing with repetition, so the same group can
                 // appear back to back.
                 for (var j = 0; j < count; j++)
                 {
-                    groupIndex = currRange[UnityEngine.Random.Range(0, currRange.Count)];
-                    GenGroupIndexList_.Add(groupIndex);
+                    GenGroupIndexList_.Add(currRange[UnityEngine.Random.Range(0, currRange.Count)]);
                 }
             }
-            lastItem = key;
+            lastKey = key;
         }
         // AllSpawnEnergy is added to in SpawnElement as each group spawns, so this log shows zero.
         Debugger.Log("总金币数量：" + AllSpawnEnergy);
@@ -146,10 +143,9 @@ public class LevelObstacleLayer : ObstacleLayer
             var group = (obj as GameObject).transform;
             group.name = replaceName;
             group.SetParent(transform, false);
-            var tmp = index;
             var childrenList = new List<Transform>();
             childrenList.Add(group);
-            AllElementsDic_.Add(tmp, childrenList);
+            AllElementsDic_.Add(index, childrenList);
             var groupInfo = group.GetComponent<GroupInfo>();
             GroupInfoDic_.Add(group, groupInfo);
             CacheColliderAndDisable(group, groupInfo.IsDynamic);
@@ -186,9 +182,9 @@ public class LevelObstacleLayer : ObstacleLayer
             }
             if (currList[currList.Count - 1].gameObject.activeInHierarchy)
             {
-                var ttmp = currList[currList.Count - 1];
+                var last = currList[currList.Count - 1];
                 currList[currList.Count - 1] = currList[0];
-                currList[0] = ttmp;
+                currList[0] = last;
             }
         }
         if (!loaded)

@@ -165,12 +165,12 @@ public class MissionPanel : UIPanelBehaviour
     public void UpdataMission()
     {
         #region 一般的
-        List<MissionPushDefine> go = MissionSys.Instance.GetMissions();
+        List<MissionPushDefine> missions = MissionSys.Instance.GetMissions();
 
         // Indexes the three slot lists by i, so more than three missions would go out of range.
-        for (int i = 0; i < go.Count; i++)
+        for (int i = 0; i < missions.Count; i++)
         {
-            MissionPushDefine m = go[i];
+            MissionPushDefine m = missions[i];
 
             string msg = LocalizationManager.Instance.GetCurLocal(m.Mis.Description);
             int AmountProgress = MissionSys.Instance.GetProgress(m.Mis.Id);
@@ -308,24 +308,24 @@ public class MissionPanel : UIPanelBehaviour
     /// </summary>
     /// <param name="index">任務索引</param>
     /// <param name="addNumber">增加的數量</param>
-    public void PlayAddProgressAnimation(List<int> index, List<int> addNumber, Action playerCallback)
+    public void PlayAddProgressAnimation(List<int> index, List<int> addNumber, Action callback)
     {
         // Animates whichever view is active. index and addNumber must be the same length, and
         // addNumber is used up in place.
         if (MissionImage_.gameObject.activeSelf)
         {
-            StartCoroutine(AddProcessAnimation(MissionList_, index, addNumber, playerCallback));
+            StartCoroutine(AddProcessAnimation(MissionList_, index, addNumber, callback));
         }
         else
         {
-            StartCoroutine(AddProcessAnimation(GameEndMissionList_, index, addNumber, playerCallback));
+            StartCoroutine(AddProcessAnimation(GameEndMissionList_, index, addNumber, callback));
         }
     }
 
     /// <summary>
     /// 增加進度條 協程
     /// </summary>
-    private IEnumerator AddProcessAnimation(List<Text> imageList, List<int> index, List<int> addNumber, Action callback)
+    private IEnumerator AddProcessAnimation(List<Text> textList, List<int> index, List<int> addNumber, Action callback)
     {
         bool isBreak = false;
         List<MissionPushDefine> list = MissionSys.Instance.GetMissions();
@@ -369,11 +369,11 @@ public class MissionPanel : UIPanelBehaviour
 					int AmountProgress = MissionPreProcess[index[i]];
 					if (addNumber[i] > 0)
 					{
-						imageList[index[i]].text = msg.Replace("@", "<color=yellow> " + AmountProgress + "/" + m.Mis.Level + " </color>");
+						textList[index[i]].text = msg.Replace("@", "<color=yellow> " + AmountProgress + "/" + m.Mis.Level + " </color>");
 					}
 					else
 					{
-						imageList[index[i]].text = msg.Replace("@", "<color=yellow> " + AmountProgress + "/" + m.Mis.Level + " </color>");
+						textList[index[i]].text = msg.Replace("@", "<color=yellow> " + AmountProgress + "/" + m.Mis.Level + " </color>");
 					}
                 }
                 else
@@ -430,20 +430,20 @@ public class MissionPanel : UIPanelBehaviour
         }
     }
 
-	private void PlayAdds(int id)
+	private void PlayAdds(int index)
 	{
-		OnSkipMissionClick(id,true);
+		OnSkipMissionClick(index,true);
 	}
 
 
 	/// <summary>
 	/// Only a true result swaps the mission. PlayAdds always passes true.
 	/// </summary>
-	private void OnSkipMissionClick(int id, bool result)
+	private void OnSkipMissionClick(int index, bool result)
 	{
 		if (result)
 		{
-			StartCoroutine(MissionSys.Instance.ChangeMission(id));
+			StartCoroutine(MissionSys.Instance.ChangeMission(index));
 		}
 	}
 

@@ -95,7 +95,7 @@ public class MissionSys{
 
             // Ticks divided by 10^7 give whole seconds; cooldown NextTime values are compared in
             // these same units.
-            long tempTime = System.DateTime.Now.Ticks/10000000L;
+            long tempTime = System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond;
             for (int cool = 0; cool < missionCoolingList.Count; cool++ )
             {
                 if(tempTime >= missionCoolingList[cool].NextTime)
@@ -177,14 +177,14 @@ public class MissionSys{
 
             bool NoAdds = true;
             bool IsPull = false;
-            for (int i1 = 0; i1 < MisRuningList_.Count; i1++)
+            for (int j = 0; j < MisRuningList_.Count; j++)
             {
-                if (MisRuningList_[i1].Mis.Id == mis.Id)
+                if (MisRuningList_[j].Mis.Id == mis.Id)
                 {
                     IsPull = true;
                 }
                 // Only one ad mission may run at a time.
-                if (MisDictionary_[MisRuningList_[i1].Mis.Id].Type == MissionTypeEx.Ex_PlayAds)
+                if (MisDictionary_[MisRuningList_[j].Mis.Id].Type == MissionTypeEx.Ex_PlayAds)
                 {
                     NoAdds = false;
                 }
@@ -269,71 +269,71 @@ public class MissionSys{
         List<MissionProgress> missionProgressList = SaveDB_.MissionProgressList;
         List<MissionCooling> missionCoolingList = SaveDB_.MissionCoolingList;
         List<int> complateMission = new List<int>();
-        List<int> addProgressList = new List<int>();
-        List<int> addProgressIndex = new List<int>();
+        List<int> addProgressSlots = new List<int>();
+        List<int> addProgressAmounts = new List<int>();
         int complateAddCoin = 0;
 
-        for (int mis = 0; mis < missionProgressList.Count; mis++)
+        for (int slot = 0; slot < missionProgressList.Count; slot++)
         {
-            if (!MisDictionary_.ContainsKey(missionProgressList[mis].MissionId))
+            if (!MisDictionary_.ContainsKey(missionProgressList[slot].MissionId))
                 continue;
 
-            MissionInfoExDefine goMis = MisDictionary_[missionProgressList[mis].MissionId];
+            MissionInfoExDefine mission = MisDictionary_[missionProgressList[slot].MissionId];
 
             // Stores each slot's progress from before this run, used for the progress animation.
-            if (MissionPanel.Instance.MissionPreProcess.Count < mis+1)
+            if (MissionPanel.Instance.MissionPreProcess.Count < slot+1)
             {
-                MissionPanel.Instance.MissionPreProcess.Add(missionProgressList[mis].Progress);
+                MissionPanel.Instance.MissionPreProcess.Add(missionProgressList[slot].Progress);
             }
             else
             {
-                MissionPanel.Instance.MissionPreProcess[mis] = missionProgressList[mis].Progress;
+                MissionPanel.Instance.MissionPreProcess[slot] = missionProgressList[slot].Progress;
             }
 
-            int add = AddProgress(missionProgressList[mis], goMis.Type, completeData);
+            int add = AddProgress(missionProgressList[slot], mission.Type, completeData);
             if (add > 0)
             {
-                addProgressList.Add(mis);
-                addProgressIndex.Add(add);
+                addProgressSlots.Add(slot);
+                addProgressAmounts.Add(add);
                 saveNeed = true;
             }
 
             // A mission is complete once progress reaches Level. Completing it pays GainCount
             // coins, empties the slot and starts the cooldown.
-            if (goMis.Level > missionProgressList[mis].Progress)
+            if (mission.Level > missionProgressList[slot].Progress)
             {
                 continue;
             }
 
-            complateMission.Add(mis);
+            complateMission.Add(slot);
 
-            PlayerSys.AddCoin(goMis.GainCount);
-            complateAddCoin += goMis.GainCount;
+            PlayerSys.AddCoin(mission.GainCount);
+            complateAddCoin += mission.GainCount;
 
-            missionProgressList[mis].MissionId = -1;
-            missionProgressList[mis].Progress = 0;
+            missionProgressList[slot].MissionId = -1;
+            missionProgressList[slot].Progress = 0;
 
             for (int i = 0; i < MisRuningList_.Count; i++)
             {
-                if (MisRuningList_[i].Mis.Id == goMis.Id)
+                if (MisRuningList_[i].Mis.Id == mission.Id)
                 {
                     MisRuningList_[i].Complate = true;
                 }
             }
 
-            MissionCooling tempCoolTime = new MissionCooling();
-            tempCoolTime.MissionId = goMis.Id;
+            MissionCooling cooling = new MissionCooling();
+            cooling.MissionId = mission.Id;
             // The cooldown ends CoolingTime seconds from now, in the same seconds units as
             // DestributeMission.
-            tempCoolTime.NextTime = System.DateTime.Now.Ticks / 10000000L + goMis.CoolingTime;
-            missionCoolingList.Add(tempCoolTime);
+            cooling.NextTime = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond + mission.CoolingTime;
+            missionCoolingList.Add(cooling);
             saveNeed = true;
         }
 
         // Run records are cleared right after they are counted, so the same run cannot be counted
         // twice.
         MainController.Instance.MyPlayer.ResetMissionRecordData();
-        MissionPanel.Instance.PlayAddProgressAnimation(addProgressList, addProgressIndex, () =>
+        MissionPanel.Instance.PlayAddProgressAnimation(addProgressSlots, addProgressAmounts, () =>
         {
             if (complateMission.Count > 0)
             {
@@ -403,24 +403,24 @@ public class MissionSys{
 
         yield return new WaitForSeconds(1f);
 
-        MissionInfoExDefine go = MisRuningList_[index].Mis;
-        List<MissionProgress> goMisPro = SaveDB_.MissionProgressList;
-        List<MissionCooling> goMisCol = SaveDB_.MissionCoolingList;
-        for (int i = 0; i < goMisPro.Count; i++)
+        MissionInfoExDefine mission = MisRuningList_[index].Mis;
+        List<MissionProgress> missionProgressList = SaveDB_.MissionProgressList;
+        List<MissionCooling> missionCoolingList = SaveDB_.MissionCoolingList;
+        for (int i = 0; i < missionProgressList.Count; i++)
         {
-            if (goMisPro[i].MissionId == go.Id)
+            if (missionProgressList[i].MissionId == mission.Id)
             {
-                goMisPro[i].MissionId = -1;
-                goMisPro[i].Progress = 0;
+                missionProgressList[i].MissionId = -1;
+                missionProgressList[i].Progress = 0;
                 break;
             }
         }
 
-        for (int i = 0; i < goMisCol.Count; i++)
+        for (int i = 0; i < missionCoolingList.Count; i++)
         {
-            if (goMisCol[i].MissionId == go.Id)
+            if (missionCoolingList[i].MissionId == mission.Id)
             {
-                goMisCol.Remove(goMisCol[i]);
+                missionCoolingList.Remove(missionCoolingList[i]);
                 break;
             }
         }
@@ -443,11 +443,11 @@ public class MissionSys{
         {
             for (int i = 0; i < MisSortList_.Count; i++)
             {
-                int rt = Random.Range(0, MisSortList_.Count);
-                MissionInfoExDefine temp = MisSortList_[rt];
-                int ra = Random.Range(0, MisSortList_.Count);
-                MisSortList_[rt] = MisSortList_[ra];
-                MisSortList_[ra] = temp;
+                int first = Random.Range(0, MisSortList_.Count);
+                MissionInfoExDefine temp = MisSortList_[first];
+                int second = Random.Range(0, MisSortList_.Count);
+                MisSortList_[first] = MisSortList_[second];
+                MisSortList_[second] = temp;
             }
         }
     }
@@ -563,9 +563,9 @@ public class MissionSys{
     private bool MissionIsCooling(int id)
     {
         List<MissionCooling> missionCoolingList = SaveDB_.MissionCoolingList;
-        for (int tt = 0; tt < missionCoolingList.Count; tt++)
+        for (int i = 0; i < missionCoolingList.Count; i++)
         {
-            if (missionCoolingList[tt].MissionId == id)
+            if (missionCoolingList[i].MissionId == id)
             {
                 return true;
             }
@@ -579,9 +579,9 @@ public class MissionSys{
     private bool MissionIsPull(int id)
     {
         List<MissionProgress> missionProgressList = SaveDB_.MissionProgressList;
-        for (int tt = 0; tt < missionProgressList.Count; tt++)
+        for (int i = 0; i < missionProgressList.Count; i++)
         {
-            if (missionProgressList[tt].MissionId == id)
+            if (missionProgressList[i].MissionId == id)
             {
                 return true;
             }

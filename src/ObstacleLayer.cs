@@ -89,19 +89,17 @@ public abstract class ObstacleLayer : MovingLayer
 
     public void CacheColliderAndDisable(Transform group, bool enableCollider)
     {
-        List<Collider2D> col;
         // The list is created only on first sight. Calling this again for the same group appends
         // its colliders a second time.
         if (!ColliderDic_.ContainsKey(group))
         {
-            col = new List<Collider2D>();
-            ColliderDic_.Add(group, col);
+            ColliderDic_.Add(group, new List<Collider2D>());
         }
-        var tmpArr = group.GetComponentsInChildren<Collider2D>();
-        for (var i = 0; i < tmpArr.Length; i++)
+        var colliders = group.GetComponentsInChildren<Collider2D>();
+        for (var i = 0; i < colliders.Length; i++)
         {
-            ColliderDic_[group].Add(tmpArr[i]);
-            tmpArr[i].enabled = enableCollider;
+            ColliderDic_[group].Add(colliders[i]);
+            colliders[i].enabled = enableCollider;
         }
     }
 
@@ -129,8 +127,7 @@ public abstract class ObstacleLayer : MovingLayer
 
     private int SpawnByRandom()
     {
-        var randomIndex = -1;
-        randomIndex = UnityEngine.Random.Range(0, CurrRange_.Count);
+        var randomIndex = UnityEngine.Random.Range(0, CurrRange_.Count);
         //在可能性下标范围中随机获取一个组编号  因为要保证练习出现两个，可能会循环生成小于第一个的可能性，导致隔得较远需要if判断
         while (CurrRange_[randomIndex] == 0)
         {
@@ -153,16 +150,16 @@ public abstract class ObstacleLayer : MovingLayer
 
     private int GetGenIndex()
     {
-        var groupChild = LastGenIndex_;
+        var genIndex = LastGenIndex_;
         if (IsInOrder_)
         {
             return SpawnInOrder();
         }
         do
         {
-            groupChild = SpawnByRandom();
-        } while (groupChild == LastGenIndex_ && CurrRange_.Count > 1);
-        return groupChild;
+            genIndex = SpawnByRandom();
+        } while (genIndex == LastGenIndex_ && CurrRange_.Count > 1);
+        return genIndex;
     }
 
     //等待通过全部的障碍物
@@ -221,17 +218,15 @@ public abstract class ObstacleLayer : MovingLayer
     {
         // Objects hidden after a collision are shown again before the group's cached children are
         // reactivated, so a recycled group comes back whole.
-        var count = 0;
-        var tmp = 0;
-        for (count = 0; count < CollidedObs_.Count; count++)
+        for (var i = 0; i < CollidedObs_.Count; i++)
         {
-            CollidedObs_[count].SetActive(true);
+            CollidedObs_[i].SetActive(true);
         }
         CollidedObs_.Clear();
         var children = GroupChildrenCache_[element];
-        for (tmp = 0; tmp < children.Count; tmp++)
+        for (var i = 0; i < children.Count; i++)
         {
-            children[tmp].SetActive(true);
+            children[i].SetActive(true);
         }
     }
 
@@ -272,9 +267,9 @@ public abstract class ObstacleLayer : MovingLayer
         group.SetParent(transform);
         group.name = "Group" + genIndex;
         var element = list[0];
-        var child = group.childCount;
+        var childCount = group.childCount;
         var groupList = new List<GameObject>();
-        for (var i = 0; i < child; i++)
+        for (var i = 0; i < childCount; i++)
         {
             groupList.Add(group.GetChild(i).gameObject);
         }
@@ -307,15 +302,15 @@ public abstract class ObstacleLayer : MovingLayer
         // independently later.
         CoinPosCacheDic_.Add(group, dic);
 
-        var baseGroup = group.GetComponent<GroupInfo>();
-        baseGroup.OnPassed = RemoveDynamicGroup;
-        GroupInfoDic_.Add(group, baseGroup);
+        var groupInfo = group.GetComponent<GroupInfo>();
+        groupInfo.OnPassed = RemoveDynamicGroup;
+        GroupInfoDic_.Add(group, groupInfo);
 
         ChangeToDungeonGroup(group);
 
         ActiveElements.Add(group);
 
-        CacheColliderAndDisable(group, baseGroup.IsDynamic);
+        CacheColliderAndDisable(group, groupInfo.IsDynamic);
         list.Add(group);
         PassedGroupCount += 1;
         LastGenIndex_ = genIndex;
@@ -382,8 +377,7 @@ public abstract class ObstacleLayer : MovingLayer
     {
         // A dynamic group that has passed is thrown far off to the left past the removal line, so
         // the next frame's update removes it.
-        var pos = Vector3.right * (-startAt - GroupInfoDic_[group].Width - 100f) + group.position.y * Vector3.up;
-        group.position = pos;
+        group.position = Vector3.right * (-startAt - GroupInfoDic_[group].Width - 100f) + group.position.y * Vector3.up;
     }
 
     public override void UpdatePerFrame()
@@ -397,10 +391,9 @@ public abstract class ObstacleLayer : MovingLayer
                 if (!GroupInfoDic_[group].IsDynamic)
                     group.position -= Vector3.right * startingSpeed * SpeedMultiplier * Time.deltaTime;
                 EnableCollider(ActiveElements[i]);
-                var pos = group.position;
                 // A group is removed once its right edge, at position.x plus Width, is past
                 // -startAt.
-                if (pos.x + GroupInfoDic_[group].Width < -startAt)
+                if (group.position.x + GroupInfoDic_[group].Width < -startAt)
                     RemoveLast = true;
             }
             //清除通过界面的组
@@ -411,23 +404,23 @@ public abstract class ObstacleLayer : MovingLayer
                 // next spawn always has a reference.
                 if (ActiveElements.Count > 1 || IsFinalGroup_)
                 {
-                    var str = ActiveElements[0].name;
-                    var tmp = ActiveElements[0];
-                    RemoveElement(tmp);
+                    var groupName = ActiveElements[0].name;
+                    var firstGroup = ActiveElements[0];
+                    RemoveElement(firstGroup);
                     // Loaded groups are destroyed rather than pooled. Dropping the AllElementsDic_
                     // entry makes the next spawn of that index reload it, and every cache entry
                     // for it is cleared here.
-                    if (str.IndexOf("Group") != -1)
+                    if (groupName.IndexOf("Group") != -1)
                     {
-                        var key = int.Parse(str.Replace("Group", string.Empty));
-                        InactiveElements.Remove(tmp);
-                        GroupInfoDic_.Remove(tmp);
-                        CoinPosCacheDic_.Remove(tmp);
-                        GroupChildrenCache_.Remove(tmp);
-                        ColliderDic_.Remove(tmp);
-                        ResetCoinList_.Remove(tmp);
+                        var key = int.Parse(groupName.Replace("Group", string.Empty));
+                        InactiveElements.Remove(firstGroup);
+                        GroupInfoDic_.Remove(firstGroup);
+                        CoinPosCacheDic_.Remove(firstGroup);
+                        GroupChildrenCache_.Remove(firstGroup);
+                        ColliderDic_.Remove(firstGroup);
+                        ResetCoinList_.Remove(firstGroup);
                         AllElementsDic_.Remove(key);
-                        Destroy(tmp.gameObject);
+                        Destroy(firstGroup.gameObject);
                     }
                 }
             }
@@ -491,10 +484,9 @@ public abstract class ObstacleLayer : MovingLayer
             var group = (obj as GameObject).transform;
             group.name = replaceName;
             group.SetParent(transform, false);
-            var tmp = index;
             var childrenList = new List<Transform>();
             childrenList.Add(group);
-            AllElementsDic_.Add(tmp, childrenList);
+            AllElementsDic_.Add(index, childrenList);
             //循环生成组需要重置位置字段
             var groupInfo = group.GetComponent<GroupInfo>();
             GroupInfoDic_.Add(group, groupInfo);
@@ -541,10 +533,9 @@ public abstract class ObstacleLayer : MovingLayer
             currGroup = currList[currList.Count - 1];
             for (var i = 0; i < ActiveElements.Count; i++)
             {
-                var activeValidateMove = ActiveElements[i];
                 // The pooled copy is still moving on screen, so the spawn is skipped this frame
                 // rather than pulling it back.
-                if (activeValidateMove.name == currGroup.name && !GroupInfoDic_[ActiveElements[i]].IsDynamic)
+                if (ActiveElements[i].name == currGroup.name && !GroupInfoDic_[ActiveElements[i]].IsDynamic)
                 {
                     return;
                 }

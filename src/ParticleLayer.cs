@@ -313,7 +313,7 @@ public class ParticleLayer : MonoBehaviour {
         for (int i = 0; i < ActiveElements_.Count; ++i)
         {
             ActiveElements_[i].transform.position = Vector3.left * 12f + Vector3.up * ActiveElements_[i].transform.position.y;
-            ActiveElements_[i].gameObject.SetActive(false);
+            ActiveElements_[i].SetActive(false);
             // Objects go back to the inactive list only, not to their type pools, so later Play
             // calls clone new ones instead of reusing these.
             Inactive_.Add(ActiveElements_[i]);

@@ -336,7 +336,7 @@ public static class PlayerSys
     public static bool UseItem(GameDef.EItemType itemType)
     {
         // Becomes true only when one item was actually taken from the counter.
-        bool isNewComer = false;
+        bool isUsed = false;
 
         switch (itemType)
         {
@@ -345,7 +345,7 @@ public static class PlayerSys
                     if (Archive_.SpeedItem > 0)
                     {
                         Archive_.SpeedItem -= 1;
-                        isNewComer = true;
+                        isUsed = true;
                     }
                 }
 
@@ -356,7 +356,7 @@ public static class PlayerSys
                     if (Archive_.ShieldItem > 0)
                     {
                         Archive_.ShieldItem -= 1;
-                        isNewComer = true;
+                        isUsed = true;
                     }
                 }
 
@@ -367,7 +367,7 @@ public static class PlayerSys
                     if (Archive_.ReviveItem > 0)
                     {
                         Archive_.ReviveItem -= 1;
-                        isNewComer = true;
+                        isUsed = true;
                     }
                 }
 
@@ -378,13 +378,13 @@ public static class PlayerSys
                     if (Archive_.SonicWaveItem > 0)
                     {
                         Archive_.SonicWaveItem -= 1;
-                        isNewComer = true;
+                        isUsed = true;
                     }
                 }
                 break;
         }
 
-        return isNewComer;
+        return isUsed;
     }
 
     /// <summary>
@@ -585,21 +585,21 @@ public static class PlayerSys
     {
         // Roles unlock by total stars earned; spending stars does not lock them again.
         // GetLockedRole returns exactly the remaining roles.
-        List<GameDef.UnlockRoleDefine> unlockedRoleList = GlobalConfig.GetProtoAllRole();
+        List<GameDef.UnlockRoleDefine> allRoleList = GlobalConfig.GetProtoAllRole();
 
-        List<GameDef.UnlockRoleDefine> canUsedRoleList = new List<GameDef.UnlockRoleDefine>();
+        List<GameDef.UnlockRoleDefine> unlockedRoleList = new List<GameDef.UnlockRoleDefine>();
 
         int starNum = GetAllStarNum();
 
-        for (int i = 0; i != unlockedRoleList.Count; ++i)
+        for (int i = 0; i != allRoleList.Count; ++i)
         {
-            if (unlockedRoleList[i].NeedStar <= starNum)
+            if (allRoleList[i].NeedStar <= starNum)
             {
-                canUsedRoleList.Add(unlockedRoleList[i]);
+                unlockedRoleList.Add(allRoleList[i]);
             }
         }
 
-        return canUsedRoleList;
+        return unlockedRoleList;
     }
 
     /// <summary>
@@ -608,21 +608,21 @@ public static class PlayerSys
     /// <returns></returns>
     public static List<GameDef.UnlockRoleDefine> GetLockedRole()
     {
-        List<GameDef.UnlockRoleDefine> unlockedRoleList = GlobalConfig.GetProtoAllRole();
+        List<GameDef.UnlockRoleDefine> allRoleList = GlobalConfig.GetProtoAllRole();
 
-        List<GameDef.UnlockRoleDefine> canUsedRoleList = new List<GameDef.UnlockRoleDefine>();
+        List<GameDef.UnlockRoleDefine> lockedRoleList = new List<GameDef.UnlockRoleDefine>();
 
         int starNum = GetAllStarNum();
 
-        for (int i = 0; i != unlockedRoleList.Count; ++i)
+        for (int i = 0; i != allRoleList.Count; ++i)
         {
-            if (unlockedRoleList[i].NeedStar > starNum)
+            if (allRoleList[i].NeedStar > starNum)
             {
-                canUsedRoleList.Add(unlockedRoleList[i]);
+                lockedRoleList.Add(allRoleList[i]);
             }
         }
 
-        return canUsedRoleList;
+        return lockedRoleList;
     }
 
     /// <summary>
@@ -737,10 +737,10 @@ public static class PlayerSys
 
             foreach (GameDef.ERuneCombineType effect in System.Enum.GetValues(typeof(GameDef.ERuneCombineType)))
             {
-                ArchiveDef.RuneEffectLevel ref_1 = new ArchiveDef.RuneEffectLevel();
-                ref_1.RuneEffectType = (int)effect;
-                ref_1.Level = 1;
-                Archive_.RuneEffectLevelInfoList.Add(ref_1);
+                ArchiveDef.RuneEffectLevel runeEffectLevel = new ArchiveDef.RuneEffectLevel();
+                runeEffectLevel.RuneEffectType = (int)effect;
+                runeEffectLevel.Level = 1;
+                Archive_.RuneEffectLevelInfoList.Add(runeEffectLevel);
             }
 
             // Only a newly created archive is registered here; one that already exists is changed
@@ -754,10 +754,10 @@ public static class PlayerSys
 
             foreach (GameDef.ERuneCombineType effect in System.Enum.GetValues(typeof(GameDef.ERuneCombineType)))
             {
-                ArchiveDef.RuneEffectLevel ref_1 = new ArchiveDef.RuneEffectLevel();
-                ref_1.RuneEffectType = (int)effect;
-                ref_1.Level = 1;
-                Archive_.RuneEffectLevelInfoList.Add(ref_1);
+                ArchiveDef.RuneEffectLevel runeEffectLevel = new ArchiveDef.RuneEffectLevel();
+                runeEffectLevel.RuneEffectType = (int)effect;
+                runeEffectLevel.Level = 1;
+                Archive_.RuneEffectLevelInfoList.Add(runeEffectLevel);
             }
 
             IsFirstPlay = false;
@@ -776,13 +776,13 @@ public static class PlayerSys
     /// <param name="effectType"></param>
     public static int GetRuneGroupLevelByID(GameDef.ERuneCombineType effectType)
     {
-        List<ArchiveDef.RuneEffectLevel> pArray = Archive_.RuneEffectLevelInfoList;
+        List<ArchiveDef.RuneEffectLevel> runeEffectLevels = Archive_.RuneEffectLevelInfoList;
 
-        for (int i = 0; i < pArray.Count; i++)
+        for (int i = 0; i < runeEffectLevels.Count; i++)
         {
-            if (pArray[i].RuneEffectType == (int)effectType)
+            if (runeEffectLevels[i].RuneEffectType == (int)effectType)
             {
-                return pArray[i].Level;
+                return runeEffectLevels[i].Level;
             }
         }
 

@@ -21,11 +21,11 @@ public class RuneGenerator
 	List<object> WeightKeys_ = new List<object>( );
 	private RuneGenerator()
 	{
-        List<RuneDefine> rondLifeDefines = GlobalConfig.GetRuneDefineList();
+        List<RuneDefine> runeDefines = GlobalConfig.GetRuneDefineList();
         int runeWeight = 0;
-        for (int i = 0; i < rondLifeDefines.Count; i++)
+        for (int i = 0; i < runeDefines.Count; i++)
         {
-            AddWeight(rondLifeDefines[i], ref runeWeight);
+            AddWeight(runeDefines[i], ref runeWeight);
         }
 		// Weights 3 and 5 give [3, 5, 8]. Keys and weights stay aligned by index, and the total
 		// goes last.

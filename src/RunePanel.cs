@@ -175,10 +175,10 @@ public class RunePanel : MonoBehaviour
                 continue;
             }
             // Copied to a local so each click lambda captures its own group.
-            GameDef.RuneGroupDefine go = runeGroupList[i];
-            GameObject newGo = AddRuneListItem(go);
-            UIHelper.AddButtonListener(newGo.transform, "Click", () => { OnRuneItemClick((int)go.RuneCombineType); });
-            RuneList.Add((int)go.RuneCombineType, newGo.transform);
+            GameDef.RuneGroupDefine runeGroup = runeGroupList[i];
+            GameObject newGo = AddRuneListItem(runeGroup);
+            UIHelper.AddButtonListener(newGo.transform, "Click", () => { OnRuneItemClick((int)runeGroup.RuneCombineType); });
+            RuneList.Add((int)runeGroup.RuneCombineType, newGo.transform);
 
         }
 
@@ -208,28 +208,28 @@ public class RunePanel : MonoBehaviour
     /// <summary>
     /// 添加初始化神符列表
     /// </summary>
-    private GameObject AddRuneListItem(GameDef.RuneGroupDefine go)
+    private GameObject AddRuneListItem(GameDef.RuneGroupDefine runeGroup)
     {
-        GameObject go1 = GameObject.Instantiate<GameObject>(Resources.Load<GameObject>(RuneItem_));
-        UpdataRuneListItem(go1, go);
+        GameObject item = GameObject.Instantiate<GameObject>(Resources.Load<GameObject>(RuneItem_));
+        UpdataRuneListItem(item, runeGroup);
         // Passing false for worldPositionStays lets the prefab take on the list's layout.
-        go1.transform.SetParent(RuneListRoot_, false);
-        go1.SetActive(true);
-        return go1;
+        item.transform.SetParent(RuneListRoot_, false);
+        item.SetActive(true);
+        return item;
     }
 
     /// <summary>
     /// Full fill used when a row is created. The overload that takes an int only changes the level
     /// text.
     /// </summary>
-    private void UpdataRuneListItem(GameObject newGo, GameDef.RuneGroupDefine go)
+    private void UpdataRuneListItem(GameObject newGo, GameDef.RuneGroupDefine runeGroup)
     {
-        newGo.transform.Find("RuneDescription/RuneTitle").GetComponent<Text>().text = LocalizationManager.Instance.GetCurLocal(go.Name);
-        newGo.transform.Find("RuneDescription/RuneLevelTitle").GetComponent<Text>().text = "Lv." + go.Level.ToString();
+        newGo.transform.Find("RuneDescription/RuneTitle").GetComponent<Text>().text = LocalizationManager.Instance.GetCurLocal(runeGroup.Name);
+        newGo.transform.Find("RuneDescription/RuneLevelTitle").GetComponent<Text>().text = "Lv." + runeGroup.Level.ToString();
 
-        newGo.transform.Find("RuneGroup/Rune_1").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(go.Rune1));
-        newGo.transform.Find("RuneGroup/Rune_2").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(go.Rune2));
-        newGo.transform.Find("RuneGroup/Rune_3").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(go.Rune3));
+        newGo.transform.Find("RuneGroup/Rune_1").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroup.Rune1));
+        newGo.transform.Find("RuneGroup/Rune_2").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroup.Rune2));
+        newGo.transform.Find("RuneGroup/Rune_3").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroup.Rune3));
 
 
     }

@@ -8,8 +8,8 @@ internal class ScenesLoginAnimatorCtrl : UnityEngine.MonoBehaviour {
         this.RegisterEvent();
     }
     private void RegisterEvent() {
-        EventDispatcher.RegEventListener(GameEvent.LoginAnimatorEvent.ShowLoginAnimator, new System.Action(this.ShowAnimator));
-        EventDispatcher.RegEventListener(GameEvent.LoginAnimatorEvent.DisableLoginAnimator, new System.Action(this.DisableAnimator));
+        EventDispatcher.RegEventListener(GameEvent.LoginAnimatorEvent.ShowLoginAnimator, this.ShowAnimator);
+        EventDispatcher.RegEventListener(GameEvent.LoginAnimatorEvent.DisableLoginAnimator, this.DisableAnimator);
     }
     private void OnDestroy() {
         this.UnRegisterEvent();
@@ -18,24 +18,24 @@ internal class ScenesLoginAnimatorCtrl : UnityEngine.MonoBehaviour {
         // Unregistering with a new delegate instance relies on delegate equality by target and
         // method, so it matches the one added in RegisterEvent; without this the dispatcher would
         // keep calling a destroyed component.
-        EventDispatcher.UnRegEventListener(GameEvent.LoginAnimatorEvent.ShowLoginAnimator, new System.Action(this.ShowAnimator));
-        EventDispatcher.UnRegEventListener(GameEvent.LoginAnimatorEvent.DisableLoginAnimator, new System.Action(this.DisableAnimator));
+        EventDispatcher.UnRegEventListener(GameEvent.LoginAnimatorEvent.ShowLoginAnimator, this.ShowAnimator);
+        EventDispatcher.UnRegEventListener(GameEvent.LoginAnimatorEvent.DisableLoginAnimator, this.DisableAnimator);
     }
     private void ShowAnimator() {
         // Either reference may be left unassigned in the Inspector; each is toggled independently.
         if (LoginAnimation != null) {
-            LoginAnimation.gameObject.SetActive(true);
+            LoginAnimation.SetActive(true);
         }
         if (Fairy_Login != null) {
-            Fairy_Login.gameObject.SetActive(true);
+            Fairy_Login.SetActive(true);
         }
     }
     private void DisableAnimator() {
         if (LoginAnimation != null) {
-            LoginAnimation.gameObject.SetActive(false);
+            LoginAnimation.SetActive(false);
         }
         if (Fairy_Login != null) {
-            Fairy_Login.gameObject.SetActive(false);
+            Fairy_Login.SetActive(false);
         }
     }
 }

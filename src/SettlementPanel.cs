@@ -79,9 +79,9 @@ public class SettlementPanel : UIPanelBehaviour
             SetButtonsState(true);
             // The next-level button is hidden on scene 12, and spacing widens to 40 for the three
             // remaining buttons.
-            bool b = (!(GameModeManager.CurrScene.SceneNo == 12));
-            NextLevelBtn_.gameObject.SetActive(b);
-            Grid_.spacing = new Vector2(b ? 30 : 40, Grid_.spacing.y);
+            bool hasNextLevel = (!(GameModeManager.CurrScene.SceneNo == 12));
+            NextLevelBtn_.gameObject.SetActive(hasNextLevel);
+            Grid_.spacing = new Vector2(hasNextLevel ? Def.SpacingFor4Button : Def.SpacingFor3Button, Grid_.spacing.y);
         }
         CurLevel_.text = GameModeManager.CurrScene.SceneNo.ToString();
     }

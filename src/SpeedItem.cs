@@ -20,8 +20,7 @@ public class SpeedItem : BaseItem {
 	
 	protected override void Start()
 	{
-        Transform female = MainController.Instance.MyPlayer.transform;
-        ExtraSpeedFront_ = female.Find("speedFront");
+        ExtraSpeedFront_ = MainController.Instance.MyPlayer.transform.Find("speedFront");
         IsUsing = false;
         ItemEntity.SetActive(false);
 

@@ -24,7 +24,7 @@ public class SprintObstacleLayer : ObstacleLayer
                 //地下第一层
                 if (UseWhichRangeInConfig_ < 0)
                 {
-                    GameModeManager.CurrScene.ChangeBackground(GlobalConfig.GetProtoChangeSceneId(UseWhichRangeInConfig_));
+                    GameModeManager.CurrScene.ChangeBackground(GlobalConfig.GetProtoChangeSceneBgId(UseWhichRangeInConfig_));
                     //跳过<0的组  CurrentConfigGroup_ = ？后还需要对CurrentConfigGroup_进行一次+1
                     UseWhichRangeInConfig_ = GenGroupKeyList_[++CurrentConfigGroup_];
                 }

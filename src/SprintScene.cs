@@ -24,8 +24,7 @@ public class SprintScene : BaseScene
         this.IsMultiBg_ = true;
         base.Enable ();
         // The time limit comes from the current scene of the mode manager, not from this.SceneNo.
-        var scene = GlobalConfig.GetProtoSceneConfigBySceneNo(GameModeManager.CurrScene.SceneNo);
-        this.SprintLimitTime_ = scene.SprintLimitTime;
+        this.SprintLimitTime_ = GlobalConfig.GetProtoSceneConfigBySceneNo(GameModeManager.CurrScene.SceneNo).SprintLimitTime;
     }
 
     public override void StartGenerate()

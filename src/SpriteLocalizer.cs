@@ -8,9 +8,9 @@ public class SpriteLocalizer : ILocalizer
     private int _LocalizerID;
     private SpriteRenderer _SPRender;
 
-    public SpriteLocalizer(SpriteRenderer image, int localizerID)
+    public SpriteLocalizer(SpriteRenderer spriteRenderer, int localizerID)
     {
-        _SPRender = image;
+        _SPRender = spriteRenderer;
         _LocalizerID = localizerID;
     }
 

@@ -59,26 +59,26 @@ public class StartBlessPanel : MonoBehaviour
         transform.gameObject.SetActive(true);
 
         //磁铁
-        GameDef.StartBlessDefine s = StartBlessSys.Instance.GetTypeInfo(GameDef.BlessType.SB_AbsorbCoin);
+        GameDef.StartBlessDefine absorbBless = StartBlessSys.Instance.GetTypeInfo(GameDef.BlessType.SB_AbsorbCoin);
         // The localized title must contain "@", which is replaced by the duration in yellow rich
         // text. Each title object needs a UILocalizer component.
-        AbsorbTitle_.text = LocalizationManager.Instance.GetCurLocal(AbsorbTitle_.GetComponent<UILocalizer>().LocalizerID).Replace("@", "<color=\"yellow\">" + s.duration.ToString() + "</color>");
-        AbsorbLevel_.text = "Lv." + s.Level;
-        // The displayed price is always 600, whatever the bless level.
-        AbsorbNeedCoin_.text = 600.ToString();
+        AbsorbTitle_.text = LocalizationManager.Instance.GetCurLocal(AbsorbTitle_.GetComponent<UILocalizer>().LocalizerID).Replace("@", "<color=\"yellow\">" + absorbBless.duration.ToString() + "</color>");
+        AbsorbLevel_.text = "Lv." + absorbBless.Level;
+        // The displayed price is always StartBlessCoin, whatever the bless level.
+        AbsorbNeedCoin_.text = StartBlessSys.StartBlessCoin.ToString();
 
         //加速
-        GameDef.StartBlessDefine s1 = StartBlessSys.Instance.GetTypeInfo(GameDef.BlessType.SB_Speed);
-        SpeedTitle_.text = LocalizationManager.Instance.GetCurLocal(SpeedTitle_.GetComponent<UILocalizer>().LocalizerID).Replace("@", "<color=\"yellow\">" + s1.duration.ToString() + "</color>");
-        SpeedLevel_.text = "Lv." + s1.Level;
-        SpeedNeedCoin_.text = 600.ToString();
+        GameDef.StartBlessDefine speedBless = StartBlessSys.Instance.GetTypeInfo(GameDef.BlessType.SB_Speed);
+        SpeedTitle_.text = LocalizationManager.Instance.GetCurLocal(SpeedTitle_.GetComponent<UILocalizer>().LocalizerID).Replace("@", "<color=\"yellow\">" + speedBless.duration.ToString() + "</color>");
+        SpeedLevel_.text = "Lv." + speedBless.Level;
+        SpeedNeedCoin_.text = StartBlessSys.StartBlessCoin.ToString();
 
         //盾牌
-        GameDef.StartBlessDefine s2 = StartBlessSys.Instance.GetTypeInfo(GameDef.BlessType.SB_Shield);
+        GameDef.StartBlessDefine shieldBless = StartBlessSys.Instance.GetTypeInfo(GameDef.BlessType.SB_Shield);
         // The shield title shows ShieldCount where the other two show duration.
-        ShieldTitle_.text = LocalizationManager.Instance.GetCurLocal(ShieldTitle_.GetComponent<UILocalizer>().LocalizerID).Replace("@", "<color=\"yellow\">" + s2.ShieldCount.ToString() + "</color>");
-        ShieldLevel_.text = "Lv." + s2.Level;
-        ShieldNeedCoin_.text = 600.ToString();
+        ShieldTitle_.text = LocalizationManager.Instance.GetCurLocal(ShieldTitle_.GetComponent<UILocalizer>().LocalizerID).Replace("@", "<color=\"yellow\">" + shieldBless.ShieldCount.ToString() + "</color>");
+        ShieldLevel_.text = "Lv." + shieldBless.Level;
+        ShieldNeedCoin_.text = StartBlessSys.StartBlessCoin.ToString();
 
         HasCoin_.text = PlayerSys.GetCoin().ToString();
     }

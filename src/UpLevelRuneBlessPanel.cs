@@ -77,12 +77,12 @@ public class UpLevelRuneBlessPanel : MonoBehaviour
     {
         // Last Awake wins; other panels reach this one through Instance.
         Instance = this;
-        Transform transform = base.transform.Find("Root");
-        RootAnimator_ = transform.GetComponent<Animator>();
-        Mask_ = transform.Find("Mask");
-        CurrentCoin_ = transform.Find("CoinAmount/CoinText").GetComponent<Text>();
-        CoinBtn_ = transform.Find("Btn/CoinUpBtn").GetComponent<Button>();
-        RuneGroupInfo_ = transform.Find("Description/RuneGroupInfo");
+        Transform root = base.transform.Find("Root");
+        RootAnimator_ = root.GetComponent<Animator>();
+        Mask_ = root.Find("Mask");
+        CurrentCoin_ = root.Find("CoinAmount/CoinText").GetComponent<Text>();
+        CoinBtn_ = root.Find("Btn/CoinUpBtn").GetComponent<Button>();
+        RuneGroupInfo_ = root.Find("Description/RuneGroupInfo");
         RuneIcon_ = RuneGroupInfo_.Find("RuneIcon");
         RuneName_ = RuneGroupInfo_.Find("RuneInfo/Name").GetComponent<Text>();
         RuneLevel_ = RuneGroupInfo_.Find("RuneInfo/Level").GetComponent<Text>();
@@ -92,16 +92,16 @@ public class UpLevelRuneBlessPanel : MonoBehaviour
         SpecialPhoenix_ = RuneGroupInfo_.Find("Player/Phoenix").gameObject;
         SpecialMermaidLight_ = RuneGroupInfo_.Find("Player/SpecialPlayer_Mermaid_Light").GetComponent<Image>();
         SpecialPhoenixLight_ = RuneGroupInfo_.Find("Player/SpecialPlayer_Phoenix_Light").GetComponent<Image>();
-        BlessInfo_ = transform.Find("Description/BlessInfo");
+        BlessInfo_ = root.Find("Description/BlessInfo");
         BlessName_ = BlessInfo_.Find("Info/Name").GetComponent<Text>();
         BlessLevel_ = BlessInfo_.Find("Info/Level").GetComponent<Text>();
         BlessSkillIcon_ = BlessInfo_.Find("SkillIcon/SkillIcon1").GetComponent<Image>();
-        LevelInfo_ = transform.Find("Description/LevelInfo");
-        EffInfo = transform.Find("Description/EffInfo").GetComponent<Text>();
-        NeedCoinText_ = transform.Find("Description/LevelInfo/NeedCoinText").GetComponent<Text>();
-        StaticText_ = transform.Find("Description/LevelInfo/StaticText").GetComponent<Text>();
+        LevelInfo_ = root.Find("Description/LevelInfo");
+        EffInfo = root.Find("Description/EffInfo").GetComponent<Text>();
+        NeedCoinText_ = root.Find("Description/LevelInfo/NeedCoinText").GetComponent<Text>();
+        StaticText_ = root.Find("Description/LevelInfo/StaticText").GetComponent<Text>();
         LevelUpText_ = CoinBtn_.transform.Find("Text").GetComponent<Text>();
-        Ex_AddListener();
+        AddListeners();
         base.transform.gameObject.SetActive(false);
     }
 
@@ -142,7 +142,7 @@ public class UpLevelRuneBlessPanel : MonoBehaviour
         base.transform.gameObject.SetActive(true);
     }
 
-    private void Ex_AddListener()
+    private void AddListeners()
     {
         Mask_.GetComponent<Button>().onClick.AddListener(OnClosePanel);
         CoinBtn_.GetComponent<Button>().onClick.AddListener(OnCoinBtn);
@@ -169,7 +169,7 @@ public class UpLevelRuneBlessPanel : MonoBehaviour
     private void RuneGroupUpLevelHandle(int type)
     {
         List<ArchiveDef.RuneEffectLevel> runeEffectLevelInfoList = ArchiveManager.Instance.GetArchiveData().RuneEffectLevelInfoList;
-        List<GameDef.RuneGroupDefine> runeGroupDefine = GlobalConfig.GetRuneGroupDefine();
+        List<GameDef.RuneGroupDefine> runeGroupDefines = GlobalConfig.GetRuneGroupDefine();
         int num = 1;
         for (int i = 0; i < runeEffectLevelInfoList.Count; i++)
         {
@@ -179,27 +179,27 @@ public class UpLevelRuneBlessPanel : MonoBehaviour
                 break;
             }
         }
-        GameDef.RuneGroupDefine runeGroupDefine2 = null;
-        for (int j = 0; j < runeGroupDefine.Count; j++)
+        GameDef.RuneGroupDefine runeGroupDefine = null;
+        for (int j = 0; j < runeGroupDefines.Count; j++)
         {
-            if ((int)runeGroupDefine[j].RuneCombineType == type && runeGroupDefine[j].Level == num)
+            if ((int)runeGroupDefines[j].RuneCombineType == type && runeGroupDefines[j].Level == num)
             {
-                runeGroupDefine2 = runeGroupDefine[j];
+                runeGroupDefine = runeGroupDefines[j];
                 break;
             }
         }
-        if (runeGroupDefine2 != null)
+        if (runeGroupDefine != null)
         {
-            NeedCoin = runeGroupDefine2.CoinReq;
-            NeedStar = runeGroupDefine2.StoneReq;
+            NeedCoin = runeGroupDefine.CoinReq;
+            NeedStar = runeGroupDefine.StoneReq;
             RuneLevel_.text = "Lv." + num;
-            RuneName_.text = LocalizationManager.Instance.GetCurLocal(runeGroupDefine2.Name);
-            RuneIcon_.Find("Icon_1").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroupDefine2.Rune1));
-            RuneIcon_.Find("Icon_2").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroupDefine2.Rune2));
-            RuneIcon_.Find("Icon_3").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroupDefine2.Rune3));
-            RuneIcon_.Find("Icon_1/Icon").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroupDefine2.Rune1));
-            RuneIcon_.Find("Icon_2/Icon2").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroupDefine2.Rune2));
-            RuneIcon_.Find("Icon_3/Icon3").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroupDefine2.Rune3));
+            RuneName_.text = LocalizationManager.Instance.GetCurLocal(runeGroupDefine.Name);
+            RuneIcon_.Find("Icon_1").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroupDefine.Rune1));
+            RuneIcon_.Find("Icon_2").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroupDefine.Rune2));
+            RuneIcon_.Find("Icon_3").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroupDefine.Rune3));
+            RuneIcon_.Find("Icon_1/Icon").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroupDefine.Rune1));
+            RuneIcon_.Find("Icon_2/Icon2").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroupDefine.Rune2));
+            RuneIcon_.Find("Icon_3/Icon3").GetComponent<Image>().sprite = SpriteManager.Instance.GetSprite(GlobalConfig.GetRuneDefineIcon(runeGroupDefine.Rune3));
             PlayerImage_.gameObject.SetActive(false);
             PlayerImageLight_.gameObject.SetActive(false);
             SpecialPhoenix_.SetActive(false);
@@ -208,7 +208,7 @@ public class UpLevelRuneBlessPanel : MonoBehaviour
             // picture; an unknown or null skin still shows the plain player image with whatever
             // sprite it last had.
             bool flag = true;
-            string skin = runeGroupDefine2.Skin;
+            string skin = runeGroupDefine.Skin;
             if (skin != null )
             {
                 // Maps skin names to switch cases: Default..Default5 use hero1..hero6, Mermaid and
@@ -271,10 +271,9 @@ public class UpLevelRuneBlessPanel : MonoBehaviour
                 PlayerImage_.gameObject.SetActive(true);
                 PlayerImageLight_.gameObject.SetActive(true);
             }
-            EffInfo.text = LocalizationManager.Instance.GetCurLocal(runeGroupDefine2.Descript);
-            // Level 3 is treated as the top, matching MaxLevel, so the cost row and the upgrade
-            // button are hidden.
-            if (num == 3)
+            EffInfo.text = LocalizationManager.Instance.GetCurLocal(runeGroupDefine.Descript);
+            // At MaxLevel the cost row and the upgrade button are hidden.
+            if (num == MaxLevel)
             {
                 LevelInfo_.gameObject.SetActive(false);
                 CoinBtn_.gameObject.SetActive(false);
@@ -299,8 +298,7 @@ public class UpLevelRuneBlessPanel : MonoBehaviour
     private void BlessUpLevelHandle(int type)
     {
         int typeLevel = StartBlessSys.Instance.GetTypeLevel((GameDef.BlessType)type);
-        GameDef.StartBlessDefine startBlessDefine = null;
-        startBlessDefine = StartBlessSys.Instance.GetBlessDefine((GameDef.BlessType)type, typeLevel);
+        GameDef.StartBlessDefine startBlessDefine = StartBlessSys.Instance.GetBlessDefine((GameDef.BlessType)type, typeLevel);
         if (startBlessDefine != null)
         {
             NeedCoin = startBlessDefine.NeedCoin;
@@ -308,23 +306,24 @@ public class UpLevelRuneBlessPanel : MonoBehaviour
             BlessLevel_.text = "Lv." + typeLevel;
             BlessName_.text = LocalizationManager.Instance.GetCurLocal(startBlessDefine.Name);
             EffInfo.text = LocalizationManager.Instance.GetCurLocal(startBlessDefine.Description);
-            // Icon depends on the blessing type held in the Type field: 0 uses icon_bigball_2, 1
-            // uses icon_bigball_1, 2 uses icon_bigball_3. Any other value leaves the name empty.
-            string empty = string.Empty;
-            if (Type == 1)
+            // Icon depends on the blessing type held in the Type field: speed uses icon_bigball_2,
+            // coin absorbing icon_bigball_1, shield icon_bigball_3. Any other value leaves the name
+            // empty.
+            string iconName = string.Empty;
+            if (Type == (int)GameDef.BlessType.SB_AbsorbCoin)
             {
-                empty = "icon_bigball_1";
+                iconName = "icon_bigball_1";
             }
-            if (Type == 2)
+            if (Type == (int)GameDef.BlessType.SB_Shield)
             {
-                empty = "icon_bigball_3";
+                iconName = "icon_bigball_3";
             }
-            if (Type == 0)
+            if (Type == (int)GameDef.BlessType.SB_Speed)
             {
-                empty = "icon_bigball_2";
+                iconName = "icon_bigball_2";
             }
-            BlessSkillIcon_.sprite = SpriteManager.Instance.GetSprite(empty);
-            if (typeLevel == 3)
+            BlessSkillIcon_.sprite = SpriteManager.Instance.GetSprite(iconName);
+            if (typeLevel == MaxLevel)
             {
                 LevelInfo_.gameObject.SetActive(false);
                 CoinBtn_.gameObject.SetActive(false);

@@ -13,7 +13,7 @@ namespace GameDef
   {
     private int _ID;
     [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    [global::System.ComponentModel.DefaultValue((int) 0)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
     public int ID
     {
       get { return _ID; }
@@ -32,7 +32,7 @@ namespace GameDef
 
     private int _Weight;
     [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"Weight", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    [global::System.ComponentModel.DefaultValue((int) 0)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
     public int Weight
     {
       get { return _Weight; }

@@ -12,7 +12,7 @@ namespace GameDef
   {
     private int _ID;
     [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"ID", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    [global::System.ComponentModel.DefaultValue((int) 0)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
     public int ID
     {
       get { return _ID; }
