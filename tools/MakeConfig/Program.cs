@@ -5,7 +5,7 @@ using ProtoBuf;
 
 /// <summary>
 /// Writes Assets/StreamingAssets/config.bytes: the game data (GameDef.ClientConfig) with the rows
-/// the game's jobs need. Run from the repository root: dotnet run --project tools/MakeConfig
+/// the game reads. Run from the repository root: dotnet run --project tools/MakeConfig
 /// </summary>
 public static class Program
 {
